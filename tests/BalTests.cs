@@ -1,0 +1,109 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Reflection;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，审核后拒绝修改；
+    /// 漏选主管时拒绝保存。
+    /// </summary>
+    public class BalTests
+    {
+        private static T F<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        private static void Pump(int iMs)
+        {
+            DateTime t = DateTime.Now.AddMilliseconds(iMs);
+            while (DateTime.Now < t)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        private static Pay_SingleBalBill Fun_NewBillWithTwoSourceLines()
+        {
+            Pay_SingleBalBill oBill = new Pay_SingleBalBill();
+            oBill.Show();
+            Pump(500);
+            F<ComboBox>(oBill, "cmbSourceBillType").Text = "调拨单";
+            Ui.OnDialog("frmBillSelect", delegate (Form d)
+            {
+                DataGridView g = ((DAL.frmBillSelect)d).grd;
+                g.ClearSelection();
+                g.Rows[0].Selected = true;
+                g.Rows[1].Selected = true;
+                d.DialogResult = DialogResult.OK;
+            });
+            F<Button>(oBill, "cmdSourceBillNo").PerformClick();
+            return oBill;
+        }
+
+        [Fact]
+        public void SingleBalBillPicksTwoSourceLinesSavesReopensChecksAndRefusesEdit()
+        {
+            Ui.Run(delegate
+            {
+                Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
+                DataGridView grd = F<DataGridView>(oBill, "grdMain");
+                //调拨单 MOVE0001：物料 1 工序 1 资源 1 数量 100（工价 1.6），物料 2 工序 2 数量 40（工价 2）
+                Assert.Equal(100, Pub_Class.ClsPub.isDoule(grd.Rows[0].Cells[Pay_SingleBalBill.HQtyCol].Value));
+                Assert.Equal(1.6, Pub_Class.ClsPub.isDoule(grd.Rows[0].Cells[Pay_SingleBalBill.HPriceCol].Value));
+                Assert.Equal(40, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value));
+                Assert.Equal(2, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HPriceCol].Value));
+                TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
+                txtHEmpID.Text = "张三";
+                txtHEmpID.Tag = "1";
+                string sBillNo = F<TextBox>(oBill, "txtHBillNo").Text;
+                F<ToolStripButton>(oBill, "bc").PerformClick();
+                Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
+                long HInterID = oBill.BillOld.omodel.HInterID;
+                oBill.Close();
+
+                //从列表重新打开
+                Pay_SingleBalBillList oList = new Pay_SingleBalBillList();
+                oList.sDlgWhere = " and 单据号='" + sBillNo + "'";
+                oList.Show();
+                Pump(1500);
+                DataGridView grdList = F<DataGridView>(oList, "grdMain");
+                Assert.Equal(2, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
+                Pay_SingleBalBill oOpen = null;
+                Ui.OnDialog("Pay_SingleBalBill", delegate (Form d)
+                {
+                    oOpen = (Pay_SingleBalBill)d;
+                    Pump(500);
+                    Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
+                    Assert.Equal(40, Pub_Class.ClsPub.isDoule(F<DataGridView>(d, "grdMain").Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value));
+                    F<ToolStripButton>(d, "sh").PerformClick();
+                    Assert.Equal("admin", F<TextBox>(d, "txtHChecker").Text);
+                    Ui.Messages.Clear();
+                    F<ToolStripButton>(d, "xg").PerformClick();
+                    d.Close();
+                });
+                F<ToolStripButton>(oList, "dj").PerformClick();
+                Assert.NotNull(oOpen);
+                Assert.Contains(Ui.Messages, m => m.Contains("已经被审核"));
+                oList.Close();
+                Assert.Equal(HInterID, oOpen.BillOld.omodel.HInterID);
+            });
+        }
+
+        [Fact]
+        public void SingleBalBillRefusesSaveWithoutSupervisor()
+        {
+            Ui.Run(delegate
+            {
+                Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
+                Ui.Messages.Clear();
+                F<ToolStripButton>(oBill, "bc").PerformClick();
+                Assert.Contains(Ui.Messages, m => m.Contains("主管没有选择"));
+                Assert.Equal(0, oBill.BillOld.omodel.HInterID);
+                oBill.Close();
+            });
+        }
+    }
+}

@@ -1,0 +1,117 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Runs test code on one UI thread with a message loop, as the start does, and answers the
+    /// dialogs a job opens: message boxes are closed and their text kept in Messages; a form whose
+    /// type name was handed to OnDialog gets that action once it shows.
+    /// </summary>
+    public static class Ui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        private static readonly Dictionary<string, Action<Form>> oDialogs = new Dictionary<string, Action<Form>>();
+        private static Form oHost;
+
+        public static void Run(Action oAction)
+        {
+            Start();
+            Exception oErr = null;
+            oHost.Invoke(new MethodInvoker(delegate
+            {
+                try
+                {
+                    oAction();
+                }
+                catch (Exception e)
+                {
+                    oErr = e;
+                }
+            }));
+            if (oErr != null)
+            {
+                throw new Exception(oErr.Message, oErr);
+            }
+        }
+
+        /// <summary>The next time a form of this type name shows, act on it (fill it, click OK...).</summary>
+        public static void OnDialog(string sTypeName, Action<Form> oAction)
+        {
+            lock (oDialogs)
+            {
+                oDialogs[sTypeName] = oAction;
+            }
+        }
+
+        private static void Start()
+        {
+            if (oHost != null)
+            {
+                return;
+            }
+            Program.Sub_Login("admin");
+            ManualResetEvent oReady = new ManualResetEvent(false);
+            Thread t = new Thread(delegate ()
+            {
+                oHost = new Form();
+                oHost.ShowInTaskbar = false;
+                oHost.Load += delegate { oReady.Set(); };
+                System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer();
+                oTimer.Interval = 100;
+                oTimer.Tick += delegate { Sub_Answer(); };
+                oTimer.Start();
+                Application.Run(oHost);
+            });
+            t.SetApartmentState(ApartmentState.STA);
+            t.IsBackground = true;
+            t.Start();
+            oReady.WaitOne();
+        }
+
+        private static void Sub_Answer()
+        {
+            foreach (Form oFrm in new List<Form>(Application.OpenForms.Cast()))
+            {
+                Action<Form> oAction = null;
+                lock (oDialogs)
+                {
+                    string sName = oFrm.GetType().Name;
+                    if (oDialogs.TryGetValue(sName, out oAction))
+                    {
+                        oDialogs.Remove(sName);
+                    }
+                }
+                if (oAction != null && oFrm.Visible)
+                {
+                    oAction(oFrm);
+                }
+                else if (oFrm.GetType().Name == "MessageBoxForm")
+                {
+                    Messages.Add(oFrm.Text + ": " + Fun_Text(oFrm));
+                    oFrm.Close();
+                }
+            }
+        }
+
+        private static string Fun_Text(Control o)
+        {
+            string s = "";
+            foreach (Control c in o.Controls)
+            {
+                s += c.Text + " " + Fun_Text(c);
+            }
+            return s.Trim();
+        }
+
+        private static IEnumerable<Form> Cast(this FormCollection c)
+        {
+            foreach (Form f in c)
+            {
+                yield return f;
+            }
+        }
+    }
+}
