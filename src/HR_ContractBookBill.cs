@@ -316,6 +316,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void EditingControl_KeyDown(object sender, KeyEventArgs e)
         {
             this.Sub_GridKey(e.KeyValue, this.grdMain.CurrentRow.Index, this.grdMain.CurrentCell.ColumnIndex, this.EditingControl);
@@ -1221,6 +1229,68 @@ namespace PayM
             }
             MessageBox.Show("保存失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
             return false;
+        }
+
+        public void Sub_ShowBill()
+        {
+            ClsGy_Employee_View view = new ClsGy_Employee_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (view.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = view.omodel.HName;
+                this.txtHEmpID.Tag = view.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (ClsHR_ContractBookBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[2].Value = model.HContractNo;
+                this.grdMain.Rows[i].Cells[3].Value = model.HContractComp;
+                this.grdMain.Rows[i].Cells[4].Value = model.HContractType;
+                this.grdMain.Rows[i].Cells[5].Value = model.HBookDate;
+                this.grdMain.Rows[i].Cells[6].Value = model.HContractBDate;
+                this.grdMain.Rows[i].Cells[7].Value = model.HContractEDate;
+                this.grdMain.Rows[i].Cells[8].Value = model.HIsEnd;
+                this.grdMain.Rows[i].Cells[9].Value = model.HMsgUser;
+                this.grdMain.Rows[i].Cells[10].Value = model.HMsgTime;
+                this.grdMain.Rows[i].Cells[11].Value = model.HMsgFlag;
+                this.grdMain.Rows[i].Cells[12].Value = model.HMsgEndFlag;
+                this.grdMain.Rows[i].Cells[13].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[14].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[15].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[0x10].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[0x11].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[0x12].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[0x13].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[20].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[0x15].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[0x16].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[0x17].Value = model.HEntryID;
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
         }
 
         private void Sub_Last()

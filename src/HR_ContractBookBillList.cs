@@ -553,6 +553,13 @@ namespace PayM
                 Report.PrintPreview(true);
             }
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         private void ReportFetchRecordByDataTable()
         {
             // Fills Report from grdMain, using grdPrint, a hidden grid that is never shown.

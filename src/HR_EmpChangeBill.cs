@@ -774,6 +774,105 @@ namespace PayM
             return true;
         }
 
+        public void Sub_ShowBill()
+        {
+            ClsGy_Employee_View oEmp = new ClsGy_Employee_View();
+            ClsGy_Department_View oDep = new ClsGy_Department_View();
+            ClsGy_Group_View oGroup = new ClsGy_Group_View();
+            ClsGy_Post_View oPost = new ClsGy_Post_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oDep.GetInfoByID(this.BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDep.omodel.HName;
+                this.txtHDeptID.Tag = oDep.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHExplanation.Text = this.BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (ClsHR_EmpChangeBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[HEmpIDCol].Value = model.HEmpID;
+                this.grdMain.Rows[i].Cells[HOldDeptIDCol].Value = model.HOldDeptID;
+                this.grdMain.Rows[i].Cells[HDeptIDCol].Value = model.HDeptID;
+                this.grdMain.Rows[i].Cells[HOldGroupIDCol].Value = model.HOldGroupID;
+                this.grdMain.Rows[i].Cells[HGroupIDCol].Value = model.HGroupID;
+                this.grdMain.Rows[i].Cells[HOldPostIDCol].Value = model.HOldPostID;
+                this.grdMain.Rows[i].Cells[HPostIDCol].Value = model.HPostID;
+                this.grdMain.Rows[i].Cells[HReasonCol].Value = model.HReason;
+                this.grdMain.Rows[i].Cells[HRemarkCol].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[HRelationQtyCol].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[HRelationMoneyCol].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[HCloseManCol].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[HCloseTypeCol].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[HEntryIDCol].Value = model.HEntryID;
+                if (oEmp.GetInfoByID(model.HEmpID))
+                {
+                    this.grdMain.Rows[i].Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                if (oDep.GetInfoByID(model.HOldDeptID))
+                {
+                    this.grdMain.Rows[i].Cells[HOldDeptNumberCol].Value = oDep.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HOldDeptNameCol].Value = oDep.omodel.HName;
+                }
+                if (oDep.GetInfoByID(model.HDeptID))
+                {
+                    this.grdMain.Rows[i].Cells[HDeptNumberCol].Value = oDep.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HDeptNameCol].Value = oDep.omodel.HName;
+                }
+                if (oGroup.GetInfoByID(model.HOldGroupID))
+                {
+                    this.grdMain.Rows[i].Cells[HOldGroupNumberCol].Value = oGroup.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HOldGroupNameCol].Value = oGroup.omodel.HName;
+                }
+                if (oGroup.GetInfoByID(model.HGroupID))
+                {
+                    this.grdMain.Rows[i].Cells[HGroupNumberCol].Value = oGroup.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HGroupNameCol].Value = oGroup.omodel.HName;
+                }
+                if (oPost.GetInfoByID(model.HOldPostID))
+                {
+                    this.grdMain.Rows[i].Cells[HOldPostNumberCol].Value = oPost.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HOldPostNameCol].Value = oPost.omodel.HName;
+                }
+                if (oPost.GetInfoByID(model.HPostID))
+                {
+                    this.grdMain.Rows[i].Cells[HPostNumberCol].Value = oPost.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HPostNameCol].Value = oPost.omodel.HName;
+                }
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
+        }
+
         /// <summary>
         /// Saving rebuilds BillNew from the form every time, so nothing from an earlier failed save
         /// is carried over. The stored ID is copied in only for Edit and Change.
@@ -1354,6 +1453,14 @@ namespace PayM
                 Sub_SetReport(oFrmOpenTmp.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
 

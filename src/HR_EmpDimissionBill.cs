@@ -910,6 +910,57 @@ namespace PayM
             return true;
         }
 
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Department_View oDep = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Post_View oPost = new DAL.ClsGy_Post_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oEmp.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = oEmp.omodel.HName;
+                this.txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            if (oDep.GetInfoByID(this.BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDep.omodel.HName;
+                this.txtHDeptID.Tag = oDep.omodel.HItemID.ToString();
+            }
+            if (oPost.GetInfoByID(this.BillOld.omodel.HPostID))
+            {
+                this.txtHPostID.Text = oPost.omodel.HName;
+                this.txtHPostID.Tag = oPost.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.dtpHInComDate.Value = this.BillOld.omodel.HInComDate;
+            this.cmbHDimissionType.Text = this.BillOld.omodel.HDimissionType;
+            this.txtHBlighty.Text = this.BillOld.omodel.HBlighty;
+            this.dtpHDimissionDate.Value = this.BillOld.omodel.HDimissionDate;
+            this.txtHExplanation.Text = this.BillOld.omodel.HExplanation;
+            this.txtHDeptAdvice.Text = this.BillOld.omodel.HDeptAdvice;
+            this.txtHAssManagerAdvice.Text = this.BillOld.omodel.HAssManagerAdvice;
+            this.txtHGManagerAdvice.Text = this.BillOld.omodel.HGManagerAdvice;
+            this.txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            this.Sub_OperStatus();
+        }
+
         /// <summary>
         /// Order matters: the right is checked, then the period check on dtpHDate yields the year
         /// and period stored on the bill. Then a fresh BillNew is built, so nothing from an earlier
@@ -1186,6 +1237,17 @@ namespace PayM
                 Sub_SetReport(oTmp.sOpenTmp);
                 this.Report.Print(true);
             }
+        }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         #region 显示单据数据

@@ -632,6 +632,16 @@ namespace PayM
         }
 
         /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
+        /// <summary>
         /// Fills report records from grdMain, with grdPrint as the helper grid.
         /// </summary>
         private void ReportFetchRecordByDataTable()

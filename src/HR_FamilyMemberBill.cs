@@ -160,14 +160,14 @@ namespace PayM
             int iPeriod = 0;
             // Rejects a bill date outside an open payroll year/period and shows the reason text
             // that the check returns.
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
             // Reloads BillOld from storage by its id, so the checker and status tests below see
             // the stored state rather than what is on screen.
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -186,7 +186,7 @@ namespace PayM
                 MessageBox.Show("此单据处于不可编辑状态，不允许修改", "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowEditBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowEditBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许修改", "提示");
                 return;
@@ -213,12 +213,12 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -233,14 +233,14 @@ namespace PayM
                 MessageBox.Show("此单据处于不可删除状态，不允许删除", "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许删除", "提示");
                 return;
             }
             if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
-                if (BillOld.DeleteBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+                if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
                 {
                     BillChange = true;
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
@@ -355,7 +355,7 @@ namespace PayM
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBrowse;
             BillOld = new DAL.ClsHR_FamilyMemberBill();
-            if (BillOld.GetFirstBill(out Pub_Class.ClsPub.sExeReturnInfo))
+            if (BillOld.GetFirstBill(ref Pub_Class.ClsPub.sExeReturnInfo))
                 Sub_ShowBill();
             else
                 Sub_AddBill();
@@ -368,14 +368,14 @@ namespace PayM
         private void Sub_Prev()
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBrowse;
-            if (BillOld.GetPrevousBill(out Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text))
+            if (BillOld.GetPrevousBill(ref Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text))
                 Sub_ShowBill();
         }
 
         private void Sub_Next()
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBrowse;
-            if (BillOld.GetNextBill(out Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text))
+            if (BillOld.GetNextBill(ref Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text))
                 Sub_ShowBill();
         }
 
@@ -386,7 +386,7 @@ namespace PayM
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBrowse;
             BillOld = new DAL.ClsHR_FamilyMemberBill();
-            if (BillOld.GetLastBill(out Pub_Class.ClsPub.sExeReturnInfo))
+            if (BillOld.GetLastBill(ref Pub_Class.ClsPub.sExeReturnInfo))
                 Sub_ShowBill();
         }
 
@@ -402,19 +402,19 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许审核", "提示");
                 return;
             }
             // The failure reason comes back through the shared ClsPub.sExeReturnInfo field, which
             // every DAL call in this form overwrites.
-            if (BillOld.CheckBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CheckBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -436,17 +436,17 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许反审核", "提示");
                 return;
             }
-            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -468,17 +468,17 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许关闭", "提示");
                 return;
             }
-            if (BillOld.CloseBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CloseBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -501,17 +501,17 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许恢复", "提示");
                 return;
             }
-            if (BillOld.CancelClose(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CancelClose(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -534,17 +534,17 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许作废", "提示");
                 return;
             }
-            if (BillOld.Cancelltion(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.Cancelltion(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -565,17 +565,17 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return;
             }
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, out Pub_Class.ClsPub.sExeReturnInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
             {
                 MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo + "，不允许恢复正常", "提示");
                 return;
             }
-            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -696,7 +696,7 @@ namespace PayM
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsNew;
             Sub_OperStatus();
             // A fresh number is drawn for the bill type from the shared code generator.
-            txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(BillNew.BillType, out Pub_Class.ClsPub.sExeReturnInfo, true);
+            txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(BillNew.BillType, ref Pub_Class.ClsPub.sExeReturnInfo, true);
             txtHBillNo.Enabled = true;
             txtHBillNo.Focus();
             txtHMaker.Text = Pub_Class.ClsPub.CurUserName;
@@ -762,7 +762,7 @@ namespace PayM
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsNew;
             Sub_OperStatus();
             Sub_ClearBill();
-            txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(BillNew.BillType, out Pub_Class.ClsPub.sExeReturnInfo, true);
+            txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(BillNew.BillType, ref Pub_Class.ClsPub.sExeReturnInfo, true);
             txtHBillNo.Enabled = true;
             txtHBillNo.Focus();
         }
@@ -911,7 +911,7 @@ namespace PayM
             }
             // The mode and the current id are passed along with the number, so the DAL can tell a
             // new bill from an edit of an existing one.
-            if (BillNew.IsExistBillNo(out Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text.Trim(), BillStatus, BillOld.omodel.HInterID) == true)
+            if (BillNew.IsExistBillNo(ref Pub_Class.ClsPub.sExeReturnInfo, txtHBillNo.Text.Trim(), BillStatus, BillOld.omodel.HInterID) == true)
             {
                 MessageBox.Show("单据号重复！不允许保存！", "提示");
                 return false;
@@ -935,6 +935,68 @@ namespace PayM
             return true;
         }
 
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oEmp.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = oEmp.omodel.HName;
+                this.txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsHR_FamilyMemberBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[HEmpNameCol].Value = model.HEmpName;
+                this.grdMain.Rows[i].Cells[HRelationCol].Value = model.HRelation;
+                this.grdMain.Rows[i].Cells[HDateCol].Value = model.HDate;
+                this.grdMain.Rows[i].Cells[HVisageCol].Value = model.HVisage;
+                this.grdMain.Rows[i].Cells[HBusinessCol].Value = model.HBusiness;
+                this.grdMain.Rows[i].Cells[HPostNameCol].Value = model.HPostName;
+                this.grdMain.Rows[i].Cells[HLinkPhone1Col].Value = model.HLinkPhone1;
+                this.grdMain.Rows[i].Cells[HLinkPhone2Col].Value = model.HLinkPhone2;
+                this.grdMain.Rows[i].Cells[HWorkCompCol].Value = model.HWorkComp;
+                this.grdMain.Rows[i].Cells[HCompAddrCol].Value = model.HCompAddr;
+                this.grdMain.Rows[i].Cells[HHomeAddrCol].Value = model.HHomeAddr;
+                this.grdMain.Rows[i].Cells[HRemarkCol].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[HRelationQtyCol].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[HRelationMoneyCol].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[HCloseManCol].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[HCloseTypeCol].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[HEntryIDCol].Value = model.HEntryID;
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
+        }
+
         /// <summary>
         /// Builds BillNew from the screen and stores it. It returns true only when AddBill or
         /// ModifyBill succeeds.
@@ -949,7 +1011,7 @@ namespace PayM
             string sErr = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iYear, out iPeriod, out sErr) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iYear, ref iPeriod, ref sErr) == false)
             {
                 MessageBox.Show(sErr, "提示");
                 return false;
@@ -1022,12 +1084,12 @@ namespace PayM
             {
 
 
-                isOK = BillNew.AddBill(out Pub_Class.ClsPub.sExeReturnInfo);
+                isOK = BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
             }
             else
             {
 
-                isOK = BillNew.ModifyBill(BillNew.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo);
+                isOK = BillNew.ModifyBill(BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
             }
             if (isOK)
             {
@@ -1335,6 +1397,17 @@ namespace PayM
                 Sub_SetReport(frmOpenTmp.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void FillSelectData(List<DBUtility.BillSelect> oList)

@@ -993,6 +993,68 @@ namespace PayM
             }
             return true;
         }
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_InsuranceItem_View oInsurance = new DAL.ClsGy_InsuranceItem_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oEmp.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = oEmp.omodel.HName;
+                this.txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsHR_InsuranceBookBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[HInsuranceIDCol].Value = model.HInsuranceID;
+                this.grdMain.Rows[i].Cells[HBookNoCol].Value = model.HBookNo;
+                this.grdMain.Rows[i].Cells[HBookDateCol].Value = model.HBookDate;
+                this.grdMain.Rows[i].Cells[HBeginDateCol].Value = model.HBeginDate;
+                this.grdMain.Rows[i].Cells[HEndDateCol].Value = model.HEndDate;
+                this.grdMain.Rows[i].Cells[HRemarkCol].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[HRelationQtyCol].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[HRelationMoneyCol].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[HCloseManCol].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[HCloseTypeCol].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[HEntryIDCol].Value = model.HEntryID;
+                if (oInsurance.GetInfoByID(model.HInsuranceID))
+                {
+                    this.grdMain.Rows[i].Cells[HInsuranceNumberCol].Value = oInsurance.omodel.HNumber;
+                    this.grdMain.Rows[i].Cells[HInsuranceNameCol].Value = oInsurance.omodel.HName;
+                }
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
+        }
+
         /// <summary>
         /// Save sequence: permission, period check (which also yields year and period), rebuild
         /// BillNew, validate, copy the header, collect the rows, then AddBill or ModifyBill
@@ -1445,6 +1507,17 @@ namespace PayM
                 Sub_SetReport(tmpfrm.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
         #endregion
 

@@ -881,6 +881,71 @@ namespace PayM
 
         #region 保存单据
         //保存单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oEmp.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = oEmp.omodel.HName;
+                this.txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsHR_PaperPhotoBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[HPaperTypeCol].Value = model.HPaperType;
+                this.grdMain.Rows[i].Cells[HPaperNoCol].Value = model.HPaperNo;
+                this.grdMain.Rows[i].Cells[HPaperNameCol].Value = model.HPaperName;
+                this.grdMain.Rows[i].Cells[HSendCol].Value = model.HSend;
+                this.grdMain.Rows[i].Cells[HPaperDateCol].Value = model.HPaperDate;
+                this.grdMain.Rows[i].Cells[HBDateCol].Value = model.HBDate;
+                this.grdMain.Rows[i].Cells[HEDateCol].Value = model.HEDate;
+                this.grdMain.Rows[i].Cells[HPaperStatusCol].Value = model.HPaperStatus;
+                this.grdMain.Rows[i].Cells[HPostCol].Value = model.HPost;
+                this.grdMain.Rows[i].Cells[HDeptCol].Value = model.HDept;
+                this.grdMain.Rows[i].Cells[HMsgUserCol].Value = model.HMsgUser;
+                this.grdMain.Rows[i].Cells[HMsgTimeCol].Value = model.HMsgTime;
+                this.grdMain.Rows[i].Cells[HMsgFlagCol].Value = model.HMsgFlag;
+                this.grdMain.Rows[i].Cells[HMsgEndFlagCol].Value = model.HMsgEndFlag;
+                this.grdMain.Rows[i].Cells[HRemarkCol].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[HRelationQtyCol].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[HRelationMoneyCol].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[HCloseManCol].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[HCloseTypeCol].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[HEntryIDCol].Value = model.HEntryID;
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
+        }
+
         private bool Sub_SaveBill()
         {
             ClsHR_PaperPhotoBillSub omodelsub = new ClsHR_PaperPhotoBillSub();
@@ -1382,6 +1447,14 @@ namespace PayM
                 Sub_SetReport(frm.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         #endregion

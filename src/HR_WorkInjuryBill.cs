@@ -164,14 +164,14 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameEdit, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
             //检查是否在年月内
-            int iHYear;
-            int iHPeriod;
+            int iHYear = 0;
+            int iHPeriod = 0;
             // The period check takes the date in dtpHDate, so a bill dated in a period that
             // Fun_AllowYearPeriod_Pay rejects cannot be edited, saved, deleted, checked, closed or
             // voided from this form.
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iHYear, out iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
@@ -180,7 +180,7 @@ namespace PayM
             string sResult = "";
             // A false result ends the edit with a generic message; the text in sResult is not
             // shown here.
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out sResult) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref sResult) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -199,7 +199,7 @@ namespace PayM
                 return;
             }
             //允许编辑
-            if (Xt_BaseBillFun.Fun_AllowEditBill(BillOld, out sResult) == false)
+            if (Xt_BaseBillFun.Fun_AllowEditBill(BillOld, ref sResult) == false)
             {
                 MessageBox.Show(sResult + "，不允许修改", "提示");
                 return;
@@ -225,18 +225,18 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameDelete, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
             //检查是否在年月内
-            int iHYear;
-            int iHPeriod;
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iHYear, out iHPeriod, out sError) == false)
+            int iHYear = 0;
+            int iHPeriod = 0;
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sResult = "";
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out sResult) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref sResult) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -252,7 +252,7 @@ namespace PayM
                 MessageBox.Show("此单据处于不可删除状态，不允许删除", "提示");
                 return;
             }
-            if (Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, out sResult) == false)
+            if (Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, ref sResult) == false)
             {
                 MessageBox.Show(sResult + "，不允许删除", "提示");
                 return;
@@ -263,7 +263,7 @@ namespace PayM
             {
                 // ClsPub.sExeReturnInfo is shared state and carries the reason text from whichever
                 // BLL call ran last.
-                if (BillOld.DeleteBill(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == false)
+                if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == false)
                 {
                     BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
@@ -435,7 +435,7 @@ namespace PayM
             BillStatus = ClsPub.Enum_BillStatus.Browse;
 
             BillOld = new ClsHR_WorkInjuryBill();
-            if (BillOld.GetFirstBill(out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.GetFirstBill(ref ClsPub.sExeReturnInfo) == true)
             {
                 Sub_ShowBill();
             }
@@ -452,7 +452,7 @@ namespace PayM
         private void Sub_Prev()
         {
             BillStatus = ClsPub.Enum_BillStatus.Browse;
-            if (BillOld.GetPrevousBill(out ClsPub.sExeReturnInfo, txtHBillNo.Text) == true)
+            if (BillOld.GetPrevousBill(ref ClsPub.sExeReturnInfo, txtHBillNo.Text) == true)
             {
                 Sub_ShowBill();
             }
@@ -460,7 +460,7 @@ namespace PayM
         private void Sub_Next()
         {
             BillStatus = ClsPub.Enum_BillStatus.Browse;
-            if (BillOld.GetNextBill(out ClsPub.sExeReturnInfo, txtHBillNo.Text) == true)
+            if (BillOld.GetNextBill(ref ClsPub.sExeReturnInfo, txtHBillNo.Text) == true)
             {
                 Sub_ShowBill();
             }
@@ -473,7 +473,7 @@ namespace PayM
         {
             BillStatus = ClsPub.Enum_BillStatus.Browse;
             BillOld = new ClsHR_WorkInjuryBill();
-            if (BillOld.GetLastBill(out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.GetLastBill(ref ClsPub.sExeReturnInfo) == true)
             {
                 Sub_ShowBill();
             }
@@ -490,21 +490,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameCheck, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许审核", "提示");
                 return;
             }
-            if (BillOld.CheckBill(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CheckBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -525,21 +526,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameCheck, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许反审核", "提示");
                 return;
             }
-            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -560,21 +562,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameClose, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许关闭", "提示");
                 return;
             }
-            if (BillOld.CloseBill(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CloseBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -595,21 +598,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameClose, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许恢复", "提示");
                 return;
             }
-            if (BillOld.CancelClose(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CancelClose(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -630,21 +634,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameDrop, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许作废", "提示");
                 return;
             }
-            if (BillOld.Cancelltion(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.Cancelltion(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -665,21 +670,22 @@ namespace PayM
         {
             if (ClsPub.Security_Log(ModRightNameDrop, 1, true, ClsPub.CurUserName) == false) return;
 
-            string sError;
+            string sError = "";
+            int iHYear = 0, iHPeriod = 0;
             //检查是否在年月内
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out int iHYear, out int iHPeriod, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
 
-            if (Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, out sError) == false)
+            if (Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, ref sError) == false)
             {
                 MessageBox.Show(sError + "，不允许恢复正常", "提示");
                 return;
             }
-            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == true)
             {
                 BillChange = true;
                 Sub_ShowBill();
@@ -808,7 +814,7 @@ namespace PayM
             Sub_OperStatus();
 
             //单据编号
-            txtHBillNo.Text = ClsPub.CreateBillCode(BillNew.BillType, out ClsPub.sExeReturnInfo, true);
+            txtHBillNo.Text = ClsPub.CreateBillCode(BillNew.BillType, ref ClsPub.sExeReturnInfo, true);
             txtHBillNo.Enabled = true;
             txtHBillNo.Focus();
 
@@ -890,7 +896,7 @@ namespace PayM
 
             Sub_ClearBill();
             //单据编号
-            txtHBillNo.Text = ClsPub.CreateBillCode(BillNew.BillType, out ClsPub.sExeReturnInfo, true);
+            txtHBillNo.Text = ClsPub.CreateBillCode(BillNew.BillType, ref ClsPub.sExeReturnInfo, true);
             txtHBillNo.Enabled = true;
             txtHBillNo.Focus();
 
@@ -1068,7 +1074,7 @@ namespace PayM
                 MessageBox.Show("职员没有选择！", "提示");
                 return false;
             }
-            if (BillNew.IsExistBillNo(out ClsPub.sExeReturnInfo, txtHBillNo.Text.Trim(), BillStatus, BillOld.omodel.HInterID) == true)
+            if (BillNew.IsExistBillNo(ref ClsPub.sExeReturnInfo, txtHBillNo.Text.Trim(), BillStatus, BillOld.omodel.HInterID) == true)
             {
                 MessageBox.Show("单据号重复！不允许保存！", "提示");
                 return false;
@@ -1097,6 +1103,67 @@ namespace PayM
         }
         #endregion
 
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oEmp.GetInfoByID(this.BillOld.omodel.HEmpID))
+            {
+                this.txtHEmpID.Text = oEmp.omodel.HName;
+                this.txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsHR_WorkInjuryBillSub model in this.BillOld.DetailColl)
+            {
+                if (i >= (this.grdMain.RowCount - 1))
+                {
+                    this.grdMain.Rows.Add();
+                }
+                this.grdMain.Rows[i].Cells[HCompNameCol].Value = model.HCompName;
+                this.grdMain.Rows[i].Cells[HBookNoCol].Value = model.HBookNo;
+                this.grdMain.Rows[i].Cells[HInjuryDateCol].Value = model.HInjuryDate;
+                this.grdMain.Rows[i].Cells[HInjuryPartCol].Value = model.HInjuryPart;
+                this.grdMain.Rows[i].Cells[HInjuryTypeCol].Value = model.HInjuryType;
+                this.grdMain.Rows[i].Cells[HInjuryLevCol].Value = model.HInjuryLev;
+                this.grdMain.Rows[i].Cells[HInjuryReasonCol].Value = model.HInjuryReason;
+                this.grdMain.Rows[i].Cells[HDiagnoseCol].Value = model.HDiagnose;
+                this.grdMain.Rows[i].Cells[HConclusionCol].Value = model.HConclusion;
+                this.grdMain.Rows[i].Cells[HSafeLearnCol].Value = model.HSafeLearn;
+                this.grdMain.Rows[i].Cells[HRemarkCol].Value = model.HRemark;
+                this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = model.HSourceInterID;
+                this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = model.HSourceEntryID;
+                this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = model.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = model.HSourceBillType;
+                this.grdMain.Rows[i].Cells[HRelationQtyCol].Value = model.HRelationQty;
+                this.grdMain.Rows[i].Cells[HRelationMoneyCol].Value = model.HRelationMoney;
+                this.grdMain.Rows[i].Cells[HCloseManCol].Value = model.HCloseMan;
+                this.grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = model.HEntryCloseDate;
+                this.grdMain.Rows[i].Cells[HCloseTypeCol].Value = model.HCloseType;
+                this.grdMain.Rows[i].Cells[HEntryIDCol].Value = model.HEntryID;
+                i++;
+            }
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            this.Sub_OperStatus();
+        }
+
         #region 保存单据 从界面值赋予实体类
         private bool Sub_SaveBill()
         {
@@ -1107,10 +1174,10 @@ namespace PayM
             // value is copied into the model.
             if (ClsPub.Security_Log(ModRightNameEdit, 1, true, ClsPub.CurUserName) == false) return false;
             //检查是否在年月内
-            string sError;
-            int iHYear;
-            int iHPeriod;
-            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, out iHYear, out iHPeriod, out sError) == false)
+            string sError = "";
+            int iHYear = 0;
+            int iHPeriod = 0;
+            if (Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref iHYear, ref iHPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return false;
@@ -1190,10 +1257,10 @@ namespace PayM
             {
                 // Add inserts. Every other status, Edit included, updates the record whose
                 // HInterID was copied from BillOld.
-                iResult = BillNew.AddBill(out ClsPub.sExeReturnInfo);
+                iResult = BillNew.AddBill(ref ClsPub.sExeReturnInfo);
             }
             else
-                iResult = BillNew.ModifyBill(BillNew.omodel.HInterID, out ClsPub.sExeReturnInfo);
+                iResult = BillNew.ModifyBill(BillNew.omodel.HInterID, ref ClsPub.sExeReturnInfo);
 
             //保存成功后再次读取单据
             if (iResult == true)
@@ -1603,6 +1670,14 @@ namespace PayM
                 Sub_SetReport(mOpenTmp.sOpenTmp);
                 Report.Print(true);             //设置完打印机后就直接打印，不要显示打印对话框
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
         #endregion
 

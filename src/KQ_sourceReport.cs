@@ -17,7 +17,7 @@ namespace PayM
         public string ModName = "";
         public string ModCaption = "异常刷卡查询";        
         ClsGridListSum oSumGrid = new ClsGridListSum();
-        public KQ_sourceReportDlg oDlg = new KQ_sourceReportDlg();
+        public Pay_PayMentSendListDlg oDlg = new Pay_PayMentSendListDlg();
         private grproLib.GridppReport Report;
         #endregion
 
@@ -111,6 +111,14 @@ namespace PayM
         {
             Sub_SetReport();
             Report.PrintPreview(true);
+        }
+
+        private void Sub_SetReport()
+        {
+            Report = new grproLib.GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new grproLib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new grproLib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         #endregion

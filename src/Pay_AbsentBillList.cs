@@ -573,6 +573,13 @@ namespace PayM
                 Report.PrintPreview(true);
             }
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         /// <summary>
         /// Copies the rows of grdMain into Report through the hidden grdPrint grid.
         /// </summary>

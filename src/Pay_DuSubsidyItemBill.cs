@@ -890,6 +890,100 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Post_View oPost = new DAL.ClsGy_Post_View();
+            DAL.ClsGy_DuSubsidyItem_View oItem = new DAL.ClsGy_DuSubsidyItem_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            oSumGrid.Changelock = true;
+            Sub_ClearBill();
+            //单据-->界面
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            if (oItem.GetInfoByID(BillOld.omodel.HDuSubsidyItemID))
+            {
+                txtHDuSubsidyItemID.Text = oItem.omodel.HName;
+                txtHDuSubsidyItemID.Tag = oItem.omodel.HItemID.ToString();
+            }
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            //明细
+            int i = 0;
+            foreach (Model.ClsPay_DuSubsidyItemBillSub oSub in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                {
+                    grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HEntryIDCol].Value = oSub.HEntryID;
+                oRow.Cells[HEmpIDCol].Value = oSub.HEmpID;
+                if (oEmp.GetInfoByID(oSub.HEmpID))
+                {
+                    oRow.Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    oRow.Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                    oRow.Cells[HEmpTypeCol].Value = oEmp.omodel.HEmpType;
+                    if (oPost.GetInfoByID(oEmp.omodel.HPostID))
+                    {
+                        oRow.Cells[HPostIDCol].Value = oPost.omodel.HItemID;
+                        oRow.Cells[HPostNameCol].Value = oPost.omodel.HName;
+                    }
+                }
+                oRow.Cells[HDuSubsidyItemIDCol].Value = oSub.HDuSubsidyItemID;
+                if (oItem.GetInfoByID(oSub.HDuSubsidyItemID))
+                {
+                    oRow.Cells[HDuSubsidyItemNameCol].Value = oItem.omodel.HName;
+                }
+                oRow.Cells[HQtyCol].Value = oSub.HQty;
+                oRow.Cells[HPriceCol].Value = oSub.HPrice;
+                oRow.Cells[HMoneyCol].Value = oSub.HMoney;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HCloseManCol].Value = oSub.HCloseMan;
+                oRow.Cells[HEntryCloseDateCol].Value = oSub.HEntryCloseDate;
+                oRow.Cells[HCloseTypeCol].Value = oSub.HCloseType;
+                i++;
+            }
+            oSumGrid.Changelock = false;
+            DBUtility.Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            //状态图章随审核、关闭、作废人显示
+            Sub_OperStatus();
+        }
+
         //单据保存
         private bool Sub_SaveBill()
         {
@@ -1348,6 +1442,17 @@ namespace PayM
                 Sub_SetReport(oOpenTmp.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         #endregion

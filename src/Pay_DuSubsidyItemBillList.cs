@@ -669,6 +669,13 @@ namespace PayM
             }
 
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         //报表数据源
         private void ReportFetchRecordByDataTable()
         {

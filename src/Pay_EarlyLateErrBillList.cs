@@ -610,6 +610,16 @@ namespace PayM
         }
 
         /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
+        /// <summary>
         /// Copies grdMain's rows into Report, passing the hidden grdPrint along.
         /// </summary>
         private void ReportFetchRecordByDataTable()

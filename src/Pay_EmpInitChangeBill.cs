@@ -940,6 +940,97 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Material_View oMater = new DAL.ClsGy_Material_View();
+            DAL.ClsGy_Process_View oProc = new DAL.ClsGy_Process_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.oSumGrid.Changelock = true;
+            this.Sub_ClearBill();
+            //单据-->界面
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            if (oGroup.GetInfoByID(this.BillOld.omodel.HGroupID))
+            {
+                this.txtHGroupID.Text = oGroup.omodel.HName;
+                this.txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            if (oDept.GetInfoByID(this.BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDept.omodel.HName;
+                this.txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            this.txtHExplanation.Text = this.BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            //明细
+            int i = 0;
+            foreach (Model.ClsPay_EmpInitChangeBillSub oSub in this.BillOld.DetailColl)
+            {
+                if (i >= this.grdMain.RowCount - 1)
+                {
+                    this.grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = this.grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HEntryIDCol].Value = oSub.HEntryID;
+                oRow.Cells[HMaterIDCol].Value = oSub.HMaterID;
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    oRow.Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    oRow.Cells[HMaterNameCol].Value = oMater.omodel.HName;
+                }
+                oRow.Cells[HProcIDCol].Value = oSub.HProcID;
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    oRow.Cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    oRow.Cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                oRow.Cells[HEmpIDCol].Value = oSub.HEmpID;
+                if (oEmp.GetInfoByID(oSub.HEmpID))
+                {
+                    oRow.Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    oRow.Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                oRow.Cells[HTimesCol].Value = oSub.HTimes;
+                oRow.Cells[HQtyCol].Value = oSub.HQty;
+                oRow.Cells[HEmpRateCol].Value = oSub.HEmpRate;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HCloseManCol].Value = oSub.HCloseMan;
+                oRow.Cells[HEntryCloseDateCol].Value = oSub.HEntryCloseDate;
+                oRow.Cells[HCloseTypeCol].Value = oSub.HCloseType;
+                i++;
+            }
+            this.oSumGrid.Changelock = false;
+            DBUtility.Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            //状态图章随审核、关闭、作废人显示
+            this.Sub_OperStatus();
+        }
+
         /// <summary>
         /// Save runs in a fixed order: permission check, period check, header and row validation,
         /// building the model from the screen, then AddBill or ModifyBill depending on the state.
@@ -1438,6 +1529,14 @@ namespace PayM
                 Sub_SetReport(oFrm.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
         #endregion
 

@@ -1433,6 +1433,14 @@ namespace PayM
                 Report.Print(true);
             }
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         #endregion
 
         //部门选择

@@ -494,7 +494,7 @@ namespace PayM
         {
             // The approval flow must report 1 before the bill itself is marked approved. Any other
             // result ends the action with no message from this form.
-            int Result = DBUtility.ClsPub.Xt_BillCheckFlowStatus(BillOld.omodel.HInterID, BillOld.omodel.HBillNo, ModName, BillOld.omodel.HCheckFlowID, BillMain);
+            int Result = ClsPub.Xt_BillCheckFlowStatus(BillOld.omodel.HInterID, BillOld.omodel.HBillNo, ModName, BillOld.omodel.HCheckFlowID, BillMain);
             if (Result != 1)
             {
                 return;
@@ -518,7 +518,7 @@ namespace PayM
         private void Sub_AbandonCheck()
         {
             // Undoing approval goes through the same flow table, but with the reverse-check call.
-            int Result = DBUtility.ClsPub.Xt_BillCheckFlowStatusback1(BillOld.omodel.HInterID, BillOld.omodel.HBillNo, ModName, BillOld.omodel.HCheckFlowID, BillMain);
+            int Result = ClsPub.Xt_BillCheckFlowStatusback1(BillOld.omodel.HInterID, BillOld.omodel.HBillNo, ModName, BillOld.omodel.HCheckFlowID, BillMain);
             if (Result != 1)
             {
                 return;
@@ -948,6 +948,122 @@ namespace PayM
                     break;
 
             }
+        }
+
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            ClsIF_Department_View oDepartment_View = new ClsIF_Department_View();
+            ClsIF_Group_View oGroup_View = new ClsIF_Group_View();
+            ClsIF_Employee_View oEmployee_View = new ClsIF_Employee_View();
+            ClsIF_Material_View oMaterial_View = new ClsIF_Material_View();
+            ClsGy_ErrWorkPrice_View oErrWorkPrice_View = new ClsGy_ErrWorkPrice_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            if (oDepartment_View.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                txtHDeptID.Text = oDepartment_View.omodel.HName;
+                txtHDeptID.Tag = oDepartment_View.omodel.HItemID.ToString();
+            }
+            if (oDepartment_View.GetInfoByID(BillOld.omodel.HWorkShopID))
+            {
+                txtHWorkShopID.Text = oDepartment_View.omodel.HName;
+                txtHWorkShopID.Tag = oDepartment_View.omodel.HItemID.ToString();
+            }
+            if (oGroup_View.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                txtHGroupID.Text = oGroup_View.omodel.HName;
+                txtHGroupID.Tag = oGroup_View.omodel.HItemID.ToString();
+            }
+            if (oEmployee_View.GetInfoByID(BillOld.omodel.HEmpID))
+            {
+                txtHEmpID.Text = oEmployee_View.omodel.HName;
+                txtHEmpID.Tag = oEmployee_View.omodel.HItemID.ToString();
+            }
+            if (oEmployee_View.GetInfoByID(BillOld.omodel.HMangerID))
+            {
+                txtHMangerID.Text = oEmployee_View.omodel.HName;
+                txtHMangerID.Tag = oEmployee_View.omodel.HItemID.ToString();
+            }
+            if (oMaterial_View.GetInfoByID(BillOld.omodel.HMaterID))
+            {
+                txtHMaterNumber.Text = oMaterial_View.omodel.HNumber;
+                txtHMaterNumber.Tag = oMaterial_View.omodel.HItemID.ToString();
+                txtHMaterName.Text = oMaterial_View.omodel.HName;
+                txtHMaterModel.Text = oMaterial_View.omodel.HModel;
+            }
+            if (oErrWorkPrice_View.GetInfoByID(BillOld.omodel.HWorkTypeID))
+            {
+                txtHWorkTypeID.Text = oErrWorkPrice_View.omodel.HName;
+                txtHWorkTypeID.Tag = oErrWorkPrice_View.omodel.HItemID.ToString();
+            }
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            cmbHType.Text = BillOld.omodel.HType;
+            txtHPlanMan.Text = BillOld.omodel.HPlanMan;
+            txtHWorkShopEmp.Text = BillOld.omodel.HWorkShopEmp;
+            txtHSumRequestTimes.Text = BillOld.omodel.HSumRequestTimes.ToString();
+            txtHSumRelTimes.Text = BillOld.omodel.HSumRelTimes.ToString();
+            txtHSourceInterID.Text = BillOld.omodel.HSourceInterID.ToString();
+            txtHSourceEntryID.Text = BillOld.omodel.HSourceEntryID.ToString();
+            txtHSourceBillNo.Text = BillOld.omodel.HSourceBillNo;
+            txtHSourceBillType.Text = BillOld.omodel.HSourceBillType;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsPay_ErrWorkTimesSendBillSub m in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                    grdMain.Rows.Add();
+                grdMain.Rows[i].Cells[HTagCol].Value = "*";
+                grdMain.Rows[i].Cells[HEmpIDCol].Value = m.HEmpID.ToString();
+                if (oEmployee_View.GetInfoByID(m.HEmpID))
+                {
+                    grdMain.Rows[i].Cells[HEmpNumberCol].Value = oEmployee_View.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HEmpNameCol].Value = oEmployee_View.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HWorkTypeIDCol].Value = m.HWorkTypeID.ToString();
+                if (oErrWorkPrice_View.GetInfoByID(m.HWorkTypeID))
+                {
+                    grdMain.Rows[i].Cells[HWorkTypeNumberCol].Value = oErrWorkPrice_View.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HWorkTypeNameCol].Value = oErrWorkPrice_View.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HPayMoneyCol].Value = m.HPayMoney.ToString();
+                grdMain.Rows[i].Cells[HBTimesCol].Value = m.HBTimes.ToString();
+                grdMain.Rows[i].Cells[HETimesCol].Value = m.HETimes.ToString();
+                grdMain.Rows[i].Cells[HTimesCol].Value = m.HTimes.ToString();
+                grdMain.Rows[i].Cells[HRelTimesCol].Value = m.HRelTimes.ToString();
+                grdMain.Rows[i].Cells[HRelPayCol].Value = m.HRelPay.ToString();
+                grdMain.Rows[i].Cells[HRemarkCol].Value = m.HRemark;
+                grdMain.Rows[i].Cells[HSourceInterIDCol].Value = m.HSourceInterID.ToString();
+                grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = m.HSourceEntryID.ToString();
+                grdMain.Rows[i].Cells[HSourceBillNoCol].Value = m.HSourceBillNo;
+                grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = m.HSourceBillType;
+                grdMain.Rows[i].Cells[HRelationQtyCol].Value = m.HRelationQty.ToString();
+                grdMain.Rows[i].Cells[HRelationMoneyCol].Value = m.HRelationMoney.ToString();
+                grdMain.Rows[i].Cells[HCloseManCol].Value = m.HCloseMan;
+                grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = m.HEntryCloseDate.ToShortDateString();
+                grdMain.Rows[i].Cells[HCloseTypeCol].Value = m.HCloseType;
+                grdMain.Rows[i].Cells[HEntryIDCol].Value = m.HEntryID.ToString();
+                i++;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
         }
 
         /// <summary>
@@ -1485,6 +1601,14 @@ namespace PayM
                 this.Sub_SetReport(oModH.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void cmdHGroupID_Click(object sender, EventArgs e)

@@ -501,6 +501,13 @@ namespace PayM
             Sub_SetReport(oFrmOpenTmp.sOpenTmp);
             Report.PrintPreview(true);
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         private void ReportFetchRecordByDataTable()
         {
             BLL.Utility.FillRecordToReport(Report, grdMain, grdPrint, 0);

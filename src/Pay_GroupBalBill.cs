@@ -951,6 +951,158 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Material_View oMater = new DAL.ClsGy_Material_View();
+            DAL.ClsGy_Unit_View oUnit = new DAL.ClsGy_Unit_View();
+            DAL.ClsGy_Process_View oProc = new DAL.ClsGy_Process_View();
+            DAL.ClsGy_Source_View oSour = new DAL.ClsGy_Source_View();
+            DAL.ClsGy_ClassTimePrj_View oCTPrj = new DAL.ClsGy_ClassTimePrj_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            oSumGrid.Changelock = true;
+            oSumGridSec.Changelock = true;
+            Sub_ClearBill();
+            //单据-->界面
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            txtHOtherSubsidy.Text = BillOld.omodel.HOtherSubsidy.ToString();
+            txtHOtherDeduct.Text = BillOld.omodel.HOtherDeduct.ToString();
+            txtHSumMoney.Text = BillOld.omodel.HSumMoney.ToString();
+            txtHPayMoney.Text = BillOld.omodel.HPayMoney.ToString();
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            //生产明细
+            int i = 0;
+            foreach (Model.ClsPay_GroupBalBillSub oSub in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                {
+                    grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HMaterIDCol].Value = oSub.HMaterID;
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    oRow.Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    oRow.Cells[HMaterNameCol].Value = oMater.omodel.HName;
+                    oRow.Cells[HMaterModelCol].Value = oMater.omodel.HModel;
+                }
+                oRow.Cells[HUnitIDCol].Value = oSub.HUnitID;
+                if (oUnit.GetInfoByID(oSub.HUnitID))
+                {
+                    oRow.Cells[HUnitNumberCol].Value = oUnit.omodel.HNumber;
+                    oRow.Cells[HUnitNameCol].Value = oUnit.omodel.HName;
+                }
+                oRow.Cells[HProcIDCol].Value = oSub.HProcID;
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    oRow.Cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    oRow.Cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                oRow.Cells[HSourceIDCol].Value = oSub.HSourceID;
+                if (oSour.GetInfoByID(oSub.HSourceID))
+                {
+                    oRow.Cells[HSourceNumberCol].Value = oSour.omodel.HNumber;
+                    oRow.Cells[HSourceNameCol].Value = oSour.omodel.HName;
+                }
+                oRow.Cells[HTimesCol].Value = oSub.HTimes;
+                oRow.Cells[HQtyCol].Value = oSub.HQty;
+                oRow.Cells[HPriceCol].Value = oSub.HPrice;
+                oRow.Cells[HMoneyCol].Value = oSub.HMoney;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HICMOInterIDCol].Value = oSub.HICMOInterID;
+                oRow.Cells[HICMOBillNoCol].Value = oSub.HICMOBillNo;
+                oRow.Cells[HProcReportInterIDCol].Value = oSub.HProcReportInterID;
+                oRow.Cells[HProcReportEntryIDCol].Value = oSub.HProcReportEntryID;
+                oRow.Cells[HProcReportBillNoCol].Value = oSub.HProcReportBillNo;
+                oRow.Cells[HProcPlanInterIDCol].Value = oSub.HProcPlanInterID;
+                oRow.Cells[HProcPlanEntryIDCol].Value = oSub.HProcPlanEntryID;
+                oRow.Cells[HProcPlanBillNoCol].Value = oSub.HProcPlanBillNo;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HSqtyCol].Value = oSub.HSqty;
+                i++;
+            }
+            //人员分配
+            i = 0;
+            foreach (Model.ClsPay_GroupBalBillEmp oEmpSub in BillOld.DetailEmpColl)
+            {
+                if (i >= grdMainSec.RowCount - 1)
+                {
+                    grdMainSec.Rows.Add();
+                }
+                DataGridViewRow oRow = grdMainSec.Rows[i];
+                oRow.Cells[SecHTagCol].Value = "*";
+                oRow.Cells[SecHEmpIDCol].Value = oEmpSub.HEmpID;
+                if (oEmp.GetInfoByID(oEmpSub.HEmpID))
+                {
+                    oRow.Cells[SecHEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    oRow.Cells[SecHEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                oRow.Cells[SecHCTPrjIDCol].Value = oEmpSub.HCTPrjID;
+                if (oCTPrj.GetInfoByID(oEmpSub.HCTPrjID))
+                {
+                    oRow.Cells[SecHCTPrjNumberCol].Value = oCTPrj.omodel.HNumber;
+                    oRow.Cells[SecHCTPrjNameCol].Value = oCTPrj.omodel.HName;
+                }
+                oRow.Cells[SecHEmpRateCol].Value = oEmpSub.HEmpRate;
+                oRow.Cells[SecHBaseTimesCol].Value = oEmpSub.HBaseTimes;
+                oRow.Cells[SecHOverTimesCol].Value = oEmpSub.HOverTimes;
+                oRow.Cells[SecHLeaveTimesCol].Value = oEmpSub.HLeaveTimes;
+                oRow.Cells[SecHBaseDaysCol].Value = oEmpSub.HBaseDays;
+                oRow.Cells[SecHOverDaysCol].Value = oEmpSub.HOverDays;
+                oRow.Cells[SecHLeaveDaysCol].Value = oEmpSub.HLeaveDays;
+                oRow.Cells[SecHMoneyCol].Value = oEmpSub.HMoney;
+                oRow.Cells[SecHOtherSubsidyCol].Value = oEmpSub.HOtherSubsidy;
+                oRow.Cells[SecHOtherDeductCol].Value = oEmpSub.HOtherDeduct;
+                oRow.Cells[SecHYfCol].Value = oEmpSub.HYf;
+                oRow.Cells[SecHIsPayCol].Value = oEmpSub.HIsPay;
+                oRow.Cells[SecHAvgFlagCol].Value = oEmpSub.HAvgFlag;
+                oRow.Cells[SecHRemarkCol].Value = oEmpSub.HRemark;
+                i++;
+            }
+            oSumGrid.Changelock = false;
+            oSumGridSec.Changelock = false;
+            DBUtility.Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            DBUtility.Xt_BaseBillFun.SetSumGrid(oSumGridSec);
+            //状态图章随审核、关闭、作废人显示
+            Sub_OperStatus();
+        }
+
         private bool Sub_SaveBill()
         {
             Model.ClsPay_GroupBalBillSub omodelSub = new Model.ClsPay_GroupBalBillSub();
@@ -1756,6 +1908,14 @@ namespace PayM
                Sub_SetReport(oOpenTmp.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void cmdSourceBillNo_Click(object sender, EventArgs e)

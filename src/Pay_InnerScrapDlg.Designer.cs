@@ -6,8 +6,6 @@ using DBUtility;
 using DAL;
 using Model;
 using System.Data.SqlClient;
-using System.Data.OleDb;
-using DBUtility.ADODB;
 using SQLHelper;
 using Pub_Class;
 using Pub_Control;

@@ -355,6 +355,14 @@ namespace PayM
             }
 
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         /// <summary>
         /// Fills one bill from every grid row whose HMainID equals HMainID_New. Each fee item
         /// writes only its own group of fields. If two rows share an item, the last row's fields

@@ -945,6 +945,112 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Material_View oMater = new DAL.ClsGy_Material_View();
+            DAL.ClsGy_Unit_View oUnit = new DAL.ClsGy_Unit_View();
+            DAL.ClsGy_Property_View oProp = new DAL.ClsGy_Property_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            oSumGrid.Changelock = true;
+            Sub_ClearBill();
+            //单据-->界面
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            //明细
+            int i = 0;
+            foreach (Model.ClsPay_MonthICMOStockSumBillSub oSub in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                {
+                    grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HEntryIDCol].Value = oSub.HEntryID;
+                oRow.Cells[HMaterIDCol].Value = oSub.HMaterID;
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    oRow.Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    oRow.Cells[HMaterNameCol].Value = oMater.omodel.HName;
+                }
+                oRow.Cells[HPropertyIDCol].Value = oSub.HPropertyID;
+                if (oProp.GetInfoByID(oSub.HPropertyID))
+                {
+                    oRow.Cells[HPropertyNumberCol].Value = oProp.omodel.HNumber;
+                    oRow.Cells[HPropertyNameCol].Value = oProp.omodel.HName;
+                }
+                oRow.Cells[HSecUnitIDCol].Value = oSub.HSecUnitID;
+                if (oUnit.GetInfoByID(oSub.HSecUnitID))
+                {
+                    oRow.Cells[HSecUnitNumberCol].Value = oUnit.omodel.HNumber;
+                    oRow.Cells[HSecUnitNameCol].Value = oUnit.omodel.HName;
+                }
+                oRow.Cells[HSecUnitRateCol].Value = oSub.HSecUnitRate;
+                oRow.Cells[HUnitIDCol].Value = oSub.HUnitID;
+                if (oUnit.GetInfoByID(oSub.HUnitID))
+                {
+                    oRow.Cells[HUnitNumberCol].Value = oUnit.omodel.HNumber;
+                    oRow.Cells[HUnitNameCol].Value = oUnit.omodel.HName;
+                }
+                oRow.Cells[HICMOBillNoCol].Value = oSub.HICMOBillNo;
+                oRow.Cells[HICMOInterIDCol].Value = oSub.HICMOInterID;
+                oRow.Cells[HICMOStatusCol].Value = oSub.HICMOStatus;
+                oRow.Cells[HPlanBeginDateCol].Value = oSub.HPlanBeginDate.ToShortDateString();
+                oRow.Cells[HPlanEndDateCol].Value = oSub.HPlanEndDate.ToShortDateString();
+                oRow.Cells[HPlanQtyCol].Value = oSub.HPlanQty;
+                oRow.Cells[HQtyCol].Value = oSub.HQty;
+                oRow.Cells[HBackQtyCol].Value = oSub.HBackQty;
+                oRow.Cells[HRoutingInterIDCol].Value = oSub.HRoutingInterID;
+                oRow.Cells[HRoutingInterNumberCol].Value = oSub.HRoutingBillNo;
+                oRow.Cells[HRoutingBillNoCol].Value = oSub.HRoutingBillNo;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HCloseManCol].Value = oSub.HCloseMan;
+                oRow.Cells[HEntryCloseDateCol].Value = oSub.HEntryCloseDate;
+                oRow.Cells[HCloseTypeCol].Value = oSub.HCloseType;
+                i++;
+            }
+            oSumGrid.Changelock = false;
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            //状态图章随审核、关闭、作废人显示
+            Sub_OperStatus();
+        }
+
         /// <summary>
         /// Order matters. Rights come first, then the period check, then a fresh BillNew, then
         /// validation, then the header and lines, then add or modify. Returns false on any refusal
@@ -1525,6 +1631,14 @@ namespace PayM
             Sub_SetReport(tmpOpen.sOpenTmp);
             Report.Print(true);
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         #endregion
 
 
@@ -1543,7 +1657,7 @@ namespace PayM
             {
                 iRow += 1;
                 // Only selections with BillType "2" produce grid rows.
-                if (oSl.BillType == "2")
+                if (oSl.BillType == "1202")
                 {
                     this.grdMain.Rows.Add();
                     Application.DoEvents();

@@ -259,7 +259,7 @@ namespace PayM
         private void Sub_DeleteBill()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameDelete, ClsPub.Security_Combin(ClsPub.Enum_Security.Delete)
+            if (ClsPub.Security_Log(ModRightNameDelete, Convert.ToInt32(ClsPub.Enum_Security.Delete)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -369,7 +369,7 @@ namespace PayM
         private void Sub_CheckBill()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameCheck, ClsPub.Security_Combin(ClsPub.Enum_Security.Check)
+            if (ClsPub.Security_Log(ModRightNameCheck, Convert.ToInt32(ClsPub.Enum_Security.Check)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -443,7 +443,7 @@ namespace PayM
         private void Sub_AbandonCheck()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameCheck, ClsPub.Security_Combin(ClsPub.Enum_Security.Check)
+            if (ClsPub.Security_Log(ModRightNameCheck, Convert.ToInt32(ClsPub.Enum_Security.Check)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -601,6 +601,13 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             // Fills the report from grdMain by way of grdPrint, a grid kept hidden on the form.
@@ -610,7 +617,7 @@ namespace PayM
         private void Sub_CloseBill()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameClose, ClsPub.Security_Combin(ClsPub.Enum_Security.Close)
+            if (ClsPub.Security_Log(ModRightNameClose, Convert.ToInt32(ClsPub.Enum_Security.Close)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -654,7 +661,7 @@ namespace PayM
         private void Sub_Cancel()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameClose, ClsPub.Security_Combin(ClsPub.Enum_Security.Close)
+            if (ClsPub.Security_Log(ModRightNameClose, Convert.ToInt32(ClsPub.Enum_Security.Close)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -698,7 +705,7 @@ namespace PayM
         private void Sub_Cancelltion()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameDrop, ClsPub.Security_Combin(ClsPub.Enum_Security.Cancelltion)
+            if (ClsPub.Security_Log(ModRightNameDrop, Convert.ToInt32(ClsPub.Enum_Security.Cancelltion)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;
@@ -742,7 +749,7 @@ namespace PayM
         private void Sub_AbandonCancelltion()
         {
             //安全控制
-            if (ClsPub.Security_Log(ModRightNameDrop, ClsPub.Security_Combin(ClsPub.Enum_Security.Cancelltion)
+            if (ClsPub.Security_Log(ModRightNameDrop, Convert.ToInt32(ClsPub.Enum_Security.Cancelltion)
                 , true, ClsPub.CurUserName) == false)
             {
                 return;

@@ -109,6 +109,14 @@ namespace PayM
             Sub_SetReport(); Report.PrintPreview(true);
         }
 
+        private void Sub_SetReport()
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void initHeadCaption()
         { }
 

@@ -132,6 +132,14 @@ namespace PayM
             this.Report.PrintPreview(true);
         }
 
+        private void Sub_SetReport()
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
 
         private void initHeadCaption()
         {

@@ -22,7 +22,7 @@ namespace PayM
 
         gregn6Lib.GridppReport Report;
         ClsGridListSum oSumGrid = new ClsGridListSum();
-        public Pay_MonthWriteBillReportDlg oDlg = new Pay_MonthWriteBillReportDlg();
+        public Pay_MonthSubsidyEntryBillReportDlg oDlg = new Pay_MonthSubsidyEntryBillReportDlg();
 
         public Pay_MonthWriteBillReport()
         {
@@ -143,6 +143,14 @@ namespace PayM
         {
             Sub_SetReport();
             Report.PrintPreview(true);
+        }
+
+        private void Sub_SetReport()
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private bool Fun_AllowQuery()

@@ -1693,6 +1693,17 @@ namespace PayM
             }
         }
 
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         #endregion
         #region 表体调用外部程序方法
         /// <summary>

@@ -714,6 +714,16 @@ namespace PayM
                 Report.PrintPreview(true);
             }
         }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         /// <summary>
         /// Report rows come from grdMain, with the hidden grdPrint passed alongside it to the
         /// utility.

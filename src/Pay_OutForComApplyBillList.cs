@@ -663,6 +663,13 @@ namespace PayM
 			}
 		}
 
+		private void Sub_SetReport(string sOpenTmp)
+		{
+			Report = new gregn6Lib.GridppReport();
+			Report.LoadFromFile(sOpenTmp);
+			Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+		}
+
 		private void ReportFetchRecordByDataTable()
 		{
 			// grdPrint is a hidden grid used only while filling the report from grdMain.

@@ -1307,6 +1307,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         /// <summary>
         /// Rebuilds the grid from the selected source lines. Change tracking is locked while rows
         /// are added and unlocked before the sums are refreshed.

@@ -1281,6 +1281,99 @@ namespace PayM
 
         }
         /// <summary>
+        /// 显示单据
+        /// </summary>
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDept.omodel.HName;
+                this.txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHDeptID.Text = "";
+            }
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                this.txtHGroupID.Text = oGroup.omodel.HName;
+                this.txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHGroupID.Text = "";
+            }
+            if (oEmp.GetInfoByID(BillOld.omodel.HMangerID))
+            {
+                this.txtHMangerID.Text = oEmp.omodel.HName;
+                this.txtHMangerID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHMangerID.Text = "";
+            }
+            this.txtHBillNo.Text = BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = BillOld.omodel.HDate;
+            this.txtHRemark.Text = BillOld.omodel.HRemark;
+            this.dtpHBeginTime.Value = BillOld.omodel.HBeginTime;
+            this.dtpHEndTime.Value = BillOld.omodel.HEndTime;
+            this.txtHExplanation.Text = BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsPay_OverApplyBillSub m in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                    grdMain.Rows.Add();
+                grdMain.Rows[i].Cells[HTagCol].Value = "*";
+                grdMain.Rows[i].Cells[HEmpIDCol].Value = m.HEmpID.ToString();
+                if (oEmp.GetInfoByID(m.HEmpID))
+                {
+                    grdMain.Rows[i].Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HBTimesCol].Value = m.HBTimes.ToString();
+                grdMain.Rows[i].Cells[HETimesCol].Value = m.HETimes.ToString();
+                grdMain.Rows[i].Cells[HRestFlagCol].Value = m.HRestFlag;
+                grdMain.Rows[i].Cells[HRestTimesCol].Value = m.HRestTimes.ToString();
+                grdMain.Rows[i].Cells[HTimesCol].Value = m.HTimes.ToString();
+                grdMain.Rows[i].Cells[HRelTimesCol].Value = m.HRelTimes.ToString();
+                grdMain.Rows[i].Cells[HRemarkCol].Value = m.HRemark;
+                grdMain.Rows[i].Cells[HSourceInterIDCol].Value = m.HSourceInterID.ToString();
+                grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = m.HSourceEntryID.ToString();
+                grdMain.Rows[i].Cells[HSourceBillNoCol].Value = m.HSourceBillNo;
+                grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = m.HSourceBillType;
+                grdMain.Rows[i].Cells[HRelationQtyCol].Value = m.HRelationQty.ToString();
+                grdMain.Rows[i].Cells[HRelationMoneyCol].Value = m.HRelationMoney.ToString();
+                grdMain.Rows[i].Cells[HCloseManCol].Value = m.HCloseMan;
+                grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = m.HEntryCloseDate.ToShortDateString();
+                grdMain.Rows[i].Cells[HCloseTypeCol].Value = m.HCloseType;
+                grdMain.Rows[i].Cells[HEntryIDCol].Value = m.HEntryID.ToString();
+                i++;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+
+        /// <summary>
         /// 保存前数据判断
         /// </summary>
         private bool Sub_AllowSave()
@@ -1825,6 +1918,14 @@ namespace PayM
                 // printer.
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void FillSelectData(List<DBUtility.BillSelect> oList)

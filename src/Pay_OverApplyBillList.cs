@@ -548,6 +548,13 @@ namespace PayM
 				Report.PrintPreview(true);
 			}
 		}
+
+		private void Sub_SetReport(string sOpenTmp)
+		{
+			Report = new GridppReport();
+			Report.LoadFromFile(sOpenTmp);
+			Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+		}
 		
 		
 

@@ -131,7 +131,7 @@ namespace PayM
             int iPeriod = 0;
             // The bill date must fall in a pay period that allows changes. Every action that
             // changes a bill runs this check first.
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) ==false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) ==false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
@@ -142,7 +142,7 @@ namespace PayM
             string sErrInfo = "";
             // BillOld is reloaded from the database before the checks. A bill audited, closed or
             // voided since it was displayed is then refused instead of edited over.
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out sErrInfo) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref sErrInfo) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -163,7 +163,7 @@ namespace PayM
                 return;
             }
 
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowEditBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowEditBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许修改", "提示");
                 return;
@@ -184,7 +184,7 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
@@ -194,7 +194,7 @@ namespace PayM
             string sErrInfo = "";
             // This reload has the same purpose as in Sub_EditBill: the checks below run against
             // the stored state, not what is on screen.
-            if (BillOld.ShowBill(BillOld.omodel.HInterID, out sErrInfo) == false)
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref sErrInfo) == false)
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -212,7 +212,7 @@ namespace PayM
                 return;
             }
 
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowDeleteBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许删除", "提示");
                 return;
@@ -220,7 +220,7 @@ namespace PayM
 
             if (MessageBox.Show("确定要删除当前单据？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
-                if (BillOld.DeleteBill(BillOld.omodel.HInterID,out Pub_Class.ClsPub.sExeReturnInfo) != true)
+                if (BillOld.DeleteBill(BillOld.omodel.HInterID,ref Pub_Class.ClsPub.sExeReturnInfo) != true)
                 {
                     this.BillChange = true;
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
@@ -338,7 +338,7 @@ namespace PayM
             // BillOld is replaced before the lookup, so a failed lookup cannot leave the previous
             // bill's ID behind.
             BillOld = new DAL.ClsPay_PayMentBill();
-            if (BillOld.GetFirstBill(out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.GetFirstBill(ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 Sub_ShowBill();
             }
@@ -355,7 +355,7 @@ namespace PayM
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBillSave;
             // Prev and Next search from the bill number shown in txtHBillNo. When nothing is
             // found, the screen stays as it was but the status is still reset to saved.
-            if (BillOld.GetPrevousBill(out Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text) == true)
+            if (BillOld.GetPrevousBill(ref Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text) == true)
             {
                 Sub_ShowBill();
             }
@@ -364,7 +364,7 @@ namespace PayM
         private void Sub_Next()
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBillSave;
-            if (BillOld.GetNextBill(out Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text) == true)
+            if (BillOld.GetNextBill(ref Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text) == true)
             {
                 Sub_ShowBill();
             }
@@ -374,7 +374,7 @@ namespace PayM
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsBillSave;
             BillOld = new DAL.ClsPay_PayMentBill();
-            if (BillOld.GetLastBill(out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.GetLastBill(ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 Sub_ShowBill();
             }
@@ -389,20 +389,20 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCheckBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许审核", "提示");
                 return;
             }
 
-            if (BillOld.CheckBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CheckBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -422,21 +422,21 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCheckBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许反审核", "提示");
                 return;
             }
 
 
-            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCheck(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -456,20 +456,20 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCloseBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许关闭", "提示");
                 return;
             }
 
-            if (BillOld.CloseBill(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CloseBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -489,20 +489,20 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许恢复", "提示");
                 return;
             }
 
-            if (BillOld.CancelClose(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.CancelClose(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -522,20 +522,20 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowCancelltionBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许作废", "提示");
                 return;
             }
 
-            if (BillOld.Cancelltion(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.Cancelltion(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -555,20 +555,20 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return;
             }
 
             string sErrInfo = "";
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, out sErrInfo) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(BillOld, ref sErrInfo) == false)
             {
                 MessageBox.Show(sErrInfo + "，不允许恢复正常", "提示");
                 return;
             }
 
-            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo) == true)
+            if (BillOld.AbandonCancelltion(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == true)
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -686,7 +686,7 @@ namespace PayM
 
             // Copying keeps the header and grid, but takes a new bill number and clears the audit
             // labels, so saving creates a separate bill.
-            this.txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(this.BillNew.BillType, out Pub_Class.ClsPub.sExeReturnInfo, true);
+            this.txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(this.BillNew.BillType, ref Pub_Class.ClsPub.sExeReturnInfo, true);
             this.txtHBillNo.Enabled = true;
             this.txtHBillNo.Focus();
 
@@ -752,7 +752,7 @@ namespace PayM
             Sub_OperStatus();
             Sub_ClearBill();
 
-            this.txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(this.BillNew.BillType, out Pub_Class.ClsPub.sExeReturnInfo, true);
+            this.txtHBillNo.Text = Pub_Class.ClsPub.CreateBillCode(this.BillNew.BillType, ref Pub_Class.ClsPub.sExeReturnInfo, true);
             this.txtHBillNo.Enabled = true;
             this.txtHBillNo.Focus();
         }
@@ -889,6 +889,107 @@ namespace PayM
                     break;
             }
         }
+        /// <summary>
+        /// 显示单据
+        /// </summary>
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Post_View oPost = new DAL.ClsGy_Post_View();
+            if (BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.Sub_ClearBill();
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDept.omodel.HName;
+                this.txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHDeptID.Text = "";
+            }
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                this.txtHGroupID.Text = oGroup.omodel.HName;
+                this.txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHGroupID.Text = "";
+            }
+            this.txtHBillNo.Text = BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = BillOld.omodel.HDate;
+            this.cmbYear.Text = BillOld.omodel.HYear.ToString();
+            this.cmbPeriod.Text = BillOld.omodel.HPeriod.ToString();
+            this.txtHRemark.Text = BillOld.omodel.HRemark;
+            this.txtHExplanation.Text = BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsPay_PayMentBillSub m in BillOld.DetailColl)
+            {
+                if (i >= this.grdMain.RowCount - 1)
+                    this.grdMain.Rows.Add();
+                this.grdMain.Rows[i].Cells[HTagCol].Value = "*";
+                this.grdMain.Rows[i].Cells[this.HEmpIDCol].Value = m.HEmpID.ToString();
+                if (oEmp.GetInfoByID(m.HEmpID))
+                {
+                    this.grdMain.Rows[i].Cells[this.HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                }
+                this.grdMain.Rows[i].Cells[this.HEmpNameCol].Value = m.HEmpName;
+                this.grdMain.Rows[i].Cells[this.HEmpTypeCol].Value = m.HEmpType;
+                this.grdMain.Rows[i].Cells[this.HPostIDCol].Value = m.HPostID.ToString();
+                if (oPost.GetInfoByID(m.HPostID))
+                {
+                    this.grdMain.Rows[i].Cells[this.HPostNameCol].Value = oPost.omodel.HName;
+                }
+                this.grdMain.Rows[i].Cells[this.HPiecePayCol].Value = m.HPiecePay.ToString();
+                this.grdMain.Rows[i].Cells[this.HTimesPayCol].Value = m.HTimesPay.ToString();
+                this.grdMain.Rows[i].Cells[this.HFixPayCol].Value = m.HFixPay.ToString();
+                this.grdMain.Rows[i].Cells[this.HBasePayCol].Value = m.HBasePay.ToString();
+                this.grdMain.Rows[i].Cells[this.HWorkTimesCol].Value = m.HWorkTimes.ToString();
+                this.grdMain.Rows[i].Cells[this.HPayTotalCol].Value = m.HPayTotal.ToString();
+                this.grdMain.Rows[i].Cells[this.HSubsidyTotalCol].Value = m.HSubsidyTotal.ToString();
+                this.grdMain.Rows[i].Cells[this.HDeuctTotalCol].Value = m.HDeuctTotal.ToString();
+                this.grdMain.Rows[i].Cells[this.HShoudPayCol].Value = m.HShoudPay.ToString();
+                this.grdMain.Rows[i].Cells[this.HInsuranceCol].Value = m.HInsurance.ToString();
+                this.grdMain.Rows[i].Cells[this.HTaxBeforeCol].Value = m.HTaxBefore.ToString();
+                this.grdMain.Rows[i].Cells[this.HTaxCol].Value = m.HTax.ToString();
+                this.grdMain.Rows[i].Cells[this.HRelPayCol].Value = m.HRelPay.ToString();
+                this.grdMain.Rows[i].Cells[this.HPayStatusCol].Value = m.HPayStatus ? "是" : "否";
+                this.grdMain.Rows[i].Cells[this.HPayRemarkCol].Value = m.HPayRemark;
+                this.grdMain.Rows[i].Cells[this.HUnPayRemarkCol].Value = m.HUnPayRemark;
+                this.grdMain.Rows[i].Cells[this.HRemarkCol].Value = m.HRemark;
+                this.grdMain.Rows[i].Cells[this.HSourceInterIDCol].Value = m.HSourceInterID.ToString();
+                this.grdMain.Rows[i].Cells[this.HSourceEntryIDCol].Value = m.HSourceEntryID.ToString();
+                this.grdMain.Rows[i].Cells[this.HSourceBillNoCol].Value = m.HSourceBillNo;
+                this.grdMain.Rows[i].Cells[this.HSourceBillTypeCol].Value = m.HSourceBillType;
+                this.grdMain.Rows[i].Cells[this.HRelationQtyCol].Value = m.HRelationQty.ToString();
+                this.grdMain.Rows[i].Cells[this.HRelationMoneyCol].Value = m.HRelationMoney.ToString();
+                this.grdMain.Rows[i].Cells[this.HCloseManCol].Value = m.HCloseMan;
+                this.grdMain.Rows[i].Cells[this.HEntryCloseDateCol].Value = m.HEntryCloseDate.ToShortDateString();
+                this.grdMain.Rows[i].Cells[this.HCloseTypeCol].Value = m.HCloseType;
+                this.grdMain.Rows[i].Cells[this.HEntryIDCol].Value = m.HEntryID.ToString();
+                i++;
+            }
+            Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            Sub_OperStatus();
+        }
+
         private bool Sub_AllowSave()
         {
             // Group and department IDs live in the text boxes' Tag, not their Text. The designer
@@ -908,7 +1009,7 @@ namespace PayM
 
             // The duplicate check receives the current status and BillOld's ID, so an edited bill
             // can keep its own number.
-            if (this.BillNew.IsExistBillNo(out Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text.Trim(), this.BillStatus, BillOld.omodel.HInterID) == true)
+            if (this.BillNew.IsExistBillNo(ref Pub_Class.ClsPub.sExeReturnInfo, this.txtHBillNo.Text.Trim(), this.BillStatus, BillOld.omodel.HInterID) == true)
             {
                 MessageBox.Show("单据号重复！不允许保存！", "提示");
                 return false;
@@ -944,7 +1045,7 @@ namespace PayM
             string sError = "";
             int iYear = 0;
             int iPeriod = 0;
-            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, out iYear, out iPeriod, out sError) == false)
+            if (DBUtility.Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sError) == false)
             {
                 MessageBox.Show(sError, "提示");
                 return false;
@@ -1038,11 +1139,11 @@ namespace PayM
             bool bRes;
             if (this.BillStatus == Pub_Class.ClsPub.Enum_BillStatus.bsBillNew)
             {
-                bRes = this.BillNew.AddBill(out Pub_Class.ClsPub.sExeReturnInfo);
+                bRes = this.BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
             }
             else
             {
-                bRes = this.BillNew.ModifyBill(this.BillNew.omodel.HInterID, out Pub_Class.ClsPub.sExeReturnInfo);
+                bRes = this.BillNew.ModifyBill(this.BillNew.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo);
             }
 
             if (bRes == true)
@@ -1072,6 +1173,102 @@ namespace PayM
                 return false;
             }
         }
+        // 初始化表体：列号按字段声明顺序排到 HFixCol 之前
+        private void initGrid()
+        {
+            this.HTagCol = 0;
+            this.HSnoCol = 1;
+            this.HEmpIDCol = 2;
+            this.HEmpNumberCol = 3;
+            this.HEmpNameCol = 4;
+            this.HEmpTypeCol = 5;
+            this.HPostIDCol = 6;
+            this.HPostNameCol = 7;
+            this.HPiecePayCol = 8;
+            this.HTimesPayCol = 9;
+            this.HFixPayCol = 10;
+            this.HBasePayCol = 11;
+            this.HWorkTimesCol = 12;
+            this.HPayTotalCol = 13;
+            this.HSubsidyTotalCol = 14;
+            this.HDeuctTotalCol = 15;
+            this.HShoudPayCol = 16;
+            this.HInsuranceCol = 17;
+            this.HTaxBeforeCol = 18;
+            this.HTaxCol = 19;
+            this.HRelPayCol = 20;
+            this.HRemarkCol = 21;
+            this.HSourceInterIDCol = 22;
+            this.HSourceEntryIDCol = 23;
+            this.HSourceBillNoCol = 24;
+            this.HSourceBillTypeCol = 25;
+            this.HRelationQtyCol = 26;
+            this.HRelationMoneyCol = 27;
+            this.HCloseManCol = 28;
+            this.HEntryCloseDateCol = 29;
+            this.HCloseTypeCol = 30;
+            this.HEntryIDCol = 31;
+            this.HPayStatusCol = 32;
+            this.HPayRemarkCol = 33;
+            this.HUnPayRemarkCol = 34;
+            this.HSumCol = 35;
+            this.grdMain.ColumnCount = this.HFixCol;
+            Xt_BaseBillFun.initGridFst(this.grdMain, this.Name);
+
+            //设置列头，计算时按列头取 h_p_Pay_GetPayMent 的同名列
+            this.grdMain.Columns[this.HSnoCol].HeaderText = "序号";
+            this.grdMain.Columns[this.HEmpIDCol].HeaderText = "职员ID";
+            this.grdMain.Columns[this.HEmpNumberCol].HeaderText = "职员代码";
+            this.grdMain.Columns[this.HEmpNameCol].HeaderText = "职员名称";
+            this.grdMain.Columns[this.HEmpTypeCol].HeaderText = "职员工资类型";
+            this.grdMain.Columns[this.HPostIDCol].HeaderText = "岗位ID";
+            this.grdMain.Columns[this.HPostNameCol].HeaderText = "岗位";
+            this.grdMain.Columns[this.HPiecePayCol].HeaderText = "计件工资";
+            this.grdMain.Columns[this.HTimesPayCol].HeaderText = "计时工资";
+            this.grdMain.Columns[this.HFixPayCol].HeaderText = "固定工资";
+            this.grdMain.Columns[this.HBasePayCol].HeaderText = "基本工资";
+            this.grdMain.Columns[this.HWorkTimesCol].HeaderText = "工时";
+            this.grdMain.Columns[this.HPayTotalCol].HeaderText = "工资合计";
+            this.grdMain.Columns[this.HSubsidyTotalCol].HeaderText = "补贴合计";
+            this.grdMain.Columns[this.HDeuctTotalCol].HeaderText = "扣款合计";
+            this.grdMain.Columns[this.HShoudPayCol].HeaderText = "应发工资";
+            this.grdMain.Columns[this.HInsuranceCol].HeaderText = "保险";
+            this.grdMain.Columns[this.HTaxBeforeCol].HeaderText = "税前工资";
+            this.grdMain.Columns[this.HTaxCol].HeaderText = "个人所得税";
+            this.grdMain.Columns[this.HRelPayCol].HeaderText = "实发工资";
+            this.grdMain.Columns[this.HRemarkCol].HeaderText = "备注";
+            this.grdMain.Columns[this.HSourceInterIDCol].HeaderText = "源单主内码";
+            this.grdMain.Columns[this.HSourceEntryIDCol].HeaderText = "源单子内码";
+            this.grdMain.Columns[this.HSourceBillNoCol].HeaderText = "源单单号";
+            this.grdMain.Columns[this.HSourceBillTypeCol].HeaderText = "源单类型";
+            this.grdMain.Columns[this.HRelationQtyCol].HeaderText = "关联数量";
+            this.grdMain.Columns[this.HRelationMoneyCol].HeaderText = "关联金额";
+            this.grdMain.Columns[this.HCloseManCol].HeaderText = "行关闭人";
+            this.grdMain.Columns[this.HEntryCloseDateCol].HeaderText = "关闭时间";
+            this.grdMain.Columns[this.HCloseTypeCol].HeaderText = "手工关闭";
+            this.grdMain.Columns[this.HPayStatusCol].HeaderText = "支付状态";
+            this.grdMain.Columns[this.HPayRemarkCol].HeaderText = "支付备注";
+            this.grdMain.Columns[this.HUnPayRemarkCol].HeaderText = "未付原因";
+            this.grdMain.Columns[this.HSumCol].HeaderText = "合计";
+            //隐藏列
+            this.grdMain.Columns[this.HTagCol].Visible = false;
+            this.grdMain.Columns[this.HEmpIDCol].Visible = false;
+            this.grdMain.Columns[this.HPostIDCol].Visible = false;
+            this.grdMain.Columns[this.HEntryIDCol].Visible = false;
+            this.grdMain.Columns[this.HSumCol].Visible = false;
+
+            //可编辑列，合计列
+            string sCols = this.HEmpNumberCol.ToString();
+            string sSumCols = "";
+            for (int i = this.HPiecePayCol; i <= this.HRelPayCol; i++)
+            {
+                sCols = sCols + "," + i.ToString();
+                sSumCols = sSumCols + (sSumCols == "" ? "" : ",") + i.ToString();
+            }
+            sCols = sCols + "," + this.HRemarkCol.ToString();
+            Xt_BaseBillFun.initGridLast(sCols, sSumCols, this.oSumGrid);
+        }
+
         private void RowCount(int sRow, int sTag)
         {
         }
@@ -1202,6 +1399,15 @@ namespace PayM
             }
         }
 
+        // 双击职员代码列：同 F7 选择职员
+        private void grdMain_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex == this.HEmpNumberCol && this.grdMain.BeginEdit(true))
+            {
+                Sub_GridKey(118, e.RowIndex, e.ColumnIndex, this.EditingControl);
+            }
+        }
+
         // 列宽改换
         private void grdMain_ColumnWidthChanged(object sender, DataGridViewColumnEventArgs e)
         {
@@ -1296,6 +1502,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void cmdHGroupID_Click(object sender, EventArgs e)
         {
             DAL.ClsGy_Group_View oView = new DAL.ClsGy_Group_View();
@@ -1336,7 +1550,7 @@ namespace PayM
             {
                 // SetXY returns the screen point under the text box where the drop-down list
                 // opens.
-                ClsPub_BLL.SetXY(this, this.P1, this.gbUp, this.txtHDeptID, out x, out y);
+                ClsPub_BLL.SetXY(this, this.P1, this.gbUp, this.txtHDeptID, ref x, ref y);
                 ClsBaseDownSelect.SetTextByDept(this.txtHDeptID, x, y);
             }
         }
@@ -1347,7 +1561,7 @@ namespace PayM
             int y = 0;
             if (e.KeyCode == Keys.Enter)
             {
-                ClsPub_BLL.SetXY(this, this.P1, this.gbUp, this.txtHGroupID, out x, out y);
+                ClsPub_BLL.SetXY(this, this.P1, this.gbUp, this.txtHGroupID, ref x, ref y);
                 ClsBaseDownSelect.SetTextByGroup(this.txtHGroupID, x, y);
                 // Enter in the group box opens the group drop-down below it, then reloads that
                 // group's employees into the grid.

@@ -1,5 +1,4 @@
 using System;
-using ObriRen.ERP;
 using System.Data;
 using System.Windows.Forms;
 using DAL;
@@ -607,6 +606,13 @@ namespace PayM
                 Sub_SetReport(oUse.sOpenTmp);
                 Report.PrintPreview(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void ReportFetchRecordByDataTable()

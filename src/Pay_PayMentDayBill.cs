@@ -930,6 +930,79 @@ namespace PayM
         }
 
         #region"Sub_AllowSave 保存前检验不允许为空函数"
+        /// <summary>
+        /// 显示单据
+        /// </summary>
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_Post_View oPost = new DAL.ClsGy_Post_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            this.txtHDeptID.Text = BillOld.omodel.HDeptName;
+            this.txtHDeptID.Tag = BillOld.omodel.HDeptID.ToString();
+            this.txtHGroupID.Text = BillOld.omodel.HGroupName;
+            this.txtHGroupID.Tag = BillOld.omodel.HGroupID.ToString();
+            this.txtHBillNo.Text = BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = BillOld.omodel.HDate;
+            this.txtHRemark.Text = BillOld.omodel.HRemark;
+            this.txtHExplanation.Text = BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsPay_PayMentDayBillSub m in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                    grdMain.Rows.Add();
+                grdMain.Rows[i].Cells[HTagCol].Value = "*";
+                grdMain.Rows[i].Cells[HEmpIDCol].Value = m.HEmpID.ToString();
+                if (oEmp.GetInfoByID(m.HEmpID))
+                {
+                    grdMain.Rows[i].Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                }
+                grdMain.Rows[i].Cells[HEmpNameCol].Value = m.HEmpName;
+                grdMain.Rows[i].Cells[HEmpTypeCol].Value = m.HEmpType;
+                grdMain.Rows[i].Cells[HPostIDCol].Value = m.HPostID.ToString();
+                if (oPost.GetInfoByID(m.HPostID))
+                {
+                    grdMain.Rows[i].Cells[HPostNumberCol].Value = oPost.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HPostNameCol].Value = oPost.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HPiecePayCol].Value = m.HPiecePay.ToString();
+                grdMain.Rows[i].Cells[HTimesPayCol].Value = m.HTimesPay.ToString();
+                grdMain.Rows[i].Cells[HWorkTimesCol].Value = m.HWorkTimes.ToString();
+                grdMain.Rows[i].Cells[HPayTotalCol].Value = m.HPayTotal.ToString();
+                grdMain.Rows[i].Cells[HAvghourPayCol].Value = m.HAvghourPay.ToString();
+                grdMain.Rows[i].Cells[HRemarkCol].Value = m.HRemark;
+                grdMain.Rows[i].Cells[HSourceInterIDCol].Value = m.HSourceInterID.ToString();
+                grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = m.HSourceEntryID.ToString();
+                grdMain.Rows[i].Cells[HSourceBillNoCol].Value = m.HSourceBillNo;
+                grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = m.HSourceBillType;
+                grdMain.Rows[i].Cells[HRelationQtyCol].Value = m.HRelationQty.ToString();
+                grdMain.Rows[i].Cells[HRelationMoneyCol].Value = m.HRelationMoney.ToString();
+                grdMain.Rows[i].Cells[HCloseManCol].Value = m.HCloseMan;
+                grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = m.HEntryCloseDate.ToShortDateString();
+                grdMain.Rows[i].Cells[HCloseTypeCol].Value = m.HCloseType;
+                grdMain.Rows[i].Cells[HEntryIDCol].Value = m.HEntryID.ToString();
+                i++;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+
         private bool Sub_AllowSave()
         {
             bool f;
@@ -1428,6 +1501,14 @@ namespace PayM
                 Sub_SetReport(oF.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
         #endregion
 

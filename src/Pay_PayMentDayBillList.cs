@@ -707,6 +707,16 @@ namespace PayM
                 this.Report.PrintPreview(true); 
             }
         }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         /// <summary>
         /// Fills Report's records from grdMain, with the hidden grdPrint as the second grid and 0
         /// as the last argument.

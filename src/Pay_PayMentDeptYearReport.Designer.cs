@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DBUtility;
 using System.Data.SqlClient;
-using System.Data.OleDb;
-using DBUtility.ADODB;
 using Model;
 using DAL;
 using SQLHelper;

@@ -5,8 +5,6 @@ using DBUtility;
 using DAL;
 using Model;
 using System.Data.SqlClient;
-using System.Data.OleDb;
-using DBUtility.ADODB;
 using SQLHelper;
 using Pub_Class;
 using Pub_Control;
@@ -20,7 +18,7 @@ namespace PayM
         public string ModCaption = "部门年度分析";
         ClsGridListSum oSumGrid = new ClsGridListSum();
 
-       public Pay_PayMentDeptYearReportDlg oDlg = new Pay_PayMentDeptYearReportDlg();
+       public Pay_YearToCashBillReportDlg oDlg = new Pay_YearToCashBillReportDlg();
         public Pay_PayMentDeptYearReport()
         {
             InitializeComponent();
@@ -131,6 +129,14 @@ namespace PayM
             Sub_SetReport();
             Report.PrintPreview(true);
           
+        }
+
+        private void Sub_SetReport()
+        {
+            Report = new grproLib.GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new grproLib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new grproLib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         //"打印输出 over"

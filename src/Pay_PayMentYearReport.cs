@@ -17,7 +17,7 @@ namespace PayM
         public string ModName = "";
         public string ModCaption = "工资年报表";
         private GridppReport Report;
-        public Pay_PayMentYearReportDlg oDlg = new Pay_PayMentYearReportDlg();
+        public Pay_YearToCashBillReportDlg oDlg = new Pay_YearToCashBillReportDlg();
         private System.ComponentModel.IContainer components;
         public System.Windows.Forms.Timer timer1;
         private System.Windows.Forms.ToolStrip Tool;
@@ -143,6 +143,14 @@ namespace PayM
         {
             Sub_SetReport();
             Report.PrintPreview(true);
+        }
+
+        private void Sub_SetReport()
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         private void initHeadCaption()

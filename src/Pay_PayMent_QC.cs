@@ -604,6 +604,13 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void ReportFetchRecordByDataTable()
         {
             Utility.FillRecordToReport(Report, grdMain, grdPrint, 0);

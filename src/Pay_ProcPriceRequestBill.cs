@@ -167,7 +167,7 @@ namespace PayM
             string sReturnInfo="";
 
             //读取单据，用于修改前保存单据用(不作为绑定数据源)
-            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID,out sReturnInfo))
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID,ref sReturnInfo))
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -186,7 +186,7 @@ namespace PayM
             }
 
             //检测是否允许修改
-            if (!Xt_BaseBillFun.Fun_AllowEditBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowEditBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许修改", "提示");
                 return;
@@ -207,7 +207,7 @@ namespace PayM
         {
             string sReturnInfo="";
             //读取单据，用于删除单据
-            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID,out sReturnInfo))
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID,ref sReturnInfo))
             {
                 MessageBox.Show("此单据有错误！", "提示");
                 return;
@@ -226,7 +226,7 @@ namespace PayM
             }
 
             //检测是否允许删除
-            if (!Xt_BaseBillFun.Fun_AllowDeleteBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowDeleteBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许删除", "提示");
                 return;
@@ -238,7 +238,7 @@ namespace PayM
             {
                 // The failure reason is written to the shared ClsPub.sExeReturnInfo field, not a
                 // local.
-                if (!this.BillOld.DeleteBill(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+                if (!this.BillOld.DeleteBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
                     // BillChange is set even though the delete failed.
                     BillChange = true;
@@ -359,7 +359,7 @@ namespace PayM
             this.BillStatus = ClsPub.Enum_BillStatus.i_Browser;
             this.BillOld = new DAL.ClsPay_ProcPriceRequestBill();
             // With no bills at all, going to the first bill starts a new one instead.
-            if (this.BillOld.GetFirstBill(out ClsPub.sExeReturnInfo))
+            if (this.BillOld.GetFirstBill(ref ClsPub.sExeReturnInfo))
             {
                 this.Sub_ShowBill();
             }
@@ -377,7 +377,7 @@ namespace PayM
             this.BillStatus = ClsPub.Enum_BillStatus.i_Browser;
             // Previous and next search from the displayed bill number; if nothing is found BillOld
             // and the screen stay as they were.
-            if (this.BillOld.GetPrevousBill(out ClsPub.sExeReturnInfo,this.txtHBillNo.Text))
+            if (this.BillOld.GetPrevousBill(ref ClsPub.sExeReturnInfo,this.txtHBillNo.Text))
             {
                 this.Sub_ShowBill();
             }
@@ -389,7 +389,7 @@ namespace PayM
         private void Sub_Next()
         {
             this.BillStatus = ClsPub.Enum_BillStatus.i_Browser;
-            if (this.BillOld.GetNextBill(out ClsPub.sExeReturnInfo,this.txtHBillNo.Text))
+            if (this.BillOld.GetNextBill(ref ClsPub.sExeReturnInfo,this.txtHBillNo.Text))
             {
                 this.Sub_ShowBill();
             }
@@ -402,7 +402,7 @@ namespace PayM
         {
             this.BillStatus = ClsPub.Enum_BillStatus.i_Browser;
             this.BillOld = new DAL.ClsPay_ProcPriceRequestBill();
-            if (this.BillOld.GetLastBill(out ClsPub.sExeReturnInfo))
+            if (this.BillOld.GetLastBill(ref ClsPub.sExeReturnInfo))
             {
                 this.Sub_ShowBill();
             }
@@ -420,7 +420,7 @@ namespace PayM
             }
 
             //检查是否可以审核
-            if (!Xt_BaseBillFun.Fun_AllowCheckBill(this.BillOld, out ClsPub.sExeReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowCheckBill(this.BillOld, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show(ClsPub.sExeReturnInfo + "，不允许审核", "提示");
                 return;
@@ -428,7 +428,7 @@ namespace PayM
 
             // After each state change BillChange is set and the bill is reshown so the status
             // labels and toolbar match the stored state.
-            if (this.BillOld.CheckBill(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if (this.BillOld.CheckBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             { 
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -448,13 +448,13 @@ namespace PayM
 
             string sReturnInfo = "";
             //检查是否可以反审核
-            if (!Xt_BaseBillFun.Fun_AllowAbandonCheckBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowAbandonCheckBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许反审核", "提示");
                 return;
             }
 
-            if(this.BillOld.AbandonCheck(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if(this.BillOld.AbandonCheck(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -473,13 +473,13 @@ namespace PayM
             }
             string sReturnInfo = "";
             //检查是否可以关闭
-            if (!Xt_BaseBillFun.Fun_AllowCloseBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowCloseBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许关闭", "提示");
                 return;
             }
 
-            if (this.BillOld.CloseBill(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if (this.BillOld.CloseBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -498,13 +498,13 @@ namespace PayM
             }
             string sReturnInfo = "";
             //检查是否可以恢复
-            if (!Xt_BaseBillFun.Fun_AllowCancelBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowCancelBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许恢复", "提示");
                 return;
             }
 
-            if (this.BillOld.CancelClose(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if (this.BillOld.CancelClose(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -523,13 +523,13 @@ namespace PayM
             }
             string sReturnInfo = "";
             //检查是否可以作废
-            if (!Xt_BaseBillFun.Fun_AllowCancelltionBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowCancelltionBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许作废", "提示");
                 return;
             }
 
-            if (this.BillOld.Cancelltion(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if (this.BillOld.Cancelltion(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -548,13 +548,13 @@ namespace PayM
             }
             string sReturnInfo = "";
             //检查是否可以恢复正常
-            if (!Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(this.BillOld, out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowAbandonCancelltionBill(this.BillOld, ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo + "，不允许恢复正常", "提示");
                 return;
             }
 
-            if (this.BillOld.AbandonCancelltion(this.BillOld.omodel.HInterID, out ClsPub.sExeReturnInfo))
+            if (this.BillOld.AbandonCancelltion(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
                 this.BillChange = true;
                 Sub_ShowBill();
@@ -674,7 +674,7 @@ namespace PayM
             this.Sub_OperStatus();
 
             //取单据编号
-            this.txtHBillNo.Text = ClsPub.CreateBillCode(this.BillNew.BillType,out ClsPub.sExeReturnInfo, true);
+            this.txtHBillNo.Text = ClsPub.CreateBillCode(this.BillNew.BillType,ref ClsPub.sExeReturnInfo, true);
 
             this.txtHBillNo.Enabled = true;
             this.txtHBillNo.Focus();
@@ -741,7 +741,7 @@ namespace PayM
             Sub_ClearBill();
 
             //取单据编号
-            this.txtHBillNo.Text = ClsPub.CreateBillCode(this.BillNew.BillType, out ClsPub.sExeReturnInfo,true);
+            this.txtHBillNo.Text = ClsPub.CreateBillCode(this.BillNew.BillType, ref ClsPub.sExeReturnInfo,true);
 
             this.txtHBillNo.Enabled = true;
             this.txtHBillNo.Focus();
@@ -886,7 +886,7 @@ namespace PayM
             }
             
            //判断单据号是否存在相同
-            if (this.BillNew.IsExistBillNo(out ClsPub.sExeReturnInfo, this.txtHBillNo.Text.Trim(), this.BillStatus, this.BillOld.omodel.HInterID))
+            if (this.BillNew.IsExistBillNo(ref ClsPub.sExeReturnInfo, this.txtHBillNo.Text.Trim(), this.BillStatus, this.BillOld.omodel.HInterID))
             {
                 MessageBox.Show("单据号重复！不允许保存！", "提示");
                 return false;
@@ -916,6 +916,96 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsIF_Department_View oDept = new DAL.ClsIF_Department_View();
+            DAL.ClsIF_Material_View oMater = new DAL.ClsIF_Material_View();
+            DAL.ClsIF_Process_View oProc = new DAL.ClsIF_Process_View();
+            DAL.ClsIF_Source_View oSour = new DAL.ClsIF_Source_View();
+            if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            this.oSumGrid.Changelock = true;
+            this.Sub_ClearBill();
+            //单据-->界面
+            this.txtHBillNo.Text = this.BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = this.BillOld.omodel.HDate;
+            this.txtHRemark.Text = this.BillOld.omodel.HRemark;
+            if (oDept.GetInfoByID(this.BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDept.omodel.HName;
+                this.txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            this.txtHExplanation.Text = this.BillOld.omodel.HExplanation;
+            this.txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
+            this.txtHMaker.Text = this.BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = this.BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = this.BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = this.BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = this.BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = this.BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = this.BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = this.BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
+            //明细
+            int i = 0;
+            foreach (Model.ClsPay_ProcPriceRequestBillSub oSub in this.BillOld.DetailColl)
+            {
+                if (i >= this.grdMain.RowCount - 1)
+                {
+                    this.grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = this.grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HEntryIDCol].Value = oSub.HEntryID;
+                oRow.Cells[HMaterIDCol].Value = oSub.HMaterID;
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    oRow.Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    oRow.Cells[HMaterNameCol].Value = oMater.omodel.HName;
+                    oRow.Cells[HMaterModelCol].Value = oMater.omodel.HModel;
+                }
+                oRow.Cells[HProcIDCol].Value = oSub.HProcID;
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    oRow.Cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    oRow.Cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                oRow.Cells[HSourceIDCol].Value = oSub.HSourceID;
+                if (oSour.GetInfoByID(oSub.HSourceID))
+                {
+                    oRow.Cells[HSourceNumberCol].Value = oSour.omodel.HNumber;
+                    oRow.Cells[HSourceNameCol].Value = oSour.omodel.HName;
+                }
+                oRow.Cells[HOldPriceCol].Value = oSub.HOldPrice;
+                oRow.Cells[HPriceCol].Value = oSub.HPrice;
+                oRow.Cells[HOldFixPriceCol].Value = oSub.HOldFixPrice;
+                oRow.Cells[HFixPriceCol].Value = oSub.HFixPrice;
+                oRow.Cells[HBeginDateCol].Value = oSub.HBeginDate.ToShortDateString();
+                oRow.Cells[HEndDateCol].Value = oSub.HEndDate.ToShortDateString();
+                oRow.Cells[HCostFlagCol].Value = oSub.HCostFlag;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HCloseManCol].Value = oSub.HCloseMan;
+                oRow.Cells[HEntryCloseDateCol].Value = oSub.HEntryCloseDate;
+                oRow.Cells[HCloseTypeCol].Value = oSub.HCloseType;
+                i++;
+            }
+            this.oSumGrid.Changelock = false;
+            Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
+            //状态图章随审核、关闭、作废人显示
+            this.Sub_OperStatus();
+        }
+
         private bool Sub_SaveBill()
         {
             Model.ClsPay_ProcPriceRequestBillSub oModelSub = new Model.ClsPay_ProcPriceRequestBillSub();
@@ -935,14 +1025,14 @@ namespace PayM
 
 
             #region 表头
-            int iYear, iPeriod;
+            int iYear = 0, iPeriod = 0;
             string sReturnInfo = "";
             int iTmp = 0;
             iTmp = 0;
 
             // The bill date must fall in an open accounting year and period; the year and period
             // derived from it are stored on the header, and the save stops here otherwise.
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod(this.dtpHDate.Value, out iYear, out iPeriod,out sReturnInfo))
+            if (!Xt_BaseBillFun.Fun_AllowYearPeriod(this.dtpHDate.Value, ref iYear, ref iPeriod,ref sReturnInfo))
             {
                 MessageBox.Show(sReturnInfo, "提示");
                 return false;
@@ -1009,11 +1099,11 @@ namespace PayM
             bool bReturn;
             if (this.BillStatus == ClsPub.Enum_BillStatus.i_Add)
             {
-                bReturn = this.BillNew.AddBill(out ClsPub.sExeReturnInfo);
+                bReturn = this.BillNew.AddBill(ref ClsPub.sExeReturnInfo);
             }
             else
             {
-                bReturn = this.BillNew.ModifyBill(this.BillNew.omodel.HInterID, out ClsPub.sExeReturnInfo);
+                bReturn = this.BillNew.ModifyBill(this.BillNew.omodel.HInterID, ref ClsPub.sExeReturnInfo);
             }
 
             if (bReturn)
@@ -1387,6 +1477,14 @@ namespace PayM
                 Sub_SetReport(oFrm.sOpenTmp);
                 this.Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
 

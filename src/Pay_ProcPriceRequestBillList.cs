@@ -667,6 +667,16 @@ namespace PayM
         }
 
         /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
+        /// <summary>
         /// 填充报表数据
         /// </summary>
         private void ReportFetchRecordByDataTable()

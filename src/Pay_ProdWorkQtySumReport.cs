@@ -159,6 +159,17 @@ namespace PayM
 		}
 
 		/// <summary>
+		/// 按本窗体的模板建立报表，挂接取数事件
+		/// </summary>
+		private void Sub_SetReport()
+		{
+			Report = new grproLib.GridppReport();
+			Report.LoadFromFile(ClsPub.AppPath + "/Report/" + this.Name + ".grf");
+			Report.BeforePostRecord += new grproLib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+			Report.FetchRecord += new grproLib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+		}
+
+		/// <summary>
 		/// 表头文本初始化
 		/// </summary>
 		private void initHeadCaption()

@@ -631,6 +631,13 @@ namespace PayM
 
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         /// <summary>
         /// Hands Report, grdMain and the hidden grdPrint grid to Utility.FillRecordToReport.
         /// </summary>

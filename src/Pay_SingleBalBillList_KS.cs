@@ -672,6 +672,13 @@ namespace PayM
             }
         
         }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
         /// <summary>
         /// Report records are filled from grdMain, with the hidden grdPrint as the helper grid.
         /// </summary>

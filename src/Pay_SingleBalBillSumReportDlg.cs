@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DBUtility;
 using System.Data.SqlClient;
-using System.Data.OleDb;
 using Gy_BaseFun = DBUtility.Gy_BaseFun;
 using Pub_Class;
 using Model;

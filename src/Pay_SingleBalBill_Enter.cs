@@ -1342,6 +1342,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         private void FillSelectData(List<DBUtility.BillSelect> oList)
         {
             System.Data.DataSet oDs;
@@ -1354,7 +1362,7 @@ namespace PayM
             foreach (DBUtility.BillSelect oBill in oList)
             {
                 i++;
-                if (oBill.BillType == "41")//调拨单
+                if (oBill.BillType == "1243")//调拨单
                 {
                     this.grdMain.Rows.Add();
                     // Lets the form repaint between the database calls.
@@ -1366,7 +1374,7 @@ namespace PayM
                     this.Sub_WriteInForm(oDs.Tables[0], i);
                     System.Windows.Forms.Application.DoEvents();
                 }
-                if (oBill.BillType == "2")//产品入库单
+                if (oBill.BillType == "1202")//产品入库单
                 {
                     this.grdMain.Rows.Add();
                     System.Windows.Forms.Application.DoEvents();

@@ -928,6 +928,291 @@ namespace PayM
             }
         }
 
+        public void Sub_ShowBill()
+        {
+
+            ClsIF_Group_View oGroup = new ClsIF_Group_View();
+            ClsIF_Department_View oDept = new ClsIF_Department_View();
+            ClsIF_Employee_View oEmp = new ClsIF_Employee_View();
+            ClsIF_Material_View oMater = new ClsIF_Material_View();
+            ClsIF_Process_View oProc = new ClsIF_Process_View();
+            ClsIF_Source_View oSource = new ClsIF_Source_View();
+
+
+            // The bill is reloaded by its InterID before anything is cleared, so a failed load
+            // leaves the screen as it was.
+            bool bFlag = BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
+            if (bFlag == false)
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            // Clearing also resets the grid to the five fixed columns through initGrid.
+            Sub_ClearBill();//先清空所有控件
+
+            //显示班组
+            bFlag = oGroup.GetInfoByID(BillOld.omodel.HGroupID);
+            if (bFlag == true)
+            {
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString().Trim();
+                txtHGroupID.Text = oGroup.omodel.HName;
+            }
+            else
+            {
+                txtHGroupID.Text = "";
+            }
+            //显示部门
+            bFlag = oDept.GetInfoByID(BillOld.omodel.HDeptID);
+            if (bFlag == true)
+            {
+                txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString().Trim();
+            }
+            else
+            {
+                txtHDeptID.Text = "";
+            }
+            //显示负责人
+            bFlag = oEmp.GetInfoByID(BillOld.omodel.HEmpID);
+            if (bFlag == true)
+            {
+                txtHEmpID.Text = oEmp.omodel.HName;
+                txtHEmpID.Tag = oEmp.omodel.HItemID.ToString().Trim();
+            }
+            else
+            {
+                txtHEmpID.Text = "";
+            }
+
+
+            //显示单据信息
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+
+            txtHQty.Text = BillOld.omodel.HPayType.ToString();
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text =BillOld.omodel.HInnerBillNo;
+            Int32 i = 0;
+
+            //显示单据表体信息
+
+            foreach (ClsPay_SingleBalBillSub oDetail in BillOld.DetailColl)
+            {
+                // A row is added once i reaches the last row, so row i always exists with one
+                // spare row after it. With one row in the grid, the first detail makes it two.
+                if (i >= grdMain.RowCount - 1) grdMain.Rows.Add();
+                grdMain.Rows[i].Cells[0].Value = Convert.ToString("*");
+                // Column 2 holds the employee ID that IsNullRow and the save loop test. Columns 3
+                // and 4 are looked up from it and left blank when the employee is not found.
+                grdMain.Rows[i].Cells[2].Value = oDetail.HEmpID.ToString();
+
+                if (oEmp.GetInfoByID(oDetail.HEmpID) == true)
+                {
+                    grdMain.Rows[i].Cells[3].Value = oEmp.omodel.HNumber;
+                    grdMain.Rows[i].Cells[4].Value = oEmp.omodel.HName;
+                }
+                else
+                {
+                    grdMain.Rows[i].Cells[4].Value = "";
+                    grdMain.Rows[i].Cells[3].Value = "";
+                }
+
+                i = i + 1;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+
+        private bool Sub_SaveBill()
+        {
+            ClsPay_SingleBalBillSub oDetail = new ClsPay_SingleBalBillSub();
+            // A fresh BillNew is built on every save, so no header or detail from an earlier
+            // attempt is carried over.
+            BillNew = new ClsPay_SingleBalBill();//取默认值
+            lblCaption.Focus();
+
+            //表头默认值
+            int i, k;
+            bool bFlag;
+
+            if (Sub_AllowSave() == false) return false;//返回
+
+            // Only an edited or voided bill keeps its existing InterID. A new bill keeps the
+            // default from the fresh BillNew.
+            if (BillStatus == ClsPub.Enum_BillStatus.Bill_Edit)
+            {
+                BillNew.omodel.HInterID = BillOld.omodel.HInterID;
+            }
+            else if (BillStatus == ClsPub.Enum_BillStatus.作废单据_作废状态)
+            {
+                BillNew.omodel.HInterID = BillOld.omodel.HInterID;
+            }
+
+
+            string nvStrNote;
+            int nvPeriod, nvYear;
+
+            nvStrNote = "";
+            nvPeriod = 0;
+            nvYear = 0;
+            // The bill date must fall in an allowed year and period. The year and period it yields
+            // are stored on the header.
+            bFlag = Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(dtpHDate.Value, ref nvYear, ref nvPeriod, ref nvStrNote);
+            if (bFlag == false)
+            {
+                MessageBox.Show(nvStrNote, "提示");
+                return false;
+            }
+            BillNew.omodel.HYear = nvYear;
+            BillNew.omodel.HPeriod = nvPeriod;
+
+            BillNew.omodel.HBillNo = txtHBillNo.Text.Trim();
+            BillNew.omodel.HDate = dtpHDate.Value;
+            BillNew.omodel.HRemark = txtHRemark.Text.Trim();
+            BillNew.omodel.HGroupID = Pub_Class.ClsPub.isLong(txtHGroupID.Tag);
+            BillNew.omodel.HDeptID = Pub_Class.ClsPub.isLong(txtHDeptID.Tag);
+            BillNew.omodel.HEmpID = Pub_Class.ClsPub.isLong(txtHEmpID.Tag);
+            BillNew.omodel.HPayType = 0;
+            BillNew.omodel.HExplanation =Pub_Class.ClsPub.isStrNull( txtHExplanation.Text);
+            BillNew.omodel.HInnerBillNo = Pub_Class.ClsPub.isStrNull(txtHInnerBillNo.Text );
+            //清除表身列表
+            BillNew.DetailColl = new List<ClsPay_SingleBalBillSub>();
+            // Process columns start at index 5, right after the five fixed columns, because
+            // Sub_WriteInForm adds them from index 5 on. Each cell with a nonzero employee ID in
+            // column 2 and a nonzero quantity becomes one detail. For example, 3 employees each
+            // with quantities in 2 process columns give 6 details. Blank or zero cells are
+            // skipped.
+            for (k = 5; k < grdMain.Columns.Count; k++)
+            {
+                for (i = 0; i <= grdMain.RowCount - 1; i++)
+                {
+                    if (Pub_Class.ClsPub.isLong(grdMain.Rows[i].Cells[2].Value) != 0 && Pub_Class.ClsPub.isDoule(grdMain.Rows[i].Cells[k].Value) != 0)
+                    {
+                        oDetail = new ClsPay_SingleBalBillSub();
+
+                        // The entry ID is the grid row number plus one. The same employee's
+                        // quantities in different process columns therefore share one entry ID.
+                        oDetail.HEntryID = i + 1;
+                        oDetail.HRemark = "";
+                        // textBox2 carries the source: its Tag holds the source main ID and its
+                        // Text the source bill number, both set in Sub_WriteInForm. The production
+                        // order fields below reuse the same two values.
+                        oDetail.HSourceInterID = Pub_Class.ClsPub.isLong(textBox2.Tag);
+                        oDetail.HSourceEntryID = 1;
+                        // Every detail records source type "85", the code FillSelectData handles
+                        // as 生产任务单, and source entry 1.
+                        oDetail.HSourceBillType = "85";
+                        oDetail.HSourceBillNo = Pub_Class.ClsPub.isStrNull(textBox2.Text);
+                        oDetail.HRelationQty = 0;
+                        oDetail.HRelationMoney = 0;
+                        oDetail.HCloseMan = "";
+                        oDetail.HEntryCloseDate = Pub_Class.ClsPub.isDate("1900-01-01");
+                        oDetail.HCloseType = false;
+
+                        oDetail.HMaterID = Pub_Class.ClsPub.isLong(txtHMaterID.Tag);//产品
+                        oDetail.HProcID = Pub_Class.ClsPub.isLong(grdMain.Columns[k].Tag);//工序
+
+                        oDetail.HSourceID = 0;//返工转入标识行ID
+                        oDetail.HEmpID = Pub_Class.ClsPub.isLong(grdMain.Rows[i].Cells[2].Value);
+                        if (oDetail.HEmpID == 0)
+                        {
+                            MessageBox.Show("第" + Pub_Class.ClsPub.isStrNull(i + 1) + "行，职员不能为空");
+                            return false;
+                        }
+
+                        oDetail.HTimes = 0;
+                        oDetail.HQty = Pub_Class.ClsPub.isDoule(grdMain.Rows[i].Cells[k].Value);
+
+                        // The price is looked up from the header product and this column's
+                        // process. A price of zero or below stops the whole save before anything
+                        // is written.
+                        oDetail.HPrice = Sub_LoadProcPrice(i, k);
+                        if (oDetail.HPrice <= 0)
+                        {
+                            MessageBox.Show("第" + Pub_Class.ClsPub.isStrNull(i + 1) + "行，工价不能为0");
+                            return false;
+                        }
+                        oDetail.HPriceRate = 1;
+                        oDetail.HSubsidyTotal = 0;
+                        oDetail.HDeuctTotal = 0;
+                        oDetail.HSubsidyID = 0;
+                        oDetail.HDeuctID = 0;
+                        // Wage is quantity times unit price. For example, 120 pieces at 0.35 give
+                        // 42.
+                        oDetail.HMoney = oDetail.HQty * oDetail.HPrice;
+                        oDetail.HICMOInterID = Pub_Class.ClsPub.isLong(textBox2.Tag);
+                        oDetail.HICMOBillNo = Pub_Class.ClsPub.isStrNull(textBox2.Text);
+                        oDetail.HProcReportInterID = 0;
+                        oDetail.HProcReportEntryID = 0;
+                        oDetail.HProcReportBillNo = "";
+                        oDetail.HProcPlanInterID = 0;
+                        oDetail.HProcPlanEntryID = 0;
+                        oDetail.HProcPlanBillNo = "";
+                        oDetail.HPackQty = 0;
+                        oDetail.HPackPrice = 0;
+                        oDetail.HPackMoney = 0;
+                        oDetail.HPackMaterID = 0;
+                        oDetail.HSubsidyQty = 0;
+                        oDetail.HSubsidyMoney = 0;
+                        oDetail.HSqty = 0;
+                        BillNew.DetailColl.Add(oDetail);
+                    }
+                }
+            }
+
+
+            // Only the new-bill status inserts. Every other status updates the bill under
+            // BillNew's InterID.
+            if (BillStatus == ClsPub.Enum_BillStatus.Bill_Add)
+            {
+                bFlag = BillNew.AddBill(ref ClsPub.sExeReturnInfo);
+            }
+            else
+            {
+
+                bFlag = BillNew.ModifyBill(BillNew.omodel.HInterID, ref ClsPub.sExeReturnInfo);
+            }
+
+            if (bFlag)
+            {
+                BillChange = true;
+                MessageBox.Show("单据存盘完毕!单据号:" + txtHBillNo.Text.Trim(), "提示");
+                // A new bill switches to browse and is reloaded by copying its InterID into
+                // BillOld. An edited bill only switches to browse, without a reload.
+                if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.Bill_Add)
+                {
+                    BillStatus = ClsPub.Enum_BillStatus.Bill_None;
+                    BillOld.omodel.HInterID = BillNew.omodel.HInterID;
+
+                    Sub_ShowBill();
+                }
+                else if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.Bill_Edit)
+                {
+                    BillStatus = ClsPub.Enum_BillStatus.Bill_None;
+                }
+
+                Sub_OperStatus();
+                return true;
+            }
+            else
+            {
+                MessageBox.Show("保存失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                return false;
+            }
+        }
+
         /// <summary>
         /// Validates before saving, stopping at the first failure with a message. Team, department
         /// and supervisor must have a non-zero ID in their Tag, the bill number must be unique, and
@@ -1245,6 +1530,17 @@ namespace PayM
                 Sub_SetReport(fOpen.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         /// <summary>

@@ -817,6 +817,39 @@ namespace PayM
             }
             return true;
         }
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            //单据-->界面
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            cmbHChangeReason.Text = BillOld.omodel.HChangeReason;
+            cmbHAddFlag.Text = BillOld.omodel.HAddFlag;
+            txtHMoney.Text = BillOld.omodel.HMoney.ToString();
+            txtHDiscount.Text = BillOld.omodel.HDiscount.ToString();
+            txtHCash.Text = BillOld.omodel.HCash.ToString();
+            chkHWriteFlag.Checked = BillOld.omodel.HWriteFlag;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            //状态图章随审核、关闭、作废人显示
+            Sub_OperStatus();
+        }
+
         //保存单据
         private Boolean Sub_SaveBill()
         {
@@ -1083,6 +1116,14 @@ namespace PayM
                 Sub_SetReport(dlg.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new grproLib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new grproLib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new grproLib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         // 按查询的界面需要，填充各个控件

@@ -940,6 +940,121 @@ namespace PayM
             return true;
         }
 
+        //显示单据
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Group_View oGroup = new DAL.ClsGy_Group_View();
+            DAL.ClsGy_Department_View oDept = new DAL.ClsGy_Department_View();
+            DAL.ClsGy_Employee_View oEmp = new DAL.ClsGy_Employee_View();
+            DAL.ClsGy_WorkPayType_View oPayType = new DAL.ClsGy_WorkPayType_View();
+            DAL.ClsGy_Material_View oMater = new DAL.ClsGy_Material_View();
+            DAL.ClsGy_Process_View oProc = new DAL.ClsGy_Process_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            oSumGrid.Changelock = true;
+            Sub_ClearBill();
+            //单据-->界面
+            txtHBillNo.Text = BillOld.omodel.HBillNo;
+            dtpHDate.Value = BillOld.omodel.HDate;
+            txtHRemark.Text = BillOld.omodel.HRemark;
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            if (oEmp.GetInfoByID(BillOld.omodel.HEmpID))
+            {
+                txtHEmpID.Text = oEmp.omodel.HName;
+                txtHEmpID.Tag = oEmp.omodel.HItemID.ToString();
+            }
+            if (oPayType.GetInfoByID(BillOld.omodel.HPayType))
+            {
+                txtHPayType.Text = oPayType.omodel.HName;
+                txtHPayType.Tag = oPayType.omodel.HItemID.ToString();
+            }
+            txtHExplanation.Text = BillOld.omodel.HExplanation;
+            txtHInnerBillNo.Text = BillOld.omodel.HInnerBillNo;
+            txtHMaker.Text = BillOld.omodel.HMaker;
+            txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            txtHChecker.Text = BillOld.omodel.HChecker;
+            txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            txtHUpDater.Text = BillOld.omodel.HUpDater;
+            txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            //明细
+            int i = 0;
+            foreach (Model.ClsPay_SumBalBillSub oSub in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                {
+                    grdMain.Rows.Add();
+                }
+                DataGridViewRow oRow = grdMain.Rows[i];
+                oRow.Cells[HTagCol].Value = "*";
+                oRow.Cells[HEntryIDCol].Value = oSub.HEntryID;
+                oRow.Cells[HEmpIDCol].Value = oSub.HEmpID;
+                if (oEmp.GetInfoByID(oSub.HEmpID))
+                {
+                    oRow.Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    oRow.Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                oRow.Cells[HMaterIDCol].Value = oSub.HMaterID;
+                if (oMater.GetInfoByID(oSub.HMaterID))
+                {
+                    oRow.Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
+                    oRow.Cells[HMaterNameCol].Value = oMater.omodel.HName;
+                }
+                oRow.Cells[HProcIDCol].Value = oSub.HProcID;
+                if (oProc.GetInfoByID(oSub.HProcID))
+                {
+                    oRow.Cells[HProcNumberCol].Value = oProc.omodel.HNumber;
+                    oRow.Cells[HProcNameCol].Value = oProc.omodel.HName;
+                }
+                oRow.Cells[HEmpRateCol].Value = oSub.HEmpRate;
+                oRow.Cells[HReportQtyCol].Value = oSub.HReportQty;
+                oRow.Cells[HSumReportQtyCol].Value = oSub.HSumReportQty;
+                oRow.Cells[HSumStockQtyCol].Value = oSub.HSumStockQty;
+                oRow.Cells[HTimesCol].Value = oSub.HTimes;
+                oRow.Cells[HQtyCol].Value = oSub.HQty;
+                oRow.Cells[HPriceCol].Value = oSub.HPrice;
+                oRow.Cells[HMoneyCol].Value = oSub.HMoney;
+                oRow.Cells[HICMOInterIDCol].Value = oSub.HICMOInterID;
+                oRow.Cells[HICMOBillNoCol].Value = oSub.HICMOBillNo;
+                oRow.Cells[HProcReportInterIDCol].Value = oSub.HProcReportInterID;
+                oRow.Cells[HProcReportEntryIDCol].Value = oSub.HProcReportEntryID;
+                oRow.Cells[HProcReportBillNoCol].Value = oSub.HProcReportBillNo;
+                oRow.Cells[HProcPlanInterIDCol].Value = oSub.HProcPlanInterID;
+                oRow.Cells[HProcPlanEntryIDCol].Value = oSub.HProcPlanEntryID;
+                oRow.Cells[HProcPlanBillNoCol].Value = oSub.HProcPlanBillNo;
+                oRow.Cells[HRemarkCol].Value = oSub.HRemark;
+                oRow.Cells[HSourceInterIDCol].Value = oSub.HSourceInterID;
+                oRow.Cells[HSourceEntryIDCol].Value = oSub.HSourceEntryID;
+                oRow.Cells[HSourceBillNoCol].Value = oSub.HSourceBillNo;
+                oRow.Cells[HSourceBillTypeCol].Value = oSub.HSourceBillType;
+                oRow.Cells[HRelationQtyCol].Value = oSub.HRelationQty;
+                oRow.Cells[HRelationMoneyCol].Value = oSub.HRelationMoney;
+                oRow.Cells[HCloseManCol].Value = oSub.HCloseMan;
+                oRow.Cells[HEntryCloseDateCol].Value = oSub.HEntryCloseDate;
+                oRow.Cells[HCloseTypeCol].Value = oSub.HCloseType;
+                i++;
+            }
+            oSumGrid.Changelock = false;
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            //状态图章随审核、关闭、作废人显示
+            Sub_OperStatus();
+        }
+
         private bool Sub_SaveBill()
         {
             Model.ClsPay_SumBalBillSub oModelSub = new Model.ClsPay_SumBalBillSub();
@@ -1444,6 +1559,14 @@ namespace PayM
                 Sub_SetReport(frmOpenTmp.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
 

@@ -1391,6 +1391,13 @@ namespace PayM
 				Report.PrintPreview (true);
 			}
 		}
+
+		private void Sub_SetReport(string sOpenTmp)
+		{
+			Report = new gregn6Lib.GridppReport();
+			Report.LoadFromFile(sOpenTmp);
+			Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+		}
 		
 		private void ReportFetchRecordByDataTable() 
 		{

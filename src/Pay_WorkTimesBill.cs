@@ -940,6 +940,123 @@ namespace PayM
         }
         
         /// <summary>
+        /// 显示单据
+        /// </summary>
+        public void Sub_ShowBill()
+        {
+            DAL.ClsGy_Department_View oDept = new ClsGy_Department_View();
+            DAL.ClsGy_Group_View oGroup = new ClsGy_Group_View();
+            DAL.ClsGy_Employee_View oEmp = new ClsGy_Employee_View();
+            DAL.ClsGy_Shifts_View oSch = new ClsGy_Shifts_View();
+            DAL.ClsGy_ClassTimePrj_View oTimePrj = new ClsGy_ClassTimePrj_View();
+            DAL.ClsGy_WorkType_View oWorkType = new ClsGy_WorkType_View();
+            if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            if (oDept.GetInfoByID(BillOld.omodel.HDeptID))
+            {
+                this.txtHDeptID.Text = oDept.omodel.HName;
+                this.txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHDeptID.Text = "";
+            }
+            if (oGroup.GetInfoByID(BillOld.omodel.HGroupID))
+            {
+                this.txtHGroupID.Text = oGroup.omodel.HName;
+                this.txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
+            }
+            else
+            {
+                this.txtHGroupID.Text = "";
+            }
+            this.txtHBillNo.Text = BillOld.omodel.HBillNo;
+            this.dtpHDate.Value = BillOld.omodel.HDate;
+            this.txtHRemark.Text = BillOld.omodel.HRemark;
+            this.chkHSaveType.Checked = BillOld.omodel.HSaveType;
+            this.txtHMaker.Text = BillOld.omodel.HMaker;
+            this.txtHMakeDate.Text = BillOld.omodel.HMakeDate;
+            this.txtHChecker.Text = BillOld.omodel.HChecker;
+            this.txtHCheckDate.Text = BillOld.omodel.HCheckDate;
+            this.txtHCloseMan.Text = BillOld.omodel.HCloseMan;
+            this.txtHCloseDate.Text = BillOld.omodel.HCloseDate;
+            this.txtHDeleteMan.Text = BillOld.omodel.HDeleteMan;
+            this.txtHDeleteDate.Text = BillOld.omodel.HDeleteDate;
+            this.txtHUpDater.Text = BillOld.omodel.HUpDater;
+            this.txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
+            int i = 0;
+            foreach (Model.ClsPay_WorkTimesBillSub m in BillOld.DetailColl)
+            {
+                if (i >= grdMain.RowCount - 1)
+                    grdMain.Rows.Add();
+                grdMain.Rows[i].Cells[HTagCol].Value = "*";
+                grdMain.Rows[i].Cells[HEmpIDCol].Value = m.HEmpID.ToString();
+                if (oEmp.GetInfoByID(m.HEmpID))
+                {
+                    grdMain.Rows[i].Cells[HEmpNumberCol].Value = oEmp.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HEmpNameCol].Value = oEmp.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HEmpRateCol].Value = m.HEmpRate.ToString();
+                grdMain.Rows[i].Cells[HPMTimesCol].Value = m.HPMTimes.ToString();
+                grdMain.Rows[i].Cells[HAMTimesCol].Value = m.HAMTimes.ToString();
+                grdMain.Rows[i].Cells[HBaseTimesCol].Value = m.HBaseTimes.ToString();
+                grdMain.Rows[i].Cells[HBaseDaysCol].Value = m.HBaseDays.ToString();
+                grdMain.Rows[i].Cells[HOverTimesCol].Value = m.HOverTimes.ToString();
+                grdMain.Rows[i].Cells[HOverDaysCol].Value = m.HOverDays.ToString();
+                grdMain.Rows[i].Cells[HLeaveTimesCol].Value = m.HLeaveTimes.ToString();
+                grdMain.Rows[i].Cells[HLeaveDaysCol].Value = m.HLeaveDays.ToString();
+                grdMain.Rows[i].Cells[HLateQtyCol].Value = m.HLateQty.ToString();
+                grdMain.Rows[i].Cells[HLateTimesCol].Value = m.HLateTimes.ToString();
+                grdMain.Rows[i].Cells[HEarlyQtyCol].Value = m.HEarlyQty.ToString();
+                grdMain.Rows[i].Cells[HEarlyTimesCol].Value = m.HEarlyTimes.ToString();
+                grdMain.Rows[i].Cells[HOutForEmpQtyCol].Value = m.HOutForEmpQty.ToString();
+                grdMain.Rows[i].Cells[HOutForEmpTimesCol].Value = m.HOutForEmpTimes.ToString();
+                grdMain.Rows[i].Cells[HOutForComQtyCol].Value = m.HOutForComQty.ToString();
+                grdMain.Rows[i].Cells[HOutForComTimesCol].Value = m.HOutForComTimes.ToString();
+                grdMain.Rows[i].Cells[HAbsentDaysCol].Value = m.HAbsentDays.ToString();
+                grdMain.Rows[i].Cells[HRestFlagCol].Value = m.HRestFlag;
+                grdMain.Rows[i].Cells[HSchClassIDCol].Value = m.HSchClassID.ToString();
+                if (oSch.GetInfoByID(m.HSchClassID))
+                {
+                    grdMain.Rows[i].Cells[HSchClassNumberCol].Value = oSch.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HSchClassNameCol].Value = oSch.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HCTPrjIDCol].Value = m.HCTPrjID.ToString();
+                if (oTimePrj.GetInfoByID(m.HCTPrjID))
+                {
+                    grdMain.Rows[i].Cells[HCTPrjNumberCol].Value = oTimePrj.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HCTPrjNameCol].Value = oTimePrj.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HWorkTypeIDCol].Value = m.HWorkTypeID.ToString();
+                if (oWorkType.GetInfoByID(m.HWorkTypeID))
+                {
+                    grdMain.Rows[i].Cells[HWorkTypeNumberCol].Value = oWorkType.omodel.HNumber;
+                    grdMain.Rows[i].Cells[HWorkTypeNameCol].Value = oWorkType.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[HPayMoneyCol].Value = m.HPayMoney.ToString();
+                grdMain.Rows[i].Cells[HMoneyCol].Value = m.HMoney.ToString();
+                grdMain.Rows[i].Cells[HRemarkCol].Value = m.HRemark;
+                grdMain.Rows[i].Cells[HSourceInterIDCol].Value = m.HSourceInterID.ToString();
+                grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = m.HSourceEntryID.ToString();
+                grdMain.Rows[i].Cells[HSourceBillNoCol].Value = m.HSourceBillNo;
+                grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = m.HSourceBillType;
+                grdMain.Rows[i].Cells[HRelationQtyCol].Value = m.HRelationQty.ToString();
+                grdMain.Rows[i].Cells[HRelationMoneyCol].Value = m.HRelationMoney.ToString();
+                grdMain.Rows[i].Cells[HCloseManCol].Value = m.HCloseMan;
+                grdMain.Rows[i].Cells[HEntryCloseDateCol].Value = m.HEntryCloseDate.ToShortDateString();
+                grdMain.Rows[i].Cells[HCloseTypeCol].Value = m.HCloseType;
+                grdMain.Rows[i].Cells[HEntryIDCol].Value = m.HEntryID.ToString();
+                i++;
+            }
+            Xt_BaseBillFun.SetSumGrid(oSumGrid);
+            Sub_OperStatus();
+        }
+
+        /// <summary>
         /// Rules for saving, checked in this order, stopping at the first failure with a message. A
         /// group and a department must be chosen; each Tag holds the ID and goes back to "0" when
         /// its text box is emptied. The bill number must not clash. At least one row must hold an
@@ -1593,6 +1710,14 @@ namespace PayM
                 Sub_SetReport(frm.sOpenTmp);
                 Report.Print(true);
             }
+        }
+
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new _IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new _IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
         }
 
         #endregion

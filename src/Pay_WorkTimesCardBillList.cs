@@ -305,6 +305,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
         /// <summary>
         /// Fills the slip fields from every grid row whose HMainID equals HMainID_New. Each of 冷水,
         /// 热水 and 空调 writes its own set of fields. The header fields (月, 业户编号, 业户, 日期) are

@@ -32,8 +32,8 @@ namespace OAM
         /// BillNew is rebuilt from the controls on each save, so nothing from an earlier save
         /// carries over.
         /// </summary>
-        public DAL.ClsHR_EmpEngageRequestBill BillNew = new OAM.DAL.ClsHR_EmpEngageRequestBill();
-        public DAL.ClsHR_EmpEngageRequestBill BillOld = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+        public DAL.ClsHR_EmpEngageRequestBill BillNew = new DAL.ClsHR_EmpEngageRequestBill();
+        public DAL.ClsHR_EmpEngageRequestBill BillOld = new DAL.ClsHR_EmpEngageRequestBill();
 
         /// <summary>
         /// ModName and ModCaption go to the print template dialog as sBillName and sBillModel.
@@ -359,10 +359,10 @@ namespace OAM
                     // BillOld keeps HInterID 0 and Sub_Prev is tried. If that also finds nothing,
                     // the form is cleared, so deleting the only bill ends on an empty form in view
                     // mode.
-                    BillOld = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+                    BillOld = new DAL.ClsHR_EmpEngageRequestBill();
                     Sub_Next();
-                    if (((OAM.DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID == 0) { Sub_Prev(); }
-                    if (((OAM.DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID == 0) { Sub_ClearBill(); }
+                    if (((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID == 0) { Sub_Prev(); }
+                    if (((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID == 0) { Sub_ClearBill(); }
                     BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsView;
                     Sub_OperStatus();
                 }
@@ -455,7 +455,7 @@ namespace OAM
         private void Sub_First()
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsView;
-            BillOld = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+            BillOld = new DAL.ClsHR_EmpEngageRequestBill();
             if (((DBUtility.ClsXt_BaseBill)BillOld).GetFirstBill(ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 Sub_ShowBill();
@@ -495,7 +495,7 @@ namespace OAM
         private void Sub_Last()
         {
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsView;
-            BillOld = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+            BillOld = new DAL.ClsHR_EmpEngageRequestBill();
             if (((DBUtility.ClsXt_BaseBill)BillOld).GetLastBill(ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 Sub_ShowBill();
@@ -917,8 +917,8 @@ namespace OAM
             {
                 return;
             }
-            BillNew = new OAM.DAL.ClsHR_EmpEngageRequestBill();
-            BillOld = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+            BillNew = new DAL.ClsHR_EmpEngageRequestBill();
+            BillOld = new DAL.ClsHR_EmpEngageRequestBill();
             BillStatus = Pub_Class.ClsPub.Enum_BillStatus.bsAdd;
             Sub_OperStatus();
             Sub_ClearBill();
@@ -981,7 +981,7 @@ namespace OAM
                             pic1.Visible = true;
                             // Image.FromFile throws when the file under AppPath/Pic is missing, so
                             // these pictures must ship with the application.
-                            pic1.Image = System.Drawing.Image.FromFile(OAM.Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                            pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
                         {
@@ -992,7 +992,7 @@ namespace OAM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
-                            pic1.Image = System.Drawing.Image.FromFile(OAM.Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                            pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                     }
                     // A voided bill overrides the branches above: restore is the only state action
@@ -1018,7 +1018,7 @@ namespace OAM
                         gb.Enabled = false;
                         hf.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = System.Drawing.Image.FromFile(OAM.Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
                     Sub_LrtextStatus(false);
@@ -1115,6 +1115,69 @@ namespace OAM
             return true;
         }
 
+        public void Sub_ShowBill()
+        {
+            if (!((DBUtility.ClsXt_BaseBill)BillOld).ShowBill(((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
+            {
+                MessageBox.Show(Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                return;
+            }
+            Sub_ClearBill();
+            txtHBillNo.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HBillNo;
+            dtpHDate.Value = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HDate;
+            txtHName.Text = BillOld.omodel.HName;
+            cmbHSex.Text = BillOld.omodel.HSex;
+            cmbHMarr.Text = BillOld.omodel.HMarr;
+            dtpHBirthday.Value = BillOld.omodel.HBirthday;
+            txtHAge.Text = BillOld.omodel.HAge.ToString();
+            txtHBlighty.Text = BillOld.omodel.HBlighty;
+            txtHNation.Text = BillOld.omodel.HNation;
+            cmbHBlightyType.Text = BillOld.omodel.HBlightyType;
+            cmbHGovStatus.Text = BillOld.omodel.HGovStatus;
+            cmbHBloodType.Text = BillOld.omodel.HBloodType;
+            txtHStature.Text = BillOld.omodel.HStature;
+            txtHAvoird.Text = BillOld.omodel.HAvoird;
+            cmbHKnowLev.Text = BillOld.omodel.HKnowLev;
+            cmbHProTitleID.Text = BillOld.omodel.HProTitleID;
+            txtHWantPay.Text = BillOld.omodel.HWantPay.ToString();
+            txtHGradSchool.Text = BillOld.omodel.HGradSchool;
+            dtpHGradDate.Value = BillOld.omodel.HGradDate;
+            cmbHEngLev.Text = BillOld.omodel.HEngLev;
+            cmbHCompLev.Text = BillOld.omodel.HCompLev;
+            txtHSpec.Text = BillOld.omodel.HSpec;
+            txtHEmail.Text = BillOld.omodel.HEmail;
+            txtHNowAdd.Text = BillOld.omodel.HNowAdd;
+            txtHHomeAdd.Text = BillOld.omodel.HHomeAdd;
+            txtHIDCard.Text = BillOld.omodel.HIDCard;
+            txtHPostalCode.Text = BillOld.omodel.HPostalCode;
+            txtHLinkPhone.Text = BillOld.omodel.HLinkPhone;
+            txtHOldCompany.Text = BillOld.omodel.HOldCompany;
+            chkHInsuranceStatus.Checked = BillOld.omodel.HInsuranceStatus;
+            dtpHInsuranceDate.Value = BillOld.omodel.HInsuranceDate;
+            txtHInsuranceNo.Text = BillOld.omodel.HInsuranceNo;
+            dtpHContractBDate.Value = BillOld.omodel.HContractBDate;
+            txtHContractYear.Text = BillOld.omodel.HContractYear.ToString();
+            dtpHContractEDate.Value = BillOld.omodel.HContractEDate;
+            dtpHJobCardEDate.Value = BillOld.omodel.HJobCardEDate;
+            txtHJobCardNo.Text = BillOld.omodel.HJobCardNo;
+            dtpHCheckCardEDate.Value = BillOld.omodel.HCheckCardEDate;
+            dtpHStayCardEDate.Value = BillOld.omodel.HStayCardEDate;
+            dtpHHealthCardEDate.Value = BillOld.omodel.HHealthCardEDate;
+            txtHArchivesNo.Text = BillOld.omodel.HArchivesNo;
+            txtHRemark.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HRemark;
+            txtHMaker.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HMaker;
+            txtHMakeDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HMakeDate;
+            txtHChecker.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HChecker;
+            txtHCheckDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HCheckDate;
+            txtHCloseMan.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HCloseMan;
+            txtHCloseDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HCloseDate;
+            txtHDeleteMan.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HDeleteMan;
+            txtHDeleteDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HDeleteDate;
+            txtHUpDater.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HUpDater;
+            txtHUpDateDate.Text = ((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HUpDateDate;
+            Sub_OperStatus();
+        }
+
         /// <summary>
         /// Steps run in this order: right, open pay period for the bill date (which also yields the
         /// year and period stored on the bill), duplicate-number test, copying controls into a new
@@ -1122,7 +1185,7 @@ namespace OAM
         /// </summary>
         private bool Sub_SaveBill()
         {
-            Model.ClsHR_EmpEngageRequestBillSub oSub = new OAM.Model.ClsHR_EmpEngageRequestBillSub();
+            Model.ClsHR_EmpEngageRequestBillSub oSub = new Model.ClsHR_EmpEngageRequestBillSub();
             if (Pub_Class.ClsPub.Security_Log(OAM.HR_EmpEngageRequestBill.ModRightNameEdit, Pub_Class.ClsPub.Enum_EditRight.Edit_Info, true, Pub_Class.ClsPub.CurUserName) == false)
             {
                 return false;
@@ -1137,7 +1200,7 @@ namespace OAM
                 return false;
             }
 
-            BillNew = new OAM.DAL.ClsHR_EmpEngageRequestBill();
+            BillNew = new DAL.ClsHR_EmpEngageRequestBill();
             // Moving focus off the current input first makes its Leave handler run. For example,
             // dtpHBirthday_Leave refreshes the age before txtHAge is read.
             lblCaption.Focus();
@@ -1415,7 +1478,15 @@ namespace OAM
             }
         }
 
-        private void FillSelectData(List<OAM.DBUtility.BillSelect> oList)
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.BeforePostRecord += new gregn6Lib._IGridppReportEvents_BeforePostRecordEventHandler(ReportBeforePostRecord);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
+        private void FillSelectData(List<DBUtility.BillSelect> oList)
         {
         }
 

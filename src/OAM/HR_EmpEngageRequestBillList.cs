@@ -710,6 +710,16 @@ namespace OAM
         }
 
         /// <summary>
+        /// 按所选模板建立报表，挂接取数事件
+        /// </summary>
+        private void Sub_SetReport(string sOpenTmp)
+        {
+            Report = new gregn6Lib.GridppReport();
+            Report.LoadFromFile(sOpenTmp);
+            Report.FetchRecord += new gregn6Lib._IGridppReportEvents_FetchRecordEventHandler(ReportFetchRecordByDataTable);
+        }
+
+        /// <summary>
         /// Fills Report from the rows of grdMain, using the hidden grdPrint grid.
         /// </summary>
         private void ReportFetchRecordByDataTable()

@@ -1,0 +1,6 @@
+namespace Model
+{
+    public class ClsCB_ItemMoneyBillMain : DBUtility.ClsXt_BaseBillMain
+    {
+    }
+}
