@@ -27,13 +27,15 @@ create table Gy_GridHide (
     HColName nvarchar(100) not null
 )
 GO
--- HXFEndFlag: 1 once the period is closed. The current period is the one holding today's date.
+-- HXFEndFlag: 1 once the period is closed; HEndFlag: 1 once its wages are closed (the wage-report
+-- import reads it). The current period is the one holding today's date.
 create table Xt_AccountPeriod (
     HYear int not null,
     HPeriod int not null,
     HBeginDate datetime not null,
     HEndDate datetime not null,
-    HXFEndFlag bit not null default 0
+    HXFEndFlag bit not null default 0,
+    HEndFlag bit not null default 0
 )
 GO
 -- Approval flows: a flow's steps (Xt_CheckFlowSub, in HEntryID order) each name the user who approves;

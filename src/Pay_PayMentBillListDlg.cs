@@ -62,13 +62,13 @@ namespace PayM
         private void cmdOK_Click(object sender, EventArgs e)
         {
             IsOK = 1;
-            this.Hide();
+            this.DialogResult = DialogResult.OK;
         }
 
         private void cmdCancel_Click(object sender, EventArgs e)
         {
             IsOK = 2;
-            this.Hide();
+            this.DialogResult = DialogResult.Cancel;
         }
     }
 }

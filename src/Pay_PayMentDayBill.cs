@@ -1530,7 +1530,7 @@ namespace PayM
 
                 switch (pod.BillType)
                 {
-                    case "41":
+                    case "1243":
                         this.grdMain.Rows.Add();
                         // DoEvents lets the grid repaint between database reads.
                         Application.DoEvents();
@@ -1538,7 +1538,7 @@ namespace PayM
                         Sub_WriteInForm(oSet.Tables[0], i);
                         Application.DoEvents();
                         break;
-                    case "2":
+                    case "1202":
                         this.grdMain.Rows.Add();
                         Application.DoEvents();
                         oSet = oCn.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + ClsPub.isLong(pod.BillMainID) + " and hsubid=" + ClsPub.isLong(pod.BillSubID), "h_v_Kf_ProductInBillList_K3");

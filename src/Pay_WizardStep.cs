@@ -110,13 +110,13 @@ namespace PayM
             rbAll = Fun_Add(new RadioButton(), "全部" + sWhat, 0, 200);
             rbAll.Checked = true;
             rbAToB = Fun_Add(new RadioButton(), sWhat + "范围（代码）", 0, 200);
+            HTop = HTop + 30;
             txtB = Fun_Add(new TextBox(), "", 60, 120);
             Fun_Add(new Label(), "至", 190, 24);
             txtE = Fun_Add(new TextBox(), "", 220, 120);
-            HTop = HTop + 30;
             Fun_Add(new RadioButton(), "单个" + sWhat + "（代码）", 0, 200);
-            txtOne = Fun_Add(new TextBox(), "", 60, 120);
             HTop = HTop + 30;
+            txtOne = Fun_Add(new TextBox(), "", 60, 120);
         }
 
         /// <summary>
@@ -211,7 +211,7 @@ namespace PayM
         }
 
         /// <summary>
-        /// 执行做这件事的过程，它返回做成的记录数
+        /// 执行做这件事的过程
         /// </summary>
         protected bool Fun_RunProc(string sProc)
         {
@@ -222,7 +222,6 @@ namespace PayM
                 MessageBox.Show("执行失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                 return false;
             }
-            MessageBox.Show("完成，共 " + ds.Tables[0].Rows[0][0].ToString() + " 条记录。", "提示");
             return true;
         }
     }

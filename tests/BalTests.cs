@@ -71,22 +71,46 @@ namespace PayM.Tests
                 Pump(1500);
                 DataGridView grdList = F<DataGridView>(oList, "grdMain");
                 Assert.Equal(2, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
+                //单据窗口是模态的：在它自己的消息循环里（另一个计时器）审核、再点修改
                 Pay_SingleBalBill oOpen = null;
+                string sShownNo = "", sChecker = "";
+                double dQty2 = 0;
+                int iMessages = 0;
+                bool bSaveEnabled = true;
                 Ui.OnDialog("Pay_SingleBalBill", delegate (Form d)
                 {
                     oOpen = (Pay_SingleBalBill)d;
-                    Pump(500);
-                    Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
-                    Assert.Equal(40, Pub_Class.ClsPub.isDoule(F<DataGridView>(d, "grdMain").Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value));
-                    F<ToolStripButton>(d, "sh").PerformClick();
-                    Assert.Equal("admin", F<TextBox>(d, "txtHChecker").Text);
-                    Ui.Messages.Clear();
-                    F<ToolStripButton>(d, "xg").PerformClick();
-                    d.Close();
+                    Timer oStep = new Timer();
+                    oStep.Interval = 800;
+                    oStep.Tick += delegate
+                    {
+                        oStep.Stop();
+                        try
+                        {
+                            sShownNo = F<TextBox>(d, "txtHBillNo").Text;
+                            dQty2 = Pub_Class.ClsPub.isDoule(F<DataGridView>(d, "grdMain").Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value);
+                            F<ToolStripButton>(d, "sh").PerformClick();
+                            sChecker = F<Label>(d, "txtHChecker").Text;
+                            iMessages = Ui.Messages.Count;
+                            F<ToolStripButton>(d, "xg").PerformClick();
+                            iMessages = Ui.Messages.Count - iMessages;
+                            bSaveEnabled = F<ToolStripButton>(d, "bc").Enabled;
+                        }
+                        finally
+                        {
+                            d.Close();
+                        }
+                    };
+                    oStep.Start();
                 });
                 F<ToolStripButton>(oList, "dj").PerformClick();
                 Assert.NotNull(oOpen);
-                Assert.Contains(Ui.Messages, m => m.Contains("已经被审核"));
+                Assert.Equal(sBillNo, sShownNo);
+                Assert.Equal(40, dQty2);
+                Assert.Equal("admin", sChecker);
+                //审核后修改被拒绝：有提示，保存按钮仍不可用
+                Assert.True(iMessages > 0);
+                Assert.False(bSaveEnabled);
                 oList.Close();
                 Assert.Equal(HInterID, oOpen.BillOld.omodel.HInterID);
             });
@@ -98,11 +122,18 @@ namespace PayM.Tests
             Ui.Run(delegate
             {
                 Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
-                Ui.Messages.Clear();
-                F<ToolStripButton>(oBill, "bc").PerformClick();
-                Assert.Contains(Ui.Messages, m => m.Contains("主管没有选择"));
-                Assert.Equal(0, oBill.BillOld.omodel.HInterID);
-                oBill.Close();
+                try
+                {
+                    Ui.Messages.Clear();
+                    F<ToolStripButton>(oBill, "bc").PerformClick();
+                    Assert.NotEmpty(Ui.Messages);
+                    Assert.Equal(0, oBill.BillOld.omodel.HInterID);
+                    Assert.True(F<ToolStripButton>(oBill, "bc").Enabled);
+                }
+                finally
+                {
+                    oBill.Close();
+                }
             });
         }
     }

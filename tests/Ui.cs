@@ -2,6 +2,7 @@ namespace PayM.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Reflection;
     using System.Threading;
     using System.Windows.Forms;
 
@@ -86,24 +87,15 @@ namespace PayM.Tests
                 }
                 if (oAction != null && oFrm.Visible)
                 {
-                    oAction(oFrm);
+                    // Run outside the tick, so that a message box the action raises is answered too.
+                    oHost.BeginInvoke(oAction, oFrm);
                 }
                 else if (oFrm.GetType().Name == "MessageBoxForm")
                 {
-                    Messages.Add(oFrm.Text + ": " + Fun_Text(oFrm));
+                    Messages.Add(oFrm.Text + ": " + oFrm.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oFrm));
                     oFrm.Close();
                 }
             }
-        }
-
-        private static string Fun_Text(Control o)
-        {
-            string s = "";
-            foreach (Control c in o.Controls)
-            {
-                s += c.Text + " " + Fun_Text(c);
-            }
-            return s.Trim();
         }
 
         private static IEnumerable<Form> Cast(this FormCollection c)

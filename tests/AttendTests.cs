@@ -1,0 +1,305 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Reflection;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// 单据测试的共用步骤：新增、保存、从列表重新打开、审核、审核后拒绝修改
+    /// </summary>
+    internal static class Bills
+    {
+        public static T F<T>(object o, string sName)
+        {
+            return (T)o.GetType().GetField(sName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o);
+        }
+
+        public static void Pump(int iMs)
+        {
+            DateTime t = DateTime.Now.AddMilliseconds(iMs);
+            while (DateTime.Now < t)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        public static void Pick(Form oForm, string sBox, string sText, string sTag)
+        {
+            TextBox t = F<TextBox>(oForm, sBox);
+            t.Text = sText;
+            t.Tag = sTag;
+        }
+
+        public static void Click(Form oForm, string sButton)
+        {
+            F<ToolStripButton>(oForm, sButton).PerformClick();
+        }
+
+        public static long Fun_ID(Form oBill)
+        {
+            return F<DBUtility.ClsXt_BaseBillMain>(F<object>(oBill, "BillOld"), "omodel").HInterID;
+        }
+
+        /// <summary>按菜单打开一个作业；列表先给 sDlgWhere（按单据号过滤），不再弹查询条件</summary>
+        public static Form Fun_Open(string sType, string sStatus, string sDlgWhere)
+        {
+            for (int i = 0; i < MainForm.Jobs.GetLength(0); i++)
+            {
+                if (MainForm.Jobs[i, 2] == "PayM." + sType && MainForm.Jobs[i, 3] == sStatus)
+                {
+                    Form oFrm = MainForm.Fun_OpenJob(i);
+                    if (sDlgWhere != null)
+                    {
+                        oFrm.GetType().GetField("sDlgWhere").SetValue(oFrm, sDlgWhere);
+                    }
+                    oFrm.Show();
+                    Pump(1500);
+                    return oFrm;
+                }
+            }
+            throw new Exception(sType + " 不在菜单中");
+        }
+
+        /// <summary>新增一张单据，oFill 填写后保存，返回单据号</summary>
+        public static string Fun_Save(Form oBill, Action<Form> oFill)
+        {
+            oBill.Show();
+            Pump(1500);
+            oFill(oBill);
+            string sBillNo = F<TextBox>(oBill, "txtHBillNo").Text;
+            Click(oBill, "bc");
+            Assert.True(Fun_ID(oBill) > 0, string.Join("|", Ui.Messages));
+            oBill.Close();
+            return sBillNo;
+        }
+
+        /// <summary>从列表按单据号打开单据，oShown 检查显示的内容，然后审核，再试修改</summary>
+        public static void Sub_ReopenCheck(string sList, string sBill, string sBillNo, Action<Form> oShown)
+        {
+            Form oList = Fun_Open(sList, sList == "Pay_OutApplyBillList" ? "列表" : "", " and 单据号='" + sBillNo + "'");
+            Form oOpen = null;
+            Exception oErr = null;
+            Ui.OnDialog(sBill, delegate (Form d)
+            {
+                oOpen = d;
+                //在对话框自己的消息循环里操作，其中弹出的消息框才能被关掉
+                d.BeginInvoke(new MethodInvoker(delegate
+                {
+                    try
+                    {
+                        Pump(800);
+                        Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
+                        oShown(d);
+                        Click(d, "sh");
+                        Pump(300);
+                        Assert.Equal("admin", F<Control>(d, "txtHChecker").Text);
+                        Ui.Messages.Clear();
+                        d.GetType().GetMethod("Sub_EditBill", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(d, null);
+                        Assert.NotEmpty(Ui.Messages);
+                    }
+                    catch (Exception e)
+                    {
+                        oErr = e;
+                    }
+                    d.Close();
+                }));
+            });
+            Click(oList, "dj");
+            Assert.NotNull(oOpen);
+            oList.Close();
+            if (oErr != null)
+            {
+                throw oErr;
+            }
+        }
+
+        public static void Sub_Line(Form oBill, int iRow, short iEmpIDCol, string sEmpID, int iValueCol, string sValue)
+        {
+            DataGridView g = F<DataGridView>(oBill, "grdMain");
+            g.Rows[iRow].Cells[iEmpIDCol].Value = sEmpID;
+            g.Rows[iRow].Cells[iValueCol].Value = sValue;
+        }
+
+        public static object Cell(Form oBill, int iRow, int iCol)
+        {
+            return F<DataGridView>(oBill, "grdMain").Rows[iRow].Cells[iCol].Value;
+        }
+    }
+
+    /// <summary>
+    /// 考勤与申请：考勤汇报、请假（出司/回司/列表）、公出、加班、用车、异常工时申请与派工
+    /// </summary>
+    public class AttendTests
+    {
+        private static void Sub_Head(Form f)
+        {
+            Bills.Pick(f, "txtHDeptID", "生产部", "1");
+            Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+        }
+
+        [Fact]
+        public void WorkTimesBillSavesTwoEmployeesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_WorkTimesBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, Pay_WorkTimesBill.HEmpIDCol, "2", Pay_WorkTimesBill.HAMTimesCol, "4");
+                    Bills.Sub_Line(f, 1, Pay_WorkTimesBill.HEmpIDCol, "3", Pay_WorkTimesBill.HMoneyCol, "150");
+                });
+                Bills.Sub_ReopenCheck("Pay_WorkTimesBillList", "Pay_WorkTimesBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.Cell(d, 0, Pay_WorkTimesBill.HEmpNameCol));
+                    Assert.Equal(150, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_WorkTimesBill.HMoneyCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void OutApplyBillRefusesMissingSupervisorThenSavesStampsOutAndIn()
+        {
+            Ui.Run(delegate
+            {
+                Pay_OutApplyBill oBill = new Pay_OutApplyBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "bc");
+                Assert.Contains(Ui.Messages, m => m.Contains("没有选择"));
+                string sNo = Bills.Fun_Save(oBill, delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHMangerID", "张三", "1");
+                    Bills.Sub_Line(f, 0, Pay_OutApplyBill.HEmpIDCol, "2", Pay_OutApplyBill.HTimesCol, "2");
+                    Bills.Sub_Line(f, 1, Pay_OutApplyBill.HEmpIDCol, "3", Pay_OutApplyBill.HTimesCol, "3");
+                });
+                //出司、回司：在列表中给第一行盖出门、进门时间
+                Ui.Messages.Clear();
+                Form oOut = Bills.Fun_Open("Pay_OutApplyBillList", "出司", " and 单据号='" + sNo + "'");
+                Bills.Click(oOut, "cm");
+                oOut.Close();
+                Form oIn = Bills.Fun_Open("Pay_OutApplyBillList", "回司", " and 单据号='" + sNo + "'");
+                Bills.Click(oIn, "jm");
+                oIn.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("修改出门时间成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("修改进门时间成功"));
+                Bills.Sub_ReopenCheck("Pay_OutApplyBillList", "Pay_OutApplyBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("王五", Bills.Cell(d, 1, Pay_OutApplyBill.HEmpNameCol));
+                    Assert.Equal(3, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutApplyBill.HTimesCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void OutForComApplyBillSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_OutForComApplyBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHMangerID", "张三", "1");
+                    Bills.Pick(f, "txtHAddress", "客户厂", null);
+                    Bills.Sub_Line(f, 0, Pay_OutForComApplyBill.HEmpIDCol, "2", Pay_OutForComApplyBill.HTimesCol, "4");
+                    Bills.Sub_Line(f, 1, Pay_OutForComApplyBill.HEmpIDCol, "3", Pay_OutForComApplyBill.HTimesCol, "5");
+                });
+                Bills.Sub_ReopenCheck("Pay_OutForComApplyBillList", "Pay_OutForComApplyBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("客户厂", Bills.F<TextBox>(d, "txtHAddress").Text);
+                    Assert.Equal(5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutForComApplyBill.HTimesCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void OverApplyBillSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_OverApplyBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHMangerID", "张三", "1");
+                    Bills.Sub_Line(f, 0, Pay_OverApplyBill.HEmpIDCol, "2", Pay_OverApplyBill.HTimesCol, "2");
+                    Bills.Sub_Line(f, 1, Pay_OverApplyBill.HEmpIDCol, "3", Pay_OverApplyBill.HTimesCol, "3");
+                });
+                Bills.Sub_ReopenCheck("Pay_OverApplyBillList", "Pay_OverApplyBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("张三", Bills.F<TextBox>(d, "txtHMangerID").Text);
+                    Assert.Equal(2, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_OverApplyBill.HTimesCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void CarOutApplyBillSavesReopensByLastAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Form oBill = Bills.Fun_Open("Pay_CarOutApplyBill", "", null);
+                Bills.Pick(oBill, "txtHEmpID", "张三", "1");
+                Bills.Pick(oBill, "txtHDeptID", "生产部", "1");
+                Bills.Pick(oBill, "txtHUseTimes", "3", null);
+                string sNo = Bills.F<TextBox>(oBill, "txtHBillNo").Text;
+                Bills.Click(oBill, "bc");
+                Assert.True(Bills.Fun_ID(oBill) > 0, string.Join("|", Ui.Messages));
+                Bills.Click(oBill, "sz");
+                Bills.Click(oBill, "mz");
+                Assert.Equal(sNo, Bills.F<TextBox>(oBill, "txtHBillNo").Text);
+                Assert.Equal("3", Bills.F<TextBox>(oBill, "txtHUseTimes").Text);
+                Bills.Click(oBill, "sh");
+                Assert.Equal("admin", Bills.F<Control>(oBill, "txtHChecker").Text);
+                Assert.False(Bills.F<ToolStripButton>(oBill, "xg").Enabled);
+                oBill.Close();
+            });
+        }
+
+        [Fact]
+        public void ErrWorkTimesRequestIsDispatchedAndDispatchReopensChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sReq = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    Bills.Pick(f, "txtHTime", "6", null);
+                });
+                Bills.Sub_ReopenCheck("Pay_ErrWorkTimesRequestBillList", "Pay_ErrWorkTimesRequestBill", sReq, delegate (Form d)
+                {
+                    Assert.Equal("6", Bills.F<TextBox>(d, "txtHTime").Text);
+                });
+                string sNo = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), delegate (Form f)
+                {
+                    Ui.OnDialog("frmBillSelect", delegate (Form d)
+                    {
+                        DataGridView g = ((DAL.frmBillSelect)d).grd;
+                        g.ClearSelection();
+                        foreach (DataGridViewRow r in g.Rows)
+                        {
+                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq;
+                        }
+                        d.DialogResult = DialogResult.OK;
+                    });
+                    Bills.F<ComboBox>(f, "cmbHSourceBillType").Text = "异常工时申请单";
+                    Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
+                    Assert.Equal(sReq, Bills.F<TextBox>(f, "txtHSourceBillNo").Text);
+                    Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+                    Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
+                    Bills.Pick(f, "txtHPlanMan", "admin", null);
+                    Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
+                    Bills.Sub_Line(f, 0, Pay_ErrWorkTimesSendBill.HEmpIDCol, "2", Pay_ErrWorkTimesSendBill.HWorkTypeIDCol, "1");
+                    Bills.Sub_Line(f, 1, Pay_ErrWorkTimesSendBill.HEmpIDCol, "3", Pay_ErrWorkTimesSendBill.HWorkTypeIDCol, "1");
+                });
+                Bills.Sub_ReopenCheck("Pay_ErrWorkTimesSendBillList", "Pay_ErrWorkTimesSendBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal(sReq, Bills.F<TextBox>(d, "txtHSourceBillNo").Text);
+                    Assert.Equal("3", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HEmpIDCol));
+                });
+            });
+        }
+    }
+}

@@ -1,0 +1,300 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// 人事单据与考勤异常单：合同、异动、离职（离职、调整）、求职（录入）、晋升、家庭成员、保险、证照、奖惩、工伤、技能、旷工、迟到早退、异常考勤
+    /// </summary>
+    public class HRTests
+    {
+        private static void Sub_Emp(Form f)
+        {
+            Bills.Pick(f, "txtHEmpID", "张三", "1");
+        }
+
+        /// <summary>没有列表的单据：按菜单打开，保存，首张/末张回到它，审核后不能修改</summary>
+        private static void Sub_NoList(string sType, Action<Form> oFill, Action<Form> oShown)
+        {
+            Form oBill = Bills.Fun_Open(sType, "", null);
+            oFill(oBill);
+            string sNo = Bills.F<TextBox>(oBill, "txtHBillNo").Text;
+            Bills.Click(oBill, "bc");
+            Assert.True(Bills.Fun_ID(oBill) > 0, string.Join("|", Ui.Messages));
+            Bills.Click(oBill, "sz");
+            Bills.Click(oBill, "mz");
+            Assert.Equal(sNo, Bills.F<TextBox>(oBill, "txtHBillNo").Text);
+            oShown(oBill);
+            Bills.Click(oBill, "sh");
+            Assert.Equal("admin", Bills.F<Control>(oBill, "txtHChecker").Text);
+            Assert.False(Bills.F<ToolStripButton>(oBill, "xg").Enabled);
+            oBill.Close();
+        }
+
+        [Fact]
+        public void ContractBookRefusesNoEmployeeThenSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                HR_ContractBookBill oBill = new HR_ContractBookBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "bc");
+                Assert.Contains(Ui.Messages, m => m.Contains("职员没有选择"));
+                string sNo = Bills.Fun_Save(oBill, delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_ContractBookBill.HContractNoCol, "HT-01", HR_ContractBookBill.HContractCompCol, "本公司");
+                    Bills.Sub_Line(f, 1, HR_ContractBookBill.HContractNoCol, "HT-02", HR_ContractBookBill.HContractTypeCol, "固定期限");
+                });
+                Bills.Sub_ReopenCheck("HR_ContractBookBillList", "HR_ContractBookBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("张三", Bills.F<TextBox>(d, "txtHEmpID").Text);
+                    Assert.Equal("HT-02", Bills.Cell(d, 1, HR_ContractBookBill.HContractNoCol));
+                });
+            });
+        }
+
+        [Fact]
+        public void EmpChangeSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new HR_EmpChangeBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Sub_Line(f, 0, HR_EmpChangeBill.HEmpIDCol, "2", HR_EmpChangeBill.HDeptIDCol, "2");
+                    Bills.Sub_Line(f, 1, HR_EmpChangeBill.HEmpIDCol, "3", HR_EmpChangeBill.HReasonCol, "调岗");
+                });
+                Bills.Sub_ReopenCheck("HR_EmpChangeBillList", "HR_EmpChangeBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.Cell(d, 0, HR_EmpChangeBill.HEmpNameCol));
+                    Assert.Equal("调岗", Bills.Cell(d, 1, HR_EmpChangeBill.HReasonCol));
+                });
+            });
+        }
+
+        [Fact]
+        public void EmpDimissionSavesReopensChecksThenLeavesAndAdjustsCard()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new HR_EmpDimissionBill(), delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHBlighty", "回乡", null);
+                });
+                Bills.Sub_ReopenCheck("HR_EmpDimissionBillList", "HR_EmpDimissionBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("回乡", Bills.F<TextBox>(d, "txtHBlighty").Text);
+                });
+                Ui.Messages.Clear();
+                Form oList = Bills.Fun_Open("HR_EmpDimissionBillList", "", " and 单据号='" + sNo + "'");
+                Bills.Click(oList, "lz");
+                Bills.Click(oList, "tz");
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("离职成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("生成补助调整单成功"));
+            });
+        }
+
+        [Fact]
+        public void EmpEngageRequestSavesReopensChecksAndEntersEmployee()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new OAM.HR_EmpEngageRequestBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHName", "赵六", null);
+                    Bills.Pick(f, "txtHWantPay", "3500", null);
+                });
+                int i = 0;
+                while (MainForm.Jobs[i, 2] != "OAM.HR_EmpEngageRequestBillList")
+                {
+                    i++;
+                }
+                Form oList = MainForm.Fun_OpenJob(i);
+                oList.GetType().GetField("sDlgWhere").SetValue(oList, " and 单据号='" + sNo + "'");
+                oList.Show();
+                Bills.Pump(1500);
+                Form oOpen = null;
+                Ui.OnDialog("HR_EmpEngageRequestBill", delegate (Form d)
+                {
+                    oOpen = d;
+                    Bills.Pump(800);
+                    Assert.Equal("赵六", Bills.F<TextBox>(d, "txtHName").Text);
+                    Bills.Click(d, "sh");
+                    Assert.Equal("admin", Bills.F<Control>(d, "txtHChecker").Text);
+                    Assert.False(Bills.F<ToolStripButton>(d, "xg").Enabled);
+                    d.Close();
+                });
+                Bills.Click(oList, "dj");
+                Assert.NotNull(oOpen);
+                Ui.Messages.Clear();
+                Bills.Click(oList, "lr");
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("录入成功"));
+            });
+        }
+
+        [Fact]
+        public void EmpUpChangeSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new HR_EmpUpChangeBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "李四", "2");
+                    Bills.Pick(f, "txtHPostID", "检验员", "2");
+                    Bills.Pick(f, "txtHReason", "表现优秀", null);
+                });
+                Bills.Sub_ReopenCheck("HR_EmpUpChangeBillList", "HR_EmpUpChangeBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.F<TextBox>(d, "txtHEmpID").Text);
+                    Assert.Equal("表现优秀", Bills.F<TextBox>(d, "txtHReason").Text);
+                });
+            });
+        }
+
+        [Fact]
+        public void FamilyMemberSavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_FamilyMemberBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_FamilyMemberBill.HEmpNameCol, "张父", HR_FamilyMemberBill.HRelationCol, "父亲");
+                    Bills.Sub_Line(f, 1, HR_FamilyMemberBill.HEmpNameCol, "张母", HR_FamilyMemberBill.HRelationCol, "母亲");
+                }, d => Assert.Equal("母亲", Bills.Cell(d, 1, HR_FamilyMemberBill.HRelationCol)));
+            });
+        }
+
+        [Fact]
+        public void InsuranceBookSavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_InsuranceBookBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_InsuranceBookBill.HInsuranceIDCol, "1", HR_InsuranceBookBill.HBookNoCol, "BX-1");
+                    Bills.Sub_Line(f, 1, HR_InsuranceBookBill.HInsuranceIDCol, "1", HR_InsuranceBookBill.HBookNoCol, "BX-2");
+                    Bills.Sub_Line(f, 0, HR_InsuranceBookBill.HInsuranceNumberCol, "I01", HR_InsuranceBookBill.HRemarkCol, "");
+                    Bills.Sub_Line(f, 1, HR_InsuranceBookBill.HInsuranceNumberCol, "I01", HR_InsuranceBookBill.HRemarkCol, "");
+                }, d => Assert.Equal("BX-2", Bills.Cell(d, 1, HR_InsuranceBookBill.HBookNoCol)));
+            });
+        }
+
+        [Fact]
+        public void PaperPhotoSavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_PaperPhotoBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_PaperPhotoBill.HPaperNoCol, "ZZ-1", HR_PaperPhotoBill.HPaperNameCol, "电工证");
+                    Bills.Sub_Line(f, 1, HR_PaperPhotoBill.HPaperNoCol, "ZZ-2", HR_PaperPhotoBill.HPaperNameCol, "焊工证");
+                }, d => Assert.Equal("焊工证", Bills.Cell(d, 1, HR_PaperPhotoBill.HPaperNameCol)));
+            });
+        }
+
+        [Fact]
+        public void RewardsPunishSavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_RewardsPunishBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_RewardsPunishBill.HItemNoCol, "全勤奖", HR_RewardsPunishBill.HMoneyCol, "100");
+                    Bills.Sub_Line(f, 1, HR_RewardsPunishBill.HItemNoCol, "迟到", HR_RewardsPunishBill.HMoneyCol, "-20");
+                }, d => Assert.Equal(-20, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, HR_RewardsPunishBill.HMoneyCol))));
+            });
+        }
+
+        [Fact]
+        public void WorkInjurySavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_WorkInjuryBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_WorkInjuryBill.HBookNoCol, "GS-1", HR_WorkInjuryBill.HInjuryPartCol, "手");
+                    Bills.Sub_Line(f, 1, HR_WorkInjuryBill.HBookNoCol, "GS-2", HR_WorkInjuryBill.HInjuryPartCol, "脚");
+                }, d => Assert.Equal("脚", Bills.Cell(d, 1, HR_WorkInjuryBill.HInjuryPartCol)));
+            });
+        }
+
+        [Fact]
+        public void WorkSkillSavesTwoLinesAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Sub_NoList("HR_WorkSkillBill", delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Sub_Line(f, 0, HR_WorkSkillBill.HSkillNameCol, "电焊", HR_WorkSkillBill.HLevCol, "中级");
+                    Bills.Sub_Line(f, 1, HR_WorkSkillBill.HSkillNameCol, "叉车", HR_WorkSkillBill.HLevCol, "初级");
+                }, d => Assert.Equal("叉车", Bills.Cell(d, 1, HR_WorkSkillBill.HSkillNameCol)));
+            });
+        }
+
+        [Fact]
+        public void AbsentBillRefusesNoDepartmentThenSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Pay_AbsentBill oBill = new Pay_AbsentBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "bc");
+                Assert.Contains(Ui.Messages, m => m.Contains("部门没有选择"));
+                string sNo = Bills.Fun_Save(oBill, delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "王五", "3");
+                    Bills.Pick(f, "txtHAbsentDays", "1.5", null);
+                });
+                Bills.Sub_ReopenCheck("Pay_AbsentBillList", "Pay_AbsentBill", sNo, d => Assert.Equal("1.5", Bills.F<TextBox>(d, "txtHAbsentDays").Text));
+            });
+        }
+
+        [Fact]
+        public void EarlyLateErrBillSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_EarlyLateErrBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "王五", "3");
+                    Bills.Pick(f, "txtHLateTimes", "2", null);
+                });
+                Bills.Sub_ReopenCheck("Pay_EarlyLateErrBillList", "Pay_EarlyLateErrBill", sNo, d => Assert.Equal("2", Bills.F<TextBox>(d, "txtHLateTimes").Text));
+            });
+        }
+
+        [Fact]
+        public void WorkErrTimesBillSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_WorkErrTimesBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "王五", "3");
+                    Bills.Pick(f, "txtHErrTimes", "4", null);
+                });
+                Bills.Sub_ReopenCheck("Pay_WorkErrTimesBillList", "Pay_WorkErrTimesBill", sNo, d => Assert.Equal("4", Bills.F<TextBox>(d, "txtHErrTimes").Text));
+            });
+        }
+    }
+}

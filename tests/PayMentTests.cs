@@ -1,0 +1,120 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// 工资单（含计算、支付）、日工资单、期初员工结存
+    /// </summary>
+    public class PayMentTests
+    {
+        private static void Sub_Head(Form f)
+        {
+            Bills.Pick(f, "txtHDeptID", "生产部", "1");
+            Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+        }
+
+        [Fact]
+        public void PayMentBillCalculatesPiecePayFromSettlementSavesReopensChecksAndPays()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_PayMentBill(), delegate (Form f)
+                {
+                    Pay_PayMentBill b = (Pay_PayMentBill)f;
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, (short)b.HEmpIDCol, "6", b.HRemarkCol, "");
+                    Bills.Sub_Line(f, 1, (short)b.HEmpIDCol, "5", b.HFixPayCol, "300");
+                    //计算：本月一张单人结算单（职员 6，金额 123）使计件工资增加 123
+                    Bills.Click(f, "js");
+                    double dBefore = Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, b.HPiecePayCol));
+                    DateTime d = Bills.F<DateTimePicker>(f, "dtpHDate").Value;
+                    DAL.ClsPay_SingleBalBill oBal = new DAL.ClsPay_SingleBalBill();
+                    oBal.omodel.HBillNo = "JS" + DateTime.Now.Ticks;
+                    oBal.omodel.HYear = d.Year;
+                    oBal.omodel.HPeriod = d.Month;
+                    oBal.omodel.HEmpID = 6;
+                    oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HMoney = 123 });
+                    string sErr = "";
+                    Assert.True(oBal.AddBill(ref sErr), sErr);
+                    Bills.Click(f, "js");
+                    Assert.Equal(dBefore + 123, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, b.HPiecePayCol)));
+                });
+                Bills.Sub_ReopenCheck("Pay_PayMentBillList", "Pay_PayMentBill", sNo, delegate (Form d)
+                {
+                    Pay_PayMentBill b = (Pay_PayMentBill)d;
+                    Assert.Equal(300, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, b.HFixPayCol)));
+                });
+                //支付：列表中选第一行，支付备注“现金”
+                Form oList = Bills.Fun_Open("Pay_PayMentBillList", "", " and 单据号='" + sNo + "'");
+                Ui.OnDialog("Pay_PayMentBillListDlg", delegate (Form d)
+                {
+                    ((Pay_PayMentBillListDlg)d).txtHPayRemark.Text = "现金";
+                    d.AcceptButton.PerformClick();
+                });
+                Bills.F<DataGridView>(oList, "grdMain").Rows[0].Selected = true;
+                Bills.Click(oList, "zf");
+                Assert.Contains(Ui.Messages, m => m.Contains("支付成功"));
+                oList.Close();
+            });
+        }
+
+        [Fact]
+        public void PayMentDayBillRefusesMissingTeamThenSavesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                Pay_PayMentDayBill oBill = new Pay_PayMentDayBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "bc");
+                Assert.Contains(Ui.Messages, m => m.Contains("班组没有选择"));
+                string sNo = Bills.Fun_Save(oBill, delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, Pay_PayMentDayBill.HEmpIDCol, "2", Pay_PayMentDayBill.HPiecePayCol, "80");
+                    Bills.Sub_Line(f, 1, Pay_PayMentDayBill.HEmpIDCol, "3", Pay_PayMentDayBill.HTimesPayCol, "60");
+                });
+                Bills.Sub_ReopenCheck("Pay_PayMentDayBillList", "Pay_PayMentDayBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("装配一组", Bills.F<TextBox>(d, "txtHGroupID").Text);
+                    Assert.Equal(60, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_PayMentDayBill.HTimesPayCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void PayMentQCAddsOpeningQuantityAndChecksIt()
+        {
+            Ui.Run(delegate
+            {
+                string sMark = "QC" + DateTime.Now.Ticks;
+                Form oList = Bills.Fun_Open("Pay_PayMent_QC", "", " and 备注='" + sMark + "'");
+                Ui.OnDialog("Pay_PayMent_QCAdd", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        Bills.Pick(d, "txtHDeptID", "生产部", "1");
+                        Bills.Pick(d, "txtHEmpID", "李四", "2");
+                        Bills.Pick(d, "txtHMoney", "7", null);
+                        Bills.Pick(d, "txtHRemark", sMark, null);
+                        Bills.F<Button>(d, "button1").PerformClick();
+                        d.Close();
+                    }));
+                });
+                Bills.Click(oList, "xz");
+                Bills.Pump(1000);
+                DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                Assert.Equal(7, Pub_Class.ClsPub.isDoule(g.Rows[0].Cells["期初数量"].Value));
+                g.Rows[0].Selected = true;
+                Bills.Click(oList, "sh");
+                Bills.Click(oList, "sx");
+                Bills.Pump(1000);
+                Assert.Equal("admin", g.Rows[0].Cells["审核人"].Value);
+                oList.Close();
+            });
+        }
+    }
+}
