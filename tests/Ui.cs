@@ -31,6 +31,14 @@ namespace PayM.Tests
                 {
                     oErr = e;
                 }
+                // Forms a test leaves open go with it, so none is painted while the runner shuts down.
+                foreach (Form oFrm in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (oFrm != oHost)
+                    {
+                        oFrm.Dispose();
+                    }
+                }
             }));
             if (oErr != null)
             {
