@@ -72,6 +72,7 @@ namespace PayM
         public MainForm()
         {
             Text = "PayM - " + Pub_Class.ClsPub.CurUserName;
+            Size = new System.Drawing.Size(1024, 700);
             WindowState = FormWindowState.Maximized;
             IsMdiContainer = false;
             for (int i = 0; i < Jobs.GetLength(0); i++)
