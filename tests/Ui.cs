@@ -72,6 +72,7 @@ namespace PayM.Tests
                 oTimer.Interval = 100;
                 oTimer.Tick += delegate { Sub_Answer(); };
                 oTimer.Start();
+                Application.Idle += new EventHandler(Program.Sub_EnableAfterModal);
                 Application.Run(oHost);
             });
             t.SetApartmentState(ApartmentState.STA);
