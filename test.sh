@@ -15,7 +15,7 @@ if [ -z "${DISPLAY:-}" ]; then
 fi
 export MONO_IOMAP=all
 set +e
-mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe out/tests/PayM.Tests.dll -parallel none -noshadow | tee out/tests.log
+timeout 2400 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe out/tests/PayM.Tests.dll -parallel none -noshadow | tee out/tests.log
 RC=${PIPESTATUS[0]}
 set -e
 grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*' out/tests.log | awk -F'[:,] *' '{ print "tests: " $2-$4-$6 " passed, " $4+$6 " failed" }'

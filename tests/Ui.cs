@@ -79,6 +79,12 @@ namespace PayM.Tests
             t.IsBackground = true;
             t.Start();
             oReady.WaitOne();
+            // The message loop ends before the runner unloads the tests, or the unload can hang.
+            AppDomain.CurrentDomain.DomainUnload += delegate
+            {
+                oHost.BeginInvoke(new MethodInvoker(oHost.Close));
+                t.Join(10000);
+            };
         }
 
         private static void Sub_Answer()

@@ -1,0 +1,397 @@
+namespace PayM.Tests
+{
+    using System;
+    using System.Data;
+    using System.Windows.Forms;
+    using Xunit;
+
+    /// <summary>
+    /// 结算与扣补：KS 结算、结算录入、集体、其他、汇总结算，扣补项目费用（含班组、导入），补助调整、期初结存调整、
+    /// 定额申请、月度任务单汇总；引入（YR）与系数计算（JS）
+    /// </summary>
+    public class SettleTests
+    {
+        private static void Sub_Head(Form f)
+        {
+            Bills.Pick(f, "txtHDeptID", "生产部", "1");
+            Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+        }
+
+        /// <summary>选单对话框里选前 iRows 行</summary>
+        private static void Sub_PickSource(Form f, string sType, int iRows)
+        {
+            Ui.OnDialog("frmBillSelect", delegate (Form d)
+            {
+                DataGridView g = ((DAL.frmBillSelect)d).grd;
+                g.ClearSelection();
+                for (int i = 0; i < iRows; i++)
+                {
+                    g.Rows[i].Selected = true;
+                }
+                d.DialogResult = DialogResult.OK;
+            });
+            if (sType != null)
+            {
+                Bills.F<ComboBox>(f, "cmbSourceBillType").Text = sType;
+            }
+            Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
+        }
+
+        private static DataTable Fun_Sql(string sSql)
+        {
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t").Tables[0];
+        }
+
+        /// <summary>从首张起逐张下一张，回到刚存的单据，审核，再试修改</summary>
+        private static void Sub_LastCheck(Form f, string sNo)
+        {
+            Bills.Click(f, "sz");
+            for (int i = 0; i < 100 && Bills.F<TextBox>(f, "txtHBillNo").Text != sNo; i++)
+            {
+                Bills.Click(f, "xyz");
+            }
+            Assert.Equal(sNo, Bills.F<TextBox>(f, "txtHBillNo").Text);
+            Bills.Click(f, "sh");
+            Assert.Equal("admin", Bills.F<Control>(f, "txtHChecker").Text);
+            Ui.Messages.Clear();
+            Bills.Click(f, "xg");
+            Assert.NotEmpty(Ui.Messages);
+        }
+
+        [Fact]
+        public void SingleBalBillKSPicksOrderSavesTwoEmployeesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_SingleBalBill_KS(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    //任务单 MO0001：工序 装配、检验 两列
+                    Sub_PickSource(f, null, 1);
+                    Bills.Sub_Line(f, 0, Pay_SingleBalBill_KS.HEmpIDCol, "1", 5, "10");
+                    Bills.Sub_Line(f, 1, Pay_SingleBalBill_KS.HEmpIDCol, "2", 6, "20");
+                });
+                Bills.Sub_ReopenCheck("Pay_SingleBalBillList_KS", "Pay_SingleBalBill_KS", sNo, delegate (Form d)
+                {
+                    //单据只按明细行列出职员
+                    Assert.Equal("张三", Bills.Cell(d, 0, Pay_SingleBalBill_KS.HEmpNameCol));
+                    Assert.Equal("李四", Bills.Cell(d, 1, Pay_SingleBalBill_KS.HEmpNameCol));
+                });
+            });
+        }
+
+        [Fact]
+        public void SingleBalBillYRImportsLastYearsReportsPriced()
+        {
+            Ui.Run(delegate
+            {
+                int iYear = DateTime.Today.Year - 1;
+                string sDate = iYear + "-03-10";
+                new SQLHelper.ClsCN().RunProc("delete Pay_SingleBalBillMain where HSaveFlag=1 and HYear=" + iYear + " and HPeriod=3;"
+                    + " delete k3..ProcessReportEntry where FInterID=90; delete k3..ProcessReport where FInterID=90;"
+                    + " insert into k3..ProcessReport (FInterID, FBillNo, FDate, FDeptID, FGroupID) values (90, 'RPT0090', '" + sDate + "', 1, 1);"
+                    + " insert into k3..ProcessReportEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo)"
+                    + " values (90, 1, 1, 1, 1, 0, 1, 10, 1, 1, 'MO0001'), (90, 2, 2, 1, 2, 0, 2, 5, 1, 2, 'MO0002')");
+                Form oList = Bills.Fun_Open("Pay_SingleBalBillList_KS", "", " and 1=0");
+                Ui.OnDialog("Pay_SingleBalBill_YR", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        Bills.F<ComboBox>(d, "cmbHYear").Text = iYear.ToString();
+                        Bills.F<ComboBox>(d, "cmbHPeriod").Text = "3";
+                        Bills.F<Button>(d, "button1").PerformClick();
+                        d.Close();
+                    }));
+                });
+                Ui.Messages.Clear();
+                Bills.Click(oList, "yr");
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("引入完毕"));
+                //装配 10 × 1.5，焊接 5 × 2
+                DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HPrice, b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID"
+                    + " where a.HSaveFlag=1 and a.HYear=" + iYear + " and a.HPeriod=3 order by b.HEmpID");
+                Assert.Equal(2, t.Rows.Count);
+                Assert.Equal(15, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
+                Assert.Equal(10, Pub_Class.ClsPub.isDoule(t.Rows[1]["HMoney"]));
+            });
+        }
+
+        [Fact]
+        public void SingleBalBillEnterSavesPricedEntryAndListsIt()
+        {
+            Ui.Run(delegate
+            {
+                Form f = Bills.Fun_Open("Pay_SingleBalBill_Enter", "", null);
+                Sub_Head(f);
+                Bills.Pick(f, "txtHSubEmpID", "张三", "1");
+                Bills.Pick(f, "txtHMaterID", "轴承", "1");
+                Bills.Pick(f, "txtHProcID", "装配", "1");
+                Bills.Pick(f, "txtHQty", "12", null);
+                Bills.Pick(f, "textBox2", "MO0001", "1");
+                string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
+                Bills.Click(f, "bc");
+                Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
+                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo='" + sNo + "'").Rows[0][0]));
+                //存盘后表格列出该任务单已存的录入
+                Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void GroupBalBillPicksTwoMoveLinesSavesAndChecksByNext()
+        {
+            Ui.Run(delegate
+            {
+                Form f = Bills.Fun_Open("Pay_GroupBalBill", "", null);
+                Sub_Head(f);
+                Sub_PickSource(f, "调拨单", 2);
+                Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
+                DataGridView g = Bills.F<DataGridView>(f, "grdMainSec");
+                g.Rows[0].Cells[Pay_GroupBalBill.SecHEmpIDCol].Value = "1";
+                string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
+                Bills.Click(f, "bc");
+                Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
+                Sub_LastCheck(f, sNo);
+                Assert.Equal(2, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HPriceCol)));
+                Assert.Equal("1", Pub_Class.ClsPub.isStrNull(g.Rows[0].Cells[Pay_GroupBalBill.SecHEmpIDCol].Value));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void OtherBalBillSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_OtherBalBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    Bills.Sub_Line(f, 0, Pay_OtherBalBill.HEmpIDCol, "2", Pay_OtherBalBill.HQtyCol, "3");
+                    Bills.Sub_Line(f, 1, Pay_OtherBalBill.HEmpIDCol, "3", Pay_OtherBalBill.HQtyCol, "4");
+                });
+                Bills.Sub_ReopenCheck("Pay_OtherBalBillList", "Pay_OtherBalBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("王五", Bills.Cell(d, 1, Pay_OtherBalBill.HEmpNameCol));
+                    Assert.Equal(4, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OtherBalBill.HQtyCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void SumBalBillSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_SumBalBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, Pay_SumBalBill.HEmpIDCol, "1", Pay_SumBalBill.HQtyCol, "6");
+                    Bills.Sub_Line(f, 1, Pay_SumBalBill.HEmpIDCol, "2", Pay_SumBalBill.HQtyCol, "7");
+                });
+                Bills.Sub_ReopenCheck("Pay_SumBalBillList", "Pay_SumBalBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.Cell(d, 1, Pay_SumBalBill.HEmpNameCol));
+                    Assert.Equal(7, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_SumBalBill.HQtyCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void SumBalBillJSSharesStockQtyByReportedQty()
+        {
+            Ui.Run(delegate
+            {
+                //去年 4 期：班组 9 两人报 30、10（物料 1 工序 1 工价 1.5），入库 80 → 60、20
+                int iYear = DateTime.Today.Year - 1;
+                string sDate = "'" + iYear + "-04-10'";
+                new SQLHelper.ClsCN().RunProc("delete Pay_SumBalBillMain where HYear=" + iYear + " and HPeriod=4;"
+                    + " delete Pay_SingleBalBillMain where HYear=" + iYear + " and HPeriod=4;"
+                    + " delete k3..ICStockBillEntry where FInterID=91; delete k3..ICStockBill where FInterID=91;"
+                    + " insert into k3..ICStockBill (FInterID, FBillNo, FTranType, FROB, FDate, FDeptID, FGroupID) values (91, 'IN0091', 2, 1, " + sDate + ", 1, 9);"
+                    + " insert into k3..ICStockBillEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo) values (91, 1, 1, 1, 1, 0, 1, 80, 0, 1, 'MO0001');"
+                    + " insert into Pay_SingleBalBillMain (HBillNo, HDate, HYear, HPeriod, HGroupID, HDeptID, HChecker) values ('JS0091', " + sDate + ", " + iYear + ", 4, 9, 1, 'admin')");
+                new SQLHelper.ClsCN().RunProc("insert into Pay_SingleBalBillSub (HInterID, HEntryID, HMaterID, HProcID, HEmpID, HQty, HPrice)"
+                    + " select HInterID, 1, 1, 1, 1, 30, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091' union all"
+                    + " select HInterID, 2, 1, 1, 2, 10, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091'");
+                Form oList = Bills.Fun_Open("Pay_SumBalBillList", "", " and 1=0");
+                Ui.OnDialog("Pay_SumBalBill_JS", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        Bills.F<ComboBox>(d, "cmbHYear").Text = iYear.ToString();
+                        Bills.F<ComboBox>(d, "cmbHPeriod").Text = "4";
+                        Bills.F<Button>(d, "button1").PerformClick();
+                        d.Close();
+                    }));
+                });
+                Bills.Click(oList, "js");
+                oList.Close();
+                DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HMoney from Pay_SumBalBillMain a join Pay_SumBalBillSub b on a.HInterID=b.HInterID"
+                    + " where a.HSaveFlag=1 and a.HYear=" + iYear + " and a.HPeriod=4 and a.HGroupID=9 order by b.HEmpID");
+                Assert.Equal(2, t.Rows.Count);
+                Assert.Equal(60, Pub_Class.ClsPub.isDoule(t.Rows[0]["HQty"]));
+                Assert.Equal(90, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
+                Assert.Equal(20, Pub_Class.ClsPub.isDoule(t.Rows[1]["HQty"]));
+            });
+        }
+
+        [Fact]
+        public void DuSubsidyItemBillSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_DuSubsidyItemBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill.HEmpIDCol, "1", Pay_DuSubsidyItemBill.HDuSubsidyItemIDCol, "1");
+                    Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill.HEmpIDCol, "2", Pay_DuSubsidyItemBill.HDuSubsidyItemIDCol, "2");
+                    for (int i = 0; i < 2; i++)
+                    {
+                        DataGridView g = Bills.F<DataGridView>(f, "grdMain");
+                        g.Rows[i].Cells[Pay_DuSubsidyItemBill.HQtyCol].Value = "1";
+                        g.Rows[i].Cells[Pay_DuSubsidyItemBill.HMoneyCol].Value = (30 + 20 * i).ToString();
+                    }
+                });
+                Bills.Sub_ReopenCheck("Pay_DuSubsidyItemBillList", "Pay_DuSubsidyItemBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("住宿扣款", Bills.Cell(d, 1, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol));
+                    Assert.Equal(50, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_DuSubsidyItemBill.HMoneyCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void DuSubsidyItemBillKSSavesTwoEmployeesAndChecksByNext()
+        {
+            Ui.Run(delegate
+            {
+                Form f = Bills.Fun_Open("Pay_DuSubsidyItemBill_KS", "", null);
+                Sub_Head(f);
+                int iCol = Bills.F<int>(f, "sFixCol") + 1;
+                //两人各两项：显示按项目列依次排回
+                Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol, "30");
+                Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol + 1, "50");
+                Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol, "20");
+                Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol + 1, "40");
+                string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
+                Bills.Click(f, "bc");
+                Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
+                Sub_LastCheck(f, sNo);
+                Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, iCol + 1)));
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void DataInTmpDuSubsidyItemSavesItsGrid()
+        {
+            Ui.Run(delegate
+            {
+                Form f = null;
+                for (int i = 0; i < MainForm.Jobs.GetLength(0); i++)
+                {
+                    if (MainForm.Jobs[i, 2] == "BaseSet.Gy_DataInTmp_DuSubsidyItem")
+                    {
+                        f = MainForm.Fun_OpenJob(i);
+                    }
+                }
+                f.Show();
+                Bills.Pump(1000);
+                //表格如同从表读入：按列标题找列
+                string sNo = "IMP" + DateTime.Now.Ticks;
+                DataTable t = new DataTable();
+                foreach (string c in new string[] { "扣补项目", "部门", "班组", "职员", "摘要", "内部单据号", "数量", "单价", "金额" })
+                {
+                    t.Columns.Add(c);
+                }
+                t.Rows.Add("住宿扣款", "生产部", "装配一组", "李四", "", sNo, "1", "50", "50");
+                Bills.F<DataGridView>(f, "grdmain").DataSource = t;
+                Bills.F<ComboBox>(f, "cmbHDataInTmp").Text = "扣补项目费用导入";
+                Bills.Click(f, "yl");
+                f.Close();
+                DataTable r = Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo='" + sNo + "'");
+                Assert.Equal(1, r.Rows.Count);
+                Assert.Equal(2, Pub_Class.ClsPub.isLong(r.Rows[0]["HEmpID"]));
+                Assert.Equal(50, Pub_Class.ClsPub.isDoule(r.Rows[0]["HMoney"]));
+            });
+        }
+
+        [Fact]
+        public void SubsidyChangeBillSavesChecksByNextAndRefusesEdit()
+        {
+            Ui.Run(delegate
+            {
+                Form f = Bills.Fun_Open("Pay_SubsidyChangeBill", "", null);
+                Bills.Pick(f, "txtHMoney", "200", null);
+                Bills.Pick(f, "txtHDiscount", "50", null);
+                Bills.F<ComboBox>(f, "cmbHChangeReason").Text = "补发";
+                string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
+                Bills.Click(f, "bc");
+                Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
+                Sub_LastCheck(f, sNo);
+                Assert.Equal("100", Bills.F<TextBox>(f, "txtHCash").Text);
+                f.Close();
+            });
+        }
+
+        [Fact]
+        public void EmpInitChangeBillSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_EmpInitChangeBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_Line(f, 0, Pay_EmpInitChangeBill.HEmpIDCol, "1", Pay_EmpInitChangeBill.HQtyCol, "8");
+                    Bills.Sub_Line(f, 1, Pay_EmpInitChangeBill.HEmpIDCol, "2", Pay_EmpInitChangeBill.HQtyCol, "9");
+                });
+                Bills.Sub_ReopenCheck("Pay_EmpInitChangeBillList", "Pay_EmpInitChangeBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.Cell(d, 1, Pay_EmpInitChangeBill.HEmpNameCol));
+                    Assert.Equal(9, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_EmpInitChangeBill.HQtyCol)));
+                });
+            });
+        }
+
+        [Fact]
+        public void ProcPriceRequestBillSavesTwoLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_ProcPriceRequestBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Sub_Line(f, 0, 2, "1", 6, "1");
+                    Bills.Sub_Line(f, 1, 2, "2", 6, "2");
+                    Bills.F<DataGridView>(f, "grdMain").Rows[0].Cells[13].Value = "1.8";
+                    Bills.F<DataGridView>(f, "grdMain").Rows[1].Cells[13].Value = "2.5";
+                });
+                Bills.Sub_ReopenCheck("Pay_ProcPriceRequestBillList", "Pay_ProcPriceRequestBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal(2.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, 13)));
+                });
+            });
+        }
+
+        [Fact]
+        public void MonthICMOStockSumBillPicksTwoInLinesReopensAndChecks()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_MonthICMOStockSumBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Sub_PickSource(f, null, 2);
+                });
+                Bills.Sub_ReopenCheck("Pay_MonthICMOStockSumBillList", "Pay_MonthICMOStockSumBill", sNo, delegate (Form d)
+                {
+                    //入库单 IN0001：轴承 120、电机 50
+                    Assert.Equal(50, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_MonthICMOStockSumBill.HQtyCol)));
+                });
+            });
+        }
+    }
+}
