@@ -1010,9 +1010,10 @@ namespace PayM
 
             foreach (ClsPay_SingleBalBillSub oDetail in BillOld.DetailColl)
             {
-                // A row is added once i reaches the last row, so row i always exists with one
-                // spare row after it. With one row in the grid, the first detail makes it two.
-                if (i >= grdMain.RowCount - 1) grdMain.Rows.Add();
+                // Sub_SaveBill gives each grid row its own entry ID, one detail per process cell,
+                // so the row is HEntryID - 1 with one spare row after it.
+                i = (int)oDetail.HEntryID - 1;
+                while (i >= grdMain.RowCount - 1) grdMain.Rows.Add();
                 grdMain.Rows[i].Cells[0].Value = Convert.ToString("*");
                 // Column 2 holds the employee ID that IsNullRow and the save loop test. Columns 3
                 // and 4 are looked up from it and left blank when the employee is not found.
@@ -1028,8 +1029,27 @@ namespace PayM
                     grdMain.Rows[i].Cells[4].Value = "";
                     grdMain.Rows[i].Cells[3].Value = "";
                 }
-
-                i = i + 1;
+                // The process column is found by its ID in oList, or added as Sub_WriteInForm does.
+                int k = 5;
+                while (k <= sCol && ClsPub.isLong(oList[k, 1]) != oDetail.HProcID) k++;
+                if (k > sCol)
+                {
+                    sCol = k;
+                    oProc.GetInfoByID(oDetail.HProcID);
+                    oMater.GetInfoByID(oDetail.HMaterID);
+                    grdMain.Columns.Add(oDetail.HProcID.ToString(), oProc.omodel.HName + "-" + oMater.omodel.HName);
+                    grdMain.Columns[k].Tag = oDetail.HProcID;
+                    oList[k, 0] = oDetail.HMaterID.ToString();
+                    oList[k, 1] = oDetail.HProcID.ToString();
+                    oList[k, 2] = oDetail.HICMOInterID.ToString();
+                    oList[k, 3] = oDetail.HICMOBillNo;
+                    oList[k, 4] = grdMain.Columns[k].HeaderText;
+                    textBox2.Tag = oDetail.HICMOInterID;
+                    textBox2.Text = oDetail.HICMOBillNo;
+                    txtHMaterID.Tag = oDetail.HMaterID;
+                    txtHMaterID.Text = oMater.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[k].Value = oDetail.HQty;
             }
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
             Sub_OperStatus();

@@ -74,9 +74,12 @@ namespace PayM.Tests
                 });
                 Bills.Sub_ReopenCheck("Pay_SingleBalBillList_KS", "Pay_SingleBalBill_KS", sNo, delegate (Form d)
                 {
-                    //单据只按明细行列出职员
+                    //每个职员一行，数量回到各自工序列
                     Assert.Equal("张三", Bills.Cell(d, 0, Pay_SingleBalBill_KS.HEmpNameCol));
                     Assert.Equal("李四", Bills.Cell(d, 1, Pay_SingleBalBill_KS.HEmpNameCol));
+                    Assert.Equal(10, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, 5)));
+                    Assert.Equal(20, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, 6)));
+                    Assert.Equal("", Pub_Class.ClsPub.isStrNull(Bills.Cell(d, 1, 5)));
                 });
             });
         }
@@ -135,6 +138,12 @@ namespace PayM.Tests
                 Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo='" + sNo + "'").Rows[0][0]));
                 //存盘后表格列出该任务单已存的录入
                 Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
+                //逐张翻回这张录入：职员、工序、数量回到表头
+                Bills.F<TextBox>(f, "txtHQty").Text = "";
+                Sub_LastCheck(f, sNo);
+                Assert.Equal("张三", Bills.F<TextBox>(f, "txtHSubEmpID").Text);
+                Assert.Equal("装配", Bills.F<TextBox>(f, "txtHProcID").Text);
+                Assert.Equal("12", Bills.F<TextBox>(f, "txtHQty").Text);
                 f.Close();
             });
         }
@@ -271,16 +280,17 @@ namespace PayM.Tests
                 Form f = Bills.Fun_Open("Pay_DuSubsidyItemBill_KS", "", null);
                 Sub_Head(f);
                 int iCol = Bills.F<int>(f, "sFixCol") + 1;
-                //两人各两项：显示按项目列依次排回
+                //一人两项、一人只第二项：显示排回各自的行和项目列
                 Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol, "30");
                 Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol + 1, "50");
-                Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol, "20");
                 Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol + 1, "40");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
                 Sub_LastCheck(f, sNo);
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, iCol + 1)));
+                Assert.Equal(0, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, iCol)));
+                Assert.Equal(50, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, iCol + 1)));
                 f.Close();
             });
         }
