@@ -900,21 +900,28 @@ namespace PayM
                 txtHQty.Text = this.BillOld.omodel.HPayType.ToString();
                 txtHExplanation.Text = this.BillOld.omodel.HExplanation;
                 txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
+                int i = 0;
                 foreach (Model.ClsPay_SingleBalBillSub oDtlInfo in this.BillOld.DetailColl)
                 {
-                    // A slip holds one line, shown in the boxes Sub_SaveBill builds it from.
-                    this.textBox2.Text = oDtlInfo.HICMOBillNo;
-                    this.textBox2.Tag = oDtlInfo.HICMOInterID;
-                    this.txtHMaterID.Text = matView.GetInfoByID(oDtlInfo.HMaterID) ? matView.omodel.HName : "";
-                    this.txtHMaterID.Tag = oDtlInfo.HMaterID;
-                    this.txtHProcID.Text = procView.GetInfoByID(oDtlInfo.HProcID) ? procView.omodel.HName : "";
-                    this.txtHProcID.Tag = oDtlInfo.HProcID;
-                    this.txtHSubEmpID.Text = empView.GetInfoByID(oDtlInfo.HEmpID) ? empView.omodel.HName : "";
-                    this.txtHSubEmpID.Tag = oDtlInfo.HEmpID;
-                    this.txtHQty.Text = oDtlInfo.HQty.ToString();
+                    // A row is added whenever i reaches the last row, so one blank row always
+                    // stays below the filled lines.
+                    if (i >= this.grdMain.RowCount - 1)
+                        this.grdMain.Rows.Add();
+                    // "*" in the tag column marks a filled line.
+                    this.grdMain.Rows[i].Cells[0].Value = "*";
+                    this.grdMain.Rows[i].Cells[HEmpIDCol].Value = oDtlInfo.HEmpID.ToString();
+                    if (empView.GetInfoByID(oDtlInfo.HEmpID))
+                    {
+                        this.grdMain.Rows[i].Cells[HEmpNumberCol].Value = empView.omodel.HNumber;
+                        this.grdMain.Rows[i].Cells[HEmpNameCol].Value = empView.omodel.HName;
+                    }
+                    else
+                    {
+                        this.grdMain.Rows[i].Cells[HEmpNameCol].Value = "";
+                        this.grdMain.Rows[i].Cells[HEmpNumberCol].Value = "";
+                    }
+                    i++;
                 }
-                // The grid lists the slips saved against the same source order.
-                this.Display();
                 Xt_BaseBillFun.SetSumGrid(oSumGrid);
                 // Must come after the audit labels are set, because the button state is derived
                 // from them.

@@ -138,13 +138,13 @@ namespace PayM.Tests
                 Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo='" + sNo + "'").Rows[0][0]));
                 //存盘后表格列出该任务单已存的录入
                 Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
-                //逐张翻回这张录入：职员、工序、数量回到表头
-                Bills.F<TextBox>(f, "txtHQty").Text = "";
-                Sub_LastCheck(f, sNo);
-                Assert.Equal("张三", Bills.F<TextBox>(f, "txtHSubEmpID").Text);
-                Assert.Equal("装配", Bills.F<TextBox>(f, "txtHProcID").Text);
-                Assert.Equal("12", Bills.F<TextBox>(f, "txtHQty").Text);
                 f.Close();
+                //录入窗口只录入（翻页、审核按钮隐藏）：这张录入在工资结算（单人）列表里打开、审核
+                Bills.Sub_ReopenCheck("Pay_SingleBalBillList", "Pay_SingleBalBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("张三", Bills.Cell(d, 0, Pay_SingleBalBill.HEmpNameCol));
+                    Assert.Equal(12, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_SingleBalBill.HQtyCol)));
+                });
             });
         }
 
