@@ -5,11 +5,8 @@ namespace Model
     /// <summary>
     /// 旷工单 表头 (Pay_AbsentBillMain)
     /// </summary>
-    public class ClsPay_AbsentBillMain : DBUtility.ClsXt_BaseBillMain
+    public class ClsPay_AbsentBillMain : ClsXt_HeadBillMain
     {
-        public long HDeptID;
-        public long HGroupID;
-        public long HEmpID;
         public double HAbsentDays;
     }
 }

@@ -5,11 +5,8 @@ namespace Model
     /// <summary>
     /// 迟到早退记录单 表头 (Pay_EarlyLateErrBillMain)
     /// </summary>
-    public class ClsPay_EarlyLateErrBillMain : DBUtility.ClsXt_BaseBillMain
+    public class ClsPay_EarlyLateErrBillMain : ClsXt_HeadBillMain
     {
-        public long HDeptID;
-        public long HGroupID;
-        public long HEmpID;
         public long HLateTimes;
         public long HEarlyTimes;
     }
