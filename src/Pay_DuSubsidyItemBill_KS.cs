@@ -930,14 +930,17 @@ namespace PayM
             int i = sFixCol;
             foreach (Model.ClsPay_DuSubsidyItemBillSub mBal in BillOld.DetailColl)
             {
-                // The save gives each detail its grid row's entry ID and skips zero amounts, so
-                // the row comes from HEntryID and the column from the item's ID.
-                if (!grdMain.Columns.Contains(mBal.HDuSubsidyItemID.ToString())) continue;
-                i = grdMain.Columns[mBal.HDuSubsidyItemID.ToString()].Index;
-                aRowIndex = (int)mBal.HEntryID - 1;
-                // Rows are appended until aRowIndex is below the last row, so one row always
-                // stays below the rows being filled.
-                while (aRowIndex >= (grdMain.RowCount - 1)) grdMain.Rows.Add();
+                if (i < DsList.Tables[0].Rows.Count + sFixCol)
+                    i = i + 1;
+                else
+                {
+                    aRowIndex = aRowIndex + 1;
+                    i = sFixCol + 1;
+                }
+                // A row is appended whenever aRowIndex reaches the last existing row, so one row
+                // always stays below the rows being filled.
+                if (aRowIndex < (grdMain.RowCount - 1)) { }
+                else grdMain.Rows.Add();
                 // 第aRowIndex行 列
                 grdMain.Rows[aRowIndex].Cells[HTagCol].Value = "*";//选
                 grdMain.Rows[aRowIndex].Cells[2].Value = mBal.HEmpID.ToString();

@@ -33,7 +33,10 @@ namespace PayM.Tests
 
         public static void Click(Form oForm, string sButton)
         {
-            F<ToolStripButton>(oForm, sButton).PerformClick();
+            ToolStripButton b = F<ToolStripButton>(oForm, sButton);
+            //用户只能点到看得见的按钮
+            Assert.True(b.Available, sButton + " 按钮隐藏");
+            b.PerformClick();
         }
 
         public static long Fun_ID(Form oBill)

@@ -86,33 +86,24 @@ namespace PayM.Tests
         }
 
         [Fact]
-        public void PayMentQCAddsOpeningQuantityAndChecksIt()
+        public void PayMentQCListsOpeningQuantityByDepartment()
         {
             Ui.Run(delegate
             {
-                string sMark = "QC" + DateTime.Now.Ticks;
-                Form oList = Bills.Fun_Open("Pay_PayMent_QC", "", " and 备注='" + sMark + "'");
-                Ui.OnDialog("Pay_PayMent_QCAdd", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        Bills.Pick(d, "txtHDeptID", "生产部", "1");
-                        Bills.Pick(d, "txtHEmpID", "李四", "2");
-                        Bills.Pick(d, "txtHMoney", "7", null);
-                        Bills.Pick(d, "txtHRemark", sMark, null);
-                        Bills.F<Button>(d, "button1").PerformClick();
-                        d.Close();
-                    }));
-                });
-                Bills.Click(oList, "xz");
+                //新增、审核按钮在这张表上隐藏：期初行直接写入，表按部门和当前期间快速过滤列出
+                int iYear = 0, iPeriod = 0;
+                Pub_Class.ClsPub.Sub_GetCurPeriod(ref iYear, ref iPeriod);
+                new SQLHelper.ClsCN().RunProc("insert into Pay_InitReportBalBill (HYear, HPeriod, HBillType, HDate, HDeptID, HGroupID, HEmpID, HMaterID, HProcID, HUnitID, HBeginQty, HICMOInterID, HICMOBillNo, HRemark)"
+                    + " values (@HYear, @HPeriod, '2213', getdate(), 2, 0, 2, 1, 1, 1, 7, 0, '', 'QC')",
+                    new System.Data.SqlClient.SqlParameter("@HYear", iYear), new System.Data.SqlClient.SqlParameter("@HPeriod", iPeriod));
+                Form oList = Bills.Fun_Open("Pay_PayMent_QC", "", " and 1=1");
+                Bills.Pick(oList, "txtHDeptID", "品质部", "2");
+                Bills.F<Button>(oList, "btnOK").PerformClick();
                 Bills.Pump(1000);
                 DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                Assert.Equal(1, g.Rows.Count - (g.AllowUserToAddRows ? 1 : 0));
+                Assert.Equal("李四", g.Rows[0].Cells["职员"].Value);
                 Assert.Equal(7, Pub_Class.ClsPub.isDoule(g.Rows[0].Cells["期初数量"].Value));
-                g.Rows[0].Selected = true;
-                Bills.Click(oList, "sh");
-                Bills.Click(oList, "sx");
-                Bills.Pump(1000);
-                Assert.Equal("admin", g.Rows[0].Cells["审核人"].Value);
                 oList.Close();
             });
         }

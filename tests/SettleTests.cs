@@ -2,6 +2,7 @@ namespace PayM.Tests
 {
     using System;
     using System.Data;
+    using System.Data.SqlClient;
     using System.Windows.Forms;
     using Xunit;
 
@@ -37,9 +38,9 @@ namespace PayM.Tests
             Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
         }
 
-        private static DataTable Fun_Sql(string sSql)
+        private static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
         {
-            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t").Tables[0];
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
         }
 
         /// <summary>从首张起逐张下一张，回到刚存的单据，审核，再试修改</summary>
@@ -90,12 +91,12 @@ namespace PayM.Tests
             Ui.Run(delegate
             {
                 int iYear = DateTime.Today.Year - 1;
-                string sDate = iYear + "-03-10";
-                new SQLHelper.ClsCN().RunProc("delete Pay_SingleBalBillMain where HSaveFlag=1 and HYear=" + iYear + " and HPeriod=3;"
+                new SQLHelper.ClsCN().RunProc("delete Pay_SingleBalBillMain where HSaveFlag=1 and HYear=@y and HPeriod=3;"
                     + " delete k3..ProcessReportEntry where FInterID=90; delete k3..ProcessReport where FInterID=90;"
-                    + " insert into k3..ProcessReport (FInterID, FBillNo, FDate, FDeptID, FGroupID) values (90, 'RPT0090', '" + sDate + "', 1, 1);"
+                    + " insert into k3..ProcessReport (FInterID, FBillNo, FDate, FDeptID, FGroupID) values (90, 'RPT0090', @d, 1, 1);"
                     + " insert into k3..ProcessReportEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo)"
-                    + " values (90, 1, 1, 1, 1, 0, 1, 10, 1, 1, 'MO0001'), (90, 2, 2, 1, 2, 0, 2, 5, 1, 2, 'MO0002')");
+                    + " values (90, 1, 1, 1, 1, 0, 1, 10, 1, 1, 'MO0001'), (90, 2, 2, 1, 2, 0, 2, 5, 1, 2, 'MO0002')",
+                    new SqlParameter("@y", iYear), new SqlParameter("@d", new DateTime(iYear, 3, 10)));
                 Form oList = Bills.Fun_Open("Pay_SingleBalBillList_KS", "", " and 1=0");
                 Ui.OnDialog("Pay_SingleBalBill_YR", delegate (Form d)
                 {
@@ -113,7 +114,7 @@ namespace PayM.Tests
                 Assert.Contains(Ui.Messages, m => m.Contains("引入完毕"));
                 //装配 10 × 1.5，焊接 5 × 2
                 DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HPrice, b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID"
-                    + " where a.HSaveFlag=1 and a.HYear=" + iYear + " and a.HPeriod=3 order by b.HEmpID");
+                    + " where a.HSaveFlag=1 and a.HYear=@y and a.HPeriod=3 order by b.HEmpID", new SqlParameter("@y", iYear));
                 Assert.Equal(2, t.Rows.Count);
                 Assert.Equal(15, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
                 Assert.Equal(10, Pub_Class.ClsPub.isDoule(t.Rows[1]["HMoney"]));
@@ -135,7 +136,7 @@ namespace PayM.Tests
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
-                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo='" + sNo + "'").Rows[0][0]));
+                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]));
                 //存盘后表格列出该任务单已存的录入
                 Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
                 f.Close();
@@ -215,13 +216,13 @@ namespace PayM.Tests
             {
                 //去年 4 期：班组 9 两人报 30、10（物料 1 工序 1 工价 1.5），入库 80 → 60、20
                 int iYear = DateTime.Today.Year - 1;
-                string sDate = "'" + iYear + "-04-10'";
-                new SQLHelper.ClsCN().RunProc("delete Pay_SumBalBillMain where HYear=" + iYear + " and HPeriod=4;"
-                    + " delete Pay_SingleBalBillMain where HYear=" + iYear + " and HPeriod=4;"
+                new SQLHelper.ClsCN().RunProc("delete Pay_SumBalBillMain where HYear=@y and HPeriod=4;"
+                    + " delete Pay_SingleBalBillMain where HYear=@y and HPeriod=4;"
                     + " delete k3..ICStockBillEntry where FInterID=91; delete k3..ICStockBill where FInterID=91;"
-                    + " insert into k3..ICStockBill (FInterID, FBillNo, FTranType, FROB, FDate, FDeptID, FGroupID) values (91, 'IN0091', 2, 1, " + sDate + ", 1, 9);"
+                    + " insert into k3..ICStockBill (FInterID, FBillNo, FTranType, FROB, FDate, FDeptID, FGroupID) values (91, 'IN0091', 2, 1, @d, 1, 9);"
                     + " insert into k3..ICStockBillEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo) values (91, 1, 1, 1, 1, 0, 1, 80, 0, 1, 'MO0001');"
-                    + " insert into Pay_SingleBalBillMain (HBillNo, HDate, HYear, HPeriod, HGroupID, HDeptID, HChecker) values ('JS0091', " + sDate + ", " + iYear + ", 4, 9, 1, 'admin')");
+                    + " insert into Pay_SingleBalBillMain (HBillNo, HDate, HYear, HPeriod, HGroupID, HDeptID, HChecker) values ('JS0091', @d, @y, 4, 9, 1, 'admin')",
+                    new SqlParameter("@y", iYear), new SqlParameter("@d", new DateTime(iYear, 4, 10)));
                 new SQLHelper.ClsCN().RunProc("insert into Pay_SingleBalBillSub (HInterID, HEntryID, HMaterID, HProcID, HEmpID, HQty, HPrice)"
                     + " select HInterID, 1, 1, 1, 1, 30, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091' union all"
                     + " select HInterID, 2, 1, 1, 2, 10, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091'");
@@ -239,7 +240,7 @@ namespace PayM.Tests
                 Bills.Click(oList, "js");
                 oList.Close();
                 DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HMoney from Pay_SumBalBillMain a join Pay_SumBalBillSub b on a.HInterID=b.HInterID"
-                    + " where a.HSaveFlag=1 and a.HYear=" + iYear + " and a.HPeriod=4 and a.HGroupID=9 order by b.HEmpID");
+                    + " where a.HSaveFlag=1 and a.HYear=@y and a.HPeriod=4 and a.HGroupID=9 order by b.HEmpID", new SqlParameter("@y", iYear));
                 Assert.Equal(2, t.Rows.Count);
                 Assert.Equal(60, Pub_Class.ClsPub.isDoule(t.Rows[0]["HQty"]));
                 Assert.Equal(90, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
@@ -273,7 +274,7 @@ namespace PayM.Tests
         }
 
         [Fact]
-        public void DuSubsidyItemBillKSSavesTwoEmployeesAndChecksByNext()
+        public void DuSubsidyItemBillKSSavesOneLinePerAmountAndChecksInItsList()
         {
             Ui.Run(delegate
             {
@@ -285,13 +286,17 @@ namespace PayM.Tests
                 Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol + 1, "50");
                 Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol + 1, "40");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
+                string sItem = Bills.F<DataGridView>(f, "grdMain").Columns[iCol + 1].HeaderText;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
-                Sub_LastCheck(f, sNo);
-                Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, iCol + 1)));
-                Assert.Equal(0, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, iCol)));
-                Assert.Equal(50, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, iCol + 1)));
                 f.Close();
+                //这张窗口只录入（翻页、审核按钮隐藏）：存下的单据在扣补项目费用列表里打开、审核，每个非零金额一行
+                Bills.Sub_ReopenCheck("Pay_DuSubsidyItemBillList", "Pay_DuSubsidyItemBill", sNo, delegate (Form d)
+                {
+                    Assert.Equal("李四", Bills.Cell(d, 2, Pay_DuSubsidyItemBill.HEmpNameCol));
+                    Assert.Equal(sItem, Bills.Cell(d, 2, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol));
+                    Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 2, Pay_DuSubsidyItemBill.HMoneyCol)));
+                });
             });
         }
 
@@ -322,7 +327,7 @@ namespace PayM.Tests
                 Bills.F<ComboBox>(f, "cmbHDataInTmp").Text = "扣补项目费用导入";
                 Bills.Click(f, "yl");
                 f.Close();
-                DataTable r = Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo='" + sNo + "'");
+                DataTable r = Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo=@no", new SqlParameter("@no", sNo));
                 Assert.Equal(1, r.Rows.Count);
                 Assert.Equal(2, Pub_Class.ClsPub.isLong(r.Rows[0]["HEmpID"]));
                 Assert.Equal(50, Pub_Class.ClsPub.isDoule(r.Rows[0]["HMoney"]));
