@@ -10,7 +10,7 @@ if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:97
     Xvfb $DISPLAY -screen 0 1280x1024x24 >/dev/null 2>&1 &
     XVFB=$!
-    trap 'kill $XVFB' EXIT
+    trap 'kill $XVFB 2>/dev/null || true' EXIT
     sleep 1
 fi
 export MONO_IOMAP=all
