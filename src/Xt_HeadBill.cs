@@ -163,6 +163,26 @@ namespace PayM
             }
         }
 
+        /// <summary>
+        /// 有 sRightName 权限且单据日期所在的工资期间可用时返回 true 和该年、期间, 否则提示
+        /// </summary>
+        private bool Fun_AllowRightPeriod(string sRightName, out int iYear, out int iPeriod)
+        {
+            iYear = 0;
+            iPeriod = 0;
+            if (!ClsPub.Security_Log(sRightName, 1, true, ClsPub.CurUserName))
+            {
+                return false;
+            }
+            string sReturn = "";
+            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
+            {
+                MessageBox.Show(sReturn, "提示");
+                return false;
+            }
+            return true;
+        }
+
         protected void Sub_AddBill()
         {
             if (!ClsPub.Security_Log(this.sRightNameEdit, 1, true, ClsPub.CurUserName))
@@ -181,18 +201,12 @@ namespace PayM
 
         protected void Sub_EditBill()
         {
-            if (!ClsPub.Security_Log(this.sRightNameEdit, 1, true, ClsPub.CurUserName))
+            int iYear, iPeriod;
+            if (!Fun_AllowRightPeriod(this.sRightNameEdit, out iYear, out iPeriod))
             {
                 return;
             }
             string sReturn = "";
-            int iYear = 0;
-            int iPeriod = 0;
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
-            {
-                MessageBox.Show(sReturn, "提示");
-                return;
-            }
             if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref sReturn))
             {
                 MessageBox.Show("此单据有错误！", "提示");
@@ -215,18 +229,12 @@ namespace PayM
 
         protected void Sub_DeleteBill()
         {
-            if (!ClsPub.Security_Log(this.sRightNameDelete, 1, true, ClsPub.CurUserName))
+            int iYear, iPeriod;
+            if (!Fun_AllowRightPeriod(this.sRightNameDelete, out iYear, out iPeriod))
             {
                 return;
             }
             string sReturn = "";
-            int iYear = 0;
-            int iPeriod = 0;
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
-            {
-                MessageBox.Show(sReturn, "提示");
-                return;
-            }
             if (!this.BillOld.ShowBill(this.BillOld.omodel.HInterID, ref sReturn))
             {
                 MessageBox.Show("此单据有错误！", "提示");
@@ -260,18 +268,12 @@ namespace PayM
 
         protected void Sub_CheckBill()
         {
-            if (!ClsPub.Security_Log(this.sRightNameCheck, 1, true, ClsPub.CurUserName))
+            int iYear, iPeriod;
+            if (!Fun_AllowRightPeriod(this.sRightNameCheck, out iYear, out iPeriod))
             {
                 return;
             }
             string sReturn = "";
-            int iYear = 0;
-            int iPeriod = 0;
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
-            {
-                MessageBox.Show(sReturn, "提示");
-                return;
-            }
             if (!Xt_BaseBillFun.Fun_AllowCheckBill(this.BillOld, ref sReturn))
             {
                 MessageBox.Show(sReturn + "，不允许审核", "提示");
@@ -290,18 +292,12 @@ namespace PayM
 
         protected void Sub_AbandonCheck()
         {
-            if (!ClsPub.Security_Log(this.sRightNameCheck, 1, true, ClsPub.CurUserName))
+            int iYear, iPeriod;
+            if (!Fun_AllowRightPeriod(this.sRightNameCheck, out iYear, out iPeriod))
             {
                 return;
             }
             string sReturn = "";
-            int iYear = 0;
-            int iPeriod = 0;
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
-            {
-                MessageBox.Show(sReturn, "提示");
-                return;
-            }
             if (!Xt_BaseBillFun.Fun_AllowAbandonCheckBill(this.BillOld, ref sReturn))
             {
                 MessageBox.Show(sReturn + "，不允许反审核", "提示");
@@ -340,16 +336,9 @@ namespace PayM
 
         protected bool Sub_SaveBill()
         {
-            if (!ClsPub.Security_Log(this.sRightNameEdit, 1, true, ClsPub.CurUserName))
+            int iYear, iPeriod;
+            if (!Fun_AllowRightPeriod(this.sRightNameEdit, out iYear, out iPeriod))
             {
-                return false;
-            }
-            string sReturn = "";
-            int iYear = 0;
-            int iPeriod = 0;
-            if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(this.dtpHDate.Value, ref iYear, ref iPeriod, ref sReturn))
-            {
-                MessageBox.Show(sReturn, "提示");
                 return false;
             }
             this.BillNew = new TBill();
