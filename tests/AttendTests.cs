@@ -117,11 +117,50 @@ namespace PayM.Tests
             }
         }
 
-        public static void Sub_Line(Form oBill, int iRow, short iEmpIDCol, string sEmpID, int iValueCol, string sValue)
+        /// <summary>像用户一样录入表体一格：点到格子，进入编辑，在编辑框里输入，结束编辑；格子不让录入时失败</summary>
+        public static void Sub_Type(Form oBill, int iRow, int iCol, string sText)
+        {
+            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            g.EditingControl.Text = sText;
+            Assert.True(g.EndEdit(), oBill.Name + " 第" + iRow + "行第" + iCol + "列没有收下“" + sText + "”");
+        }
+
+        /// <summary>一行录入两格</summary>
+        public static void Sub_Line(Form oBill, int iRow, int iCol1, string sText1, int iCol2, string sText2)
+        {
+            Sub_Type(oBill, iRow, iCol1, sText1);
+            Sub_Type(oBill, iRow, iCol2, sText2);
+        }
+
+        /// <summary>在格子里按 F7，在弹出的选择窗口里输入 sKey 过滤，确定第一行</summary>
+        public static void Sub_F7(Form oBill, int iRow, int iCol, string sKey)
+        {
+            bool bShown = false;
+            Ui.OnDialog("Frm_BaseSelect", delegate (Form d)
+            {
+                bShown = true;
+                foreach (Control c in d.Controls)
+                {
+                    if (c is TextBox)
+                    {
+                        c.Text = sKey;
+                    }
+                }
+                d.DialogResult = DialogResult.OK;
+            });
+            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.F7) });
+            g.EndEdit();
+            Assert.True(bShown, oBill.Name + " 第" + iCol + "列按 F7 没有弹出选择窗口");
+        }
+
+        private static DataGridView Fun_Edit(Form oBill, int iRow, int iCol)
         {
             DataGridView g = F<DataGridView>(oBill, "grdMain");
-            g.Rows[iRow].Cells[iEmpIDCol].Value = sEmpID;
-            g.Rows[iRow].Cells[iValueCol].Value = sValue;
+            g.Focus();
+            g.CurrentCell = g.Rows[iRow].Cells[iCol];
+            Assert.True(g.BeginEdit(true), oBill.Name + " 第" + iRow + "行第" + iCol + "列不能录入");
+            return g;
         }
 
         public static object Cell(Form oBill, int iRow, int iCol)

@@ -65,8 +65,10 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new HR_EmpChangeBill(), delegate (Form f)
                 {
                     Bills.Pick(f, "txtHDeptID", "生产部", "1");
-                    Bills.Sub_Line(f, 0, HR_EmpChangeBill.HEmpIDCol, "2", HR_EmpChangeBill.HDeptIDCol, "2");
-                    Bills.Sub_Line(f, 1, HR_EmpChangeBill.HEmpIDCol, "3", HR_EmpChangeBill.HReasonCol, "调岗");
+                    Bills.Sub_F7(f, 0, HR_EmpChangeBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 0, HR_EmpChangeBill.HDeptNumberCol, "D02");
+                    Bills.Sub_F7(f, 1, HR_EmpChangeBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Type(f, 1, HR_EmpChangeBill.HReasonCol, "调岗");
                 });
                 Bills.Sub_ReopenCheck("HR_EmpChangeBillList", "HR_EmpChangeBill", sNo, delegate (Form d)
                 {

@@ -16,12 +16,16 @@ namespace PayM.Tests
         public static readonly List<string> Messages = new List<string>();
         private static readonly Dictionary<string, Action<Form>> oDialogs = new Dictionary<string, Action<Form>>();
         private static Form oHost;
+        private static Action oPending;
 
         public static void Run(Action oAction)
         {
             Start();
             Exception oErr = null;
-            oHost.Invoke(new MethodInvoker(delegate
+            ManualResetEvent oDone = new ManualResetEvent(false);
+            // Handed to the UI thread through its timer, not Control.Invoke: under Mono an Invoke
+            // from this thread makes a grid's horizontal scroll wait forever for its X expose event.
+            oPending = delegate
             {
                 try
                 {
@@ -39,7 +43,9 @@ namespace PayM.Tests
                         oFrm.Dispose();
                     }
                 }
-            }));
+                oDone.Set();
+            };
+            oDone.WaitOne();
             if (oErr != null)
             {
                 throw new Exception(oErr.Message, oErr);
@@ -72,6 +78,18 @@ namespace PayM.Tests
                 oTimer.Interval = 100;
                 oTimer.Tick += delegate { Sub_Answer(); };
                 oTimer.Start();
+                // A second timer runs the tests: a timer does not tick again while its own tick runs.
+                System.Windows.Forms.Timer oRunTimer = new System.Windows.Forms.Timer();
+                oRunTimer.Interval = 100;
+                oRunTimer.Tick += delegate
+                {
+                    Action oRun = Interlocked.Exchange(ref oPending, null);
+                    if (oRun != null)
+                    {
+                        oRun();
+                    }
+                };
+                oRunTimer.Start();
                 Application.Idle += new EventHandler(Program.Sub_EnableAfterModal);
                 Application.Run(oHost);
             });

@@ -196,11 +196,12 @@ namespace DBUtility
         }
 
         /// <summary>
-        /// 表体初始化第一步（列数已设）：清空行、基本属性、套用保存的列宽
+        /// 表体初始化第一步（列数已设）：清空行、基本属性、套用保存的列宽；哪些格子可录入由单据的 CellBeginEdit 决定
         /// </summary>
         public static void initGridFst(DataGridView grd, string sFormName)
         {
             grd.Rows.Clear();
+            grd.ReadOnly = false;
             grd.AllowUserToAddRows = false;
             grd.AllowUserToDeleteRows = false;
             grd.SelectionMode = DataGridViewSelectionMode.CellSelect;
