@@ -157,6 +157,7 @@ namespace PayM.Tests
         private static DataGridView Fun_Edit(Form oBill, int iRow, int iCol)
         {
             DataGridView g = F<DataGridView>(oBill, "grdMain");
+            Assert.True(g.Columns[iCol].Visible, oBill.Name + " 第" + iCol + "列隐藏");
             g.Focus();
             g.CurrentCell = g.Rows[iRow].Cells[iCol];
             Assert.True(g.BeginEdit(true), oBill.Name + " 第" + iRow + "行第" + iCol + "列不能录入");
