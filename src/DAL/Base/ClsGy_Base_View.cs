@@ -181,6 +181,7 @@ namespace DAL
             Controls.Add(txtKey);
             Controls.Add(P1);
             CancelButton = cmdCancel;
+            ActiveControl = txtKey;
             oView = oTable.DefaultView;
             grdMain.DataSource = oView;
             grdMain.DataBindingComplete += delegate
