@@ -1314,7 +1314,7 @@ namespace PayM
                                 this.grdMain.Rows[sRow].Cells[HPostIDCol].Value = PivView.oModel.HItemID.ToString();
                                 this.grdMain.Rows[sRow].Cells[HPostNumberCol].Value = PivView.oModel.HNumber;
                                 this.grdMain.Rows[sRow].Cells[HPostNameCol].Value = PivView.oModel.HName;
-                                oEdit.Text = PivView.oModel.HName;
+                                oEdit.Text = PivView.oModel.HNumber;
                             }
                             else
                             {

@@ -24,8 +24,11 @@ namespace PayM.Tests
                 {
                     Pay_PayMentBill b = (Pay_PayMentBill)f;
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, (short)b.HEmpIDCol, "6", b.HRemarkCol, "");
-                    Bills.Sub_Line(f, 1, (short)b.HEmpIDCol, "5", b.HFixPayCol, "300");
+                    //职员代码列按 F7 选职员，名称随之带出
+                    Bills.Sub_F7(f, 0, b.HEmpNumberCol, "E006");
+                    Assert.Equal("孙八", Bills.Cell(f, 0, b.HEmpNameCol));
+                    Bills.Sub_F7(f, 1, b.HEmpNumberCol, "E005");
+                    Bills.Sub_Type(f, 1, b.HFixPayCol, "300");
                     //计算：本月一张单人结算单（职员 6，金额 123）使计件工资增加 123
                     Bills.Click(f, "js");
                     double dBefore = Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, b.HPiecePayCol));
@@ -44,6 +47,8 @@ namespace PayM.Tests
                 Bills.Sub_ReopenCheck("Pay_PayMentBillList", "Pay_PayMentBill", sNo, delegate (Form d)
                 {
                     Pay_PayMentBill b = (Pay_PayMentBill)d;
+                    Assert.Equal("E006", Bills.Cell(d, 0, b.HEmpNumberCol));
+                    Assert.Equal("孙八", Bills.Cell(d, 0, b.HEmpNameCol));
                     Assert.Equal(300, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, b.HFixPayCol)));
                 });
                 //支付：列表中选第一行，支付备注“现金”
@@ -74,12 +79,18 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(oBill, delegate (Form f)
                 {
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, Pay_PayMentDayBill.HEmpIDCol, "2", Pay_PayMentDayBill.HPiecePayCol, "80");
-                    Bills.Sub_Line(f, 1, Pay_PayMentDayBill.HEmpIDCol, "3", Pay_PayMentDayBill.HTimesPayCol, "60");
+                    Bills.Sub_F7(f, 0, Pay_PayMentDayBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_PayMentDayBill.HPiecePayCol, "80");
+                    //岗位代码列按 F7 选岗位，代码列留下岗位代码
+                    Bills.Sub_F7(f, 0, Pay_PayMentDayBill.HPostNumberCol, "P01");
+                    Assert.Equal("P01", Bills.Cell(f, 0, Pay_PayMentDayBill.HPostNumberCol));
+                    Bills.Sub_F7(f, 1, Pay_PayMentDayBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Type(f, 1, Pay_PayMentDayBill.HTimesPayCol, "60");
                 });
                 Bills.Sub_ReopenCheck("Pay_PayMentDayBillList", "Pay_PayMentDayBill", sNo, delegate (Form d)
                 {
                     Assert.Equal("装配一组", Bills.F<TextBox>(d, "txtHGroupID").Text);
+                    Assert.Equal("王五", Bills.Cell(d, 1, Pay_PayMentDayBill.HEmpNameCol));
                     Assert.Equal(60, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_PayMentDayBill.HTimesPayCol)));
                 });
             });
