@@ -132,6 +132,15 @@ namespace PayM.Tests
             Sub_Type(oBill, iRow, iCol2, sText2);
         }
 
+        /// <summary>在格子里输入文字后按回车（单据的 ProcessCmdKey 按输入的代码带出资料）</summary>
+        public static void Sub_Enter(Form oBill, int iRow, int iCol, string sText)
+        {
+            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            g.EditingControl.Text = sText;
+            typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oBill, new object[] { new Message(), Keys.Return });
+            g.EndEdit();
+        }
+
         /// <summary>在格子里按 F7，在弹出的选择窗口里输入 sKey 过滤，确定第一行</summary>
         public static void Sub_F7(Form oBill, int iRow, int iCol, string sKey)
         {

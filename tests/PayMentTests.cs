@@ -24,8 +24,8 @@ namespace PayM.Tests
                 {
                     Pay_PayMentBill b = (Pay_PayMentBill)f;
                     Sub_Head(f);
-                    //职员代码列按 F7 选职员，名称随之带出
-                    Bills.Sub_F7(f, 0, b.HEmpNumberCol, "E006");
+                    //职员代码列输入代码回车，名称随之带出；或按 F7 选职员
+                    Bills.Sub_Enter(f, 0, b.HEmpNumberCol, "E006");
                     Assert.Equal("孙八", Bills.Cell(f, 0, b.HEmpNameCol));
                     Bills.Sub_F7(f, 1, b.HEmpNumberCol, "E005");
                     Bills.Sub_Type(f, 1, b.HFixPayCol, "300");
