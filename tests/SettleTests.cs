@@ -256,17 +256,16 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new Pay_DuSubsidyItemBill(), delegate (Form f)
                 {
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill.HEmpIDCol, "1", Pay_DuSubsidyItemBill.HDuSubsidyItemIDCol, "1");
-                    Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill.HEmpIDCol, "2", Pay_DuSubsidyItemBill.HDuSubsidyItemIDCol, "2");
-                    for (int i = 0; i < 2; i++)
-                    {
-                        DataGridView g = Bills.F<DataGridView>(f, "grdMain");
-                        g.Rows[i].Cells[Pay_DuSubsidyItemBill.HQtyCol].Value = "1";
-                        g.Rows[i].Cells[Pay_DuSubsidyItemBill.HMoneyCol].Value = (30 + 20 * i).ToString();
-                    }
+                    //F7 选项目带出默认单价、数量 1；改数量、单价后金额重算
+                    Bills.Sub_F7(f, 0, Pay_DuSubsidyItemBill.HEmpNumberCol, "E001");
+                    Bills.Sub_F7(f, 0, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol, "K01");
+                    Bills.Sub_F7(f, 1, Pay_DuSubsidyItemBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 1, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol, "住宿扣款");
+                    Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill.HQtyCol, "2", Pay_DuSubsidyItemBill.HPriceCol, "25");
                 });
                 Bills.Sub_ReopenCheck("Pay_DuSubsidyItemBillList", "Pay_DuSubsidyItemBill", sNo, delegate (Form d)
                 {
+                    Assert.Equal(30, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_DuSubsidyItemBill.HMoneyCol)));
                     Assert.Equal("住宿扣款", Bills.Cell(d, 1, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol));
                     Assert.Equal(50, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_DuSubsidyItemBill.HMoneyCol)));
                 });
@@ -281,15 +280,22 @@ namespace PayM.Tests
                 Form f = Bills.Fun_Open("Pay_DuSubsidyItemBill_KS", "", null);
                 Sub_Head(f);
                 int iCol = Bills.F<int>(f, "sFixCol") + 1;
-                //一人两项、一人只第二项：显示排回各自的行和项目列
-                Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol, "30");
-                Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "1", iCol + 1, "50");
-                Bills.Sub_Line(f, 1, Pay_DuSubsidyItemBill_KS.HEmpIDCol, "2", iCol + 1, "40");
+                //一人两项、一人只第二项：每个非零金额存一行
+                Bills.Sub_F7(f, 0, Pay_DuSubsidyItemBill_KS.HEmpNumberCol, "E001");
+                Bills.Sub_Line(f, 0, iCol, "30", iCol + 1, "50");
+                Bills.Sub_F7(f, 1, Pay_DuSubsidyItemBill_KS.HEmpNumberCol, "E002");
+                Bills.Sub_Type(f, 1, iCol + 1, "40");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 string sItem = Bills.F<DataGridView>(f, "grdMain").Columns[iCol + 1].HeaderText;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
                 f.Close();
+                string sStored = "";
+                foreach (DataRow r in Fun_Sql("select b.HEmpID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no order by b.HEntryID, b.HMoney", new SqlParameter("@no", sNo)).Rows)
+                {
+                    sStored += r["HEmpID"] + ":" + Pub_Class.ClsPub.isDoule(r["HMoney"]) + " ";
+                }
+                Assert.Equal("1:30 1:50 2:40 ", sStored);
                 //这张窗口只录入（翻页、审核按钮隐藏）：存下的单据在扣补项目费用列表里打开、审核，每个非零金额一行
                 Bills.Sub_ReopenCheck("Pay_DuSubsidyItemBillList", "Pay_DuSubsidyItemBill", sNo, delegate (Form d)
                 {
@@ -360,12 +366,18 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new Pay_EmpInitChangeBill(), delegate (Form f)
                 {
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, Pay_EmpInitChangeBill.HEmpIDCol, "1", Pay_EmpInitChangeBill.HQtyCol, "8");
-                    Bills.Sub_Line(f, 1, Pay_EmpInitChangeBill.HEmpIDCol, "2", Pay_EmpInitChangeBill.HQtyCol, "9");
+                    Bills.Sub_F7(f, 0, Pay_EmpInitChangeBill.HEmpNumberCol, "E001");
+                    Bills.Sub_F7(f, 0, Pay_EmpInitChangeBill.HMaterNumberCol, "M001");
+                    Bills.Sub_Type(f, 0, Pay_EmpInitChangeBill.HQtyCol, "8");
+                    Bills.Sub_F7(f, 1, Pay_EmpInitChangeBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 1, Pay_EmpInitChangeBill.HProcNumberCol, "R02");
+                    Bills.Sub_Type(f, 1, Pay_EmpInitChangeBill.HQtyCol, "9");
                 });
                 Bills.Sub_ReopenCheck("Pay_EmpInitChangeBillList", "Pay_EmpInitChangeBill", sNo, delegate (Form d)
                 {
+                    Assert.Equal("轴承", Bills.Cell(d, 0, Pay_EmpInitChangeBill.HMaterNameCol));
                     Assert.Equal("李四", Bills.Cell(d, 1, Pay_EmpInitChangeBill.HEmpNameCol));
+                    Assert.Equal("焊接", Bills.Cell(d, 1, Pay_EmpInitChangeBill.HProcNameCol));
                     Assert.Equal(9, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_EmpInitChangeBill.HQtyCol)));
                 });
             });
@@ -379,16 +391,47 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new Pay_ProcPriceRequestBill(), delegate (Form f)
                 {
                     Bills.Pick(f, "txtHDeptID", "生产部", "1");
-                    Bills.Sub_Line(f, 0, 2, "1", 6, "1");
-                    Bills.Sub_Line(f, 1, 2, "2", 6, "2");
-                    Bills.F<DataGridView>(f, "grdMain").Rows[0].Cells[13].Value = "1.8";
-                    Bills.F<DataGridView>(f, "grdMain").Rows[1].Cells[13].Value = "2.5";
+                    //这张单据的选择键是 F6
+                    for (int i = 0; i < 2; i++)
+                    {
+                        Sub_F6(f, i, Pay_ProcPriceRequestBill.HMaterNumberCol, "M00" + (i + 1));
+                        Sub_F6(f, i, Pay_ProcPriceRequestBill.HProcNumberCol, "R0" + (i + 1));
+                        Bills.Sub_Type(f, i, Pay_ProcPriceRequestBill.HPriceCol, i == 0 ? "1.8" : "2.5");
+                    }
                 });
                 Bills.Sub_ReopenCheck("Pay_ProcPriceRequestBillList", "Pay_ProcPriceRequestBill", sNo, delegate (Form d)
                 {
-                    Assert.Equal(2.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, 13)));
+                    Assert.Equal("电机", Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HMaterNameCol));
+                    Assert.Equal("焊接", Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HProcNameCol));
+                    Assert.Equal(2.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HPriceCol)));
                 });
             });
+        }
+
+        /// <summary>在格子里按 F6（定额申请的选择键），选择窗口里按 sKey 过滤，确定第一行</summary>
+        private static void Sub_F6(Form f, int iRow, int iCol, string sKey)
+        {
+            bool bShown = false;
+            Ui.OnDialog("Frm_BaseSelect", delegate (Form d)
+            {
+                bShown = true;
+                foreach (Control c in d.Controls)
+                {
+                    if (c is TextBox)
+                    {
+                        c.Text = sKey;
+                    }
+                }
+                d.DialogResult = DialogResult.OK;
+            });
+            DataGridView g = Bills.F<DataGridView>(f, "grdMain");
+            Assert.True(g.Columns[iCol].Visible);
+            g.Focus();
+            g.CurrentCell = g.Rows[iRow].Cells[iCol];
+            Assert.True(g.BeginEdit(true));
+            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.F6) });
+            g.EndEdit();
+            Assert.True(bShown, "按 F6 没有弹出选择窗口");
         }
 
         [Fact]
