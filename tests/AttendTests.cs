@@ -144,6 +144,12 @@ namespace PayM.Tests
         /// <summary>在格子里按 F7，在弹出的选择窗口里输入 sKey 过滤，确定第一行</summary>
         public static void Sub_F7(Form oBill, int iRow, int iCol, string sKey)
         {
+            Sub_Key(oBill, Keys.F7, iRow, iCol, sKey);
+        }
+
+        /// <summary>在格子里按 k 键打开选择窗口，输入 sKey 过滤，确定第一行</summary>
+        public static void Sub_Key(Form oBill, Keys k, int iRow, int iCol, string sKey)
+        {
             bool bShown = false;
             Ui.OnDialog("Frm_BaseSelect", delegate (Form d)
             {
@@ -158,9 +164,9 @@ namespace PayM.Tests
                 d.DialogResult = DialogResult.OK;
             });
             DataGridView g = Fun_Edit(oBill, iRow, iCol);
-            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.F7) });
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(k) });
             g.EndEdit();
-            Assert.True(bShown, oBill.Name + " 第" + iCol + "列按 F7 没有弹出选择窗口");
+            Assert.True(bShown, oBill.Name + " 第" + iCol + "列按 " + k + " 没有弹出选择窗口");
         }
 
         private static DataGridView Fun_Edit(Form oBill, int iRow, int iCol)

@@ -394,8 +394,8 @@ namespace PayM.Tests
                     //这张单据的选择键是 F6
                     for (int i = 0; i < 2; i++)
                     {
-                        Sub_F6(f, i, Pay_ProcPriceRequestBill.HMaterNumberCol, "M00" + (i + 1));
-                        Sub_F6(f, i, Pay_ProcPriceRequestBill.HProcNumberCol, "R0" + (i + 1));
+                        Bills.Sub_Key(f, Keys.F6, i, Pay_ProcPriceRequestBill.HMaterNumberCol, "M00" + (i + 1));
+                        Bills.Sub_Key(f, Keys.F6, i, Pay_ProcPriceRequestBill.HProcNumberCol, "R0" + (i + 1));
                         Bills.Sub_Type(f, i, Pay_ProcPriceRequestBill.HPriceCol, i == 0 ? "1.8" : "2.5");
                     }
                 });
@@ -406,32 +406,6 @@ namespace PayM.Tests
                     Assert.Equal(2.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HPriceCol)));
                 });
             });
-        }
-
-        /// <summary>在格子里按 F6（定额申请的选择键），选择窗口里按 sKey 过滤，确定第一行</summary>
-        private static void Sub_F6(Form f, int iRow, int iCol, string sKey)
-        {
-            bool bShown = false;
-            Ui.OnDialog("Frm_BaseSelect", delegate (Form d)
-            {
-                bShown = true;
-                foreach (Control c in d.Controls)
-                {
-                    if (c is TextBox)
-                    {
-                        c.Text = sKey;
-                    }
-                }
-                d.DialogResult = DialogResult.OK;
-            });
-            DataGridView g = Bills.F<DataGridView>(f, "grdMain");
-            Assert.True(g.Columns[iCol].Visible);
-            g.Focus();
-            g.CurrentCell = g.Rows[iRow].Cells[iCol];
-            Assert.True(g.BeginEdit(true));
-            typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.F6) });
-            g.EndEdit();
-            Assert.True(bShown, "按 F6 没有弹出选择窗口");
         }
 
         [Fact]
