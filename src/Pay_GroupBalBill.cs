@@ -1526,12 +1526,14 @@ namespace PayM
 
             if (oEmpView.GetInfoByNumber(ClsPub.isStrNull(grdMainSec.Rows[sRow].Cells[SecHEmpNumberCol].Value)))
             {
+                grdMainSec.Rows[sRow].Cells[SecHEmpIDCol].Value = oEmpView.omodel.HItemID.ToString();
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = oEmpView.omodel.HName;
                 grdMainSec.Rows[sRow].Cells[SecHEmpRateCol].Value = oEmpView.omodel.HEmpRate;
              
             }
             else
             {
+                grdMainSec.Rows[sRow].Cells[SecHEmpIDCol].Value = "";
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = "";
                 grdMainSec.Rows[sRow].Cells[SecHEmpRateCol].Value = ""; 
             }

@@ -1312,8 +1312,8 @@ namespace PayM
 
         /// <summary>
         /// Ignores both arguments and works on the row of the current cell. It looks up the
-        /// employee by the code in column 3 and writes the name to column 4, or blanks the name if
-        /// the code matches nothing.
+        /// employee by the code in column 3 and writes the ID to column 2 and the name to column 4,
+        /// or blanks both if the code matches nothing.
         /// </summary>
         private void RowCount(int sRow, int sTag)
         {
@@ -1325,10 +1325,12 @@ namespace PayM
             int j = this.grdMain.CurrentCell.RowIndex;
             if (oView.GetInfoByNumber(ClsPub.isStrNull(this.grdMain.Rows[j].Cells[3].Value)))
             {
+                this.grdMain.Rows[j].Cells[2].Value = oView.omodel.HItemID.ToString();
                 this.grdMain.Rows[j].Cells[4].Value = oView.omodel.HName;
             }
             else
             {
+                this.grdMain.Rows[j].Cells[2].Value = "";
                 this.grdMain.Rows[j].Cells[4].Value = "";
             }
         }
@@ -1394,8 +1396,7 @@ namespace PayM
         }
 
         /// <summary>
-        /// A row counts as empty when its hidden employee ID cell is empty, so a row with only a
-        /// typed code and no ID still counts as empty.
+        /// A row counts as empty when its hidden employee ID cell is empty.
         /// </summary>
         bool IsNullRow(int Row)
         {

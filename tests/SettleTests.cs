@@ -59,6 +59,18 @@ namespace PayM.Tests
             Assert.NotEmpty(Ui.Messages);
         }
 
+        /// <summary>像 Bills.Sub_Type 那样录入窗体上另一个表格 sGrid 的一格：点到格子，进入编辑，在编辑框里输入，结束编辑</summary>
+        private static void Sub_GridType(Form f, string sGrid, int iRow, int iCol, string sText)
+        {
+            DataGridView g = Bills.F<DataGridView>(f, sGrid);
+            Assert.True(g.Columns[iCol].Visible, sGrid + " 第" + iCol + "列隐藏");
+            g.Focus();
+            g.CurrentCell = g.Rows[iRow].Cells[iCol];
+            Assert.True(g.BeginEdit(true), sGrid + " 第" + iRow + "行第" + iCol + "列不能录入");
+            g.EditingControl.Text = sText;
+            Assert.True(g.EndEdit(), sGrid + " 第" + iRow + "行第" + iCol + "列没有收下“" + sText + "”");
+        }
+
         [Fact]
         public void SingleBalBillKSPicksOrderSavesTwoEmployeesReopensAndChecks()
         {
@@ -70,8 +82,10 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHEmpID", "张三", "1");
                     //任务单 MO0001：工序 装配、检验 两列
                     Sub_PickSource(f, null, 1);
-                    Bills.Sub_Line(f, 0, Pay_SingleBalBill_KS.HEmpIDCol, "1", 5, "10");
-                    Bills.Sub_Line(f, 1, Pay_SingleBalBill_KS.HEmpIDCol, "2", 6, "20");
+                    //职员：F7 在表头班组的职员里选，或输入职员代码
+                    Bills.Sub_F7(f, 0, Pay_SingleBalBill_KS.HEmpNumberCol, "E001");
+                    Bills.Sub_Type(f, 0, 5, "10");
+                    Bills.Sub_Line(f, 1, Pay_SingleBalBill_KS.HEmpNumberCol, "E002", 6, "20");
                 });
                 Bills.Sub_ReopenCheck("Pay_SingleBalBillList_KS", "Pay_SingleBalBill_KS", sNo, delegate (Form d)
                 {
@@ -158,14 +172,15 @@ namespace PayM.Tests
                 Sub_Head(f);
                 Sub_PickSource(f, "调拨单", 2);
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
-                DataGridView g = Bills.F<DataGridView>(f, "grdMainSec");
-                g.Rows[0].Cells[Pay_GroupBalBill.SecHEmpIDCol].Value = "1";
+                //第二页职员表：输入职员代码
+                Bills.F<TabControl>(f, "tabControl1").SelectedIndex = 1;
+                Sub_GridType(f, "grdMainSec", 0, Pay_GroupBalBill.SecHEmpNumberCol, "E001");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
                 Sub_LastCheck(f, sNo);
                 Assert.Equal(2, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HPriceCol)));
-                Assert.Equal("1", Pub_Class.ClsPub.isStrNull(g.Rows[0].Cells[Pay_GroupBalBill.SecHEmpIDCol].Value));
+                Assert.Equal("张三", Bills.F<DataGridView>(f, "grdMainSec").Rows[0].Cells[Pay_GroupBalBill.SecHEmpNameCol].Value);
                 f.Close();
             });
         }
@@ -179,8 +194,10 @@ namespace PayM.Tests
                 {
                     Sub_Head(f);
                     Bills.Pick(f, "txtHEmpID", "张三", "1");
-                    Bills.Sub_Line(f, 0, Pay_OtherBalBill.HEmpIDCol, "2", Pay_OtherBalBill.HQtyCol, "3");
-                    Bills.Sub_Line(f, 1, Pay_OtherBalBill.HEmpIDCol, "3", Pay_OtherBalBill.HQtyCol, "4");
+                    Bills.Sub_F7(f, 0, Pay_OtherBalBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_OtherBalBill.HQtyCol, "3");
+                    Bills.Sub_F7(f, 1, Pay_OtherBalBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Type(f, 1, Pay_OtherBalBill.HQtyCol, "4");
                 });
                 Bills.Sub_ReopenCheck("Pay_OtherBalBillList", "Pay_OtherBalBill", sNo, delegate (Form d)
                 {
@@ -198,8 +215,10 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new Pay_SumBalBill(), delegate (Form f)
                 {
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, Pay_SumBalBill.HEmpIDCol, "1", Pay_SumBalBill.HQtyCol, "6");
-                    Bills.Sub_Line(f, 1, Pay_SumBalBill.HEmpIDCol, "2", Pay_SumBalBill.HQtyCol, "7");
+                    Bills.Sub_F7(f, 0, Pay_SumBalBill.HEmpNumberCol, "E001");
+                    Bills.Sub_Type(f, 0, Pay_SumBalBill.HQtyCol, "6");
+                    Bills.Sub_F7(f, 1, Pay_SumBalBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 1, Pay_SumBalBill.HQtyCol, "7");
                 });
                 Bills.Sub_ReopenCheck("Pay_SumBalBillList", "Pay_SumBalBill", sNo, delegate (Form d)
                 {
