@@ -1496,30 +1496,36 @@ namespace PayM
 
             if (oMaterView.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HMaterNumberCol].Value)))
             {
+                grdMain.Rows[sRow].Cells[HMaterIDCol].Value = oMaterView.omodel.HItemID.ToString();
                 grdMain.Rows[sRow].Cells[HMaterNameCol].Value = oMaterView.omodel.HName;
                 grdMain.Rows[sRow].Cells[HMaterModelCol].Value = oMaterView.omodel.HModel;
             }
             else
             {
+                grdMain.Rows[sRow].Cells[HMaterIDCol].Value = "";
                 grdMain.Rows[sRow].Cells[HMaterNameCol].Value = "";
                  grdMain.Rows[sRow].Cells[HMaterModelCol].Value = ""; 
             }
 
             if (oProcView.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HProcNumberCol].Value)))
             {
+                grdMain.Rows[sRow].Cells[HProcIDCol].Value = oProcView.omodel.HItemID.ToString();
                 grdMain.Rows[sRow].Cells[HProcNameCol].Value = oProcView.omodel.HName;
             }
             else
             {
+                grdMain.Rows[sRow].Cells[HProcIDCol].Value = "";
                 grdMain.Rows[sRow].Cells[HProcNameCol].Value = "";
             }
 
             if (oSourceView.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[sRow].Cells[HSourceNumberCol].Value)))
             {
+                grdMain.Rows[sRow].Cells[HSourceIDCol].Value = oSourceView.omodel.HItemID.ToString();
                 grdMain.Rows[sRow].Cells[HSourceNameCol].Value = oSourceView.omodel.HName;
             }
             else
             {
+                grdMain.Rows[sRow].Cells[HSourceIDCol].Value = "";
                 grdMain.Rows[sRow].Cells[HSourceNameCol].Value = "";
             }
 
