@@ -772,6 +772,8 @@ namespace PayM
             _bill.omodel.HBillNo = sNo;
             _bill.omodel.HDate = ClsPub.isDate(ClsPub.GetServerDate(-1));
             _bill.omodel.HChangeReason = "离职";
+            _bill.omodel.HEmpCode = EmpID;
+            _bill.omodel.HEmpName = ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("职员")].Value);
             // The adjustment is always written as an addition, with the reason "离职" and HWriteFlag
             // set.
             _bill.omodel.HAddFlag = "增加";

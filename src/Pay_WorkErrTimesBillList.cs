@@ -200,7 +200,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.ShowBill(RecordID, ref ClsPub.sExeReturnInfo)) {
                 string mssg="";
                 int yyear=0;
@@ -288,7 +288,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.ShowBill(RecordID, ref ClsPub.sExeReturnInfo)) {
                 string mssg="";
                 int yyear=0;
@@ -326,7 +326,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.ShowBill(RecordID, ref ClsPub.sExeReturnInfo)) {
                 string mssg="";
                 int yyear=0;
@@ -439,7 +439,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.CloseBill(RecordID, ref ClsPub.sExeReturnInfo)) { MessageBox.Show("关闭成功!", "提示"); }
             else { MessageBox.Show("关闭失败!原因:" + ClsPub.sExeReturnInfo, "提示"); }
         }
@@ -451,7 +451,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.CancelClose(RecordID, ref ClsPub.sExeReturnInfo)) { MessageBox.Show("反关闭成功!", "提示"); }
             else { MessageBox.Show("反关闭失败!原因:" + ClsPub.sExeReturnInfo, "提示"); }
         }
@@ -463,7 +463,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.Cancelltion(RecordID, ref ClsPub.sExeReturnInfo)) { MessageBox.Show("作废成功!", "提示"); }
             else { MessageBox.Show("作废失败!原因:" + ClsPub.sExeReturnInfo, "提示"); }
         }
@@ -475,7 +475,7 @@ namespace PayM {
             if (grdMain.CurrentRow == null) return;
             RecordID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (RecordID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();//定义一个单据业务层对象
+            ClsPay_WorkErrTimesBill oBill = new ClsPay_WorkErrTimesBill();//定义一个单据业务层对象
             if (oBill.AbandonCancelltion(RecordID, ref ClsPub.sExeReturnInfo)) { MessageBox.Show("反作废成功!", "提示"); }
             else { MessageBox.Show("反作废失败!原因:" + ClsPub.sExeReturnInfo, "提示"); }
         }

@@ -1,6 +1,8 @@
 namespace PayM.Tests
 {
     using System;
+    using System.Data;
+    using System.Data.SqlClient;
     using System.Windows.Forms;
     using Xunit;
 
@@ -12,6 +14,11 @@ namespace PayM.Tests
         private static void Sub_Emp(Form f)
         {
             Bills.Pick(f, "txtHEmpID", "张三", "1");
+        }
+
+        private static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
+        {
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
         }
 
         /// <summary>没有列表的单据：按菜单打开，保存，首张/末张回到它，审核后不能修改</summary>
@@ -99,7 +106,11 @@ namespace PayM.Tests
                 Bills.Click(oList, "tz");
                 oList.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("离职成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("生成补助调整单成功"));
+                string sMsg = Ui.Messages.Find(m => m.Contains("生成补助调整单成功!单据号:"));
+                Assert.NotNull(sMsg);
+                DataTable t = Fun_Sql("select HEmpCode, HEmpName from Pay_SubsidyChangeBillMain where HBillNo=@no", new SqlParameter("@no", sMsg.Substring(sMsg.IndexOf("单据号:") + 4)));
+                Assert.Equal("E001", t.Rows[0]["HEmpCode"]);
+                Assert.Equal("张三", t.Rows[0]["HEmpName"]);
             });
         }
 
@@ -172,7 +183,13 @@ namespace PayM.Tests
                     Sub_Emp(f);
                     Bills.Sub_Line(f, 0, HR_FamilyMemberBill.HEmpNameCol, "张父", HR_FamilyMemberBill.HRelationCol, "父亲");
                     Bills.Sub_Line(f, 1, HR_FamilyMemberBill.HEmpNameCol, "张母", HR_FamilyMemberBill.HRelationCol, "母亲");
-                }, d => Assert.Equal("母亲", Bills.Cell(d, 1, HR_FamilyMemberBill.HRelationCol)));
+                }, delegate (Form d)
+                {
+                    Assert.Equal("张父", Bills.Cell(d, 0, HR_FamilyMemberBill.HEmpNameCol));
+                    Assert.Equal("父亲", Bills.Cell(d, 0, HR_FamilyMemberBill.HRelationCol));
+                    Assert.Equal("张母", Bills.Cell(d, 1, HR_FamilyMemberBill.HEmpNameCol));
+                    Assert.Equal("母亲", Bills.Cell(d, 1, HR_FamilyMemberBill.HRelationCol));
+                });
             });
         }
 
@@ -184,11 +201,15 @@ namespace PayM.Tests
                 Sub_NoList("HR_InsuranceBookBill", delegate (Form f)
                 {
                     Sub_Emp(f);
-                    Bills.Sub_Line(f, 0, HR_InsuranceBookBill.HInsuranceIDCol, "1", HR_InsuranceBookBill.HBookNoCol, "BX-1");
-                    Bills.Sub_Line(f, 1, HR_InsuranceBookBill.HInsuranceIDCol, "1", HR_InsuranceBookBill.HBookNoCol, "BX-2");
-                    Bills.Sub_Line(f, 0, HR_InsuranceBookBill.HInsuranceNumberCol, "I01", HR_InsuranceBookBill.HRemarkCol, "");
-                    Bills.Sub_Line(f, 1, HR_InsuranceBookBill.HInsuranceNumberCol, "I01", HR_InsuranceBookBill.HRemarkCol, "");
-                }, d => Assert.Equal("BX-2", Bills.Cell(d, 1, HR_InsuranceBookBill.HBookNoCol)));
+                    Bills.Sub_F7(f, 0, HR_InsuranceBookBill.HInsuranceNumberCol, "I01");
+                    Bills.Sub_Type(f, 0, HR_InsuranceBookBill.HBookNoCol, "BX-1");
+                    Bills.Sub_F7(f, 1, HR_InsuranceBookBill.HInsuranceNumberCol, "I01");
+                    Bills.Sub_Type(f, 1, HR_InsuranceBookBill.HBookNoCol, "BX-2");
+                }, delegate (Form d)
+                {
+                    Assert.Equal("养老保险", Bills.Cell(d, 1, HR_InsuranceBookBill.HInsuranceNameCol));
+                    Assert.Equal("BX-2", Bills.Cell(d, 1, HR_InsuranceBookBill.HBookNoCol));
+                });
             });
         }
 
@@ -296,6 +317,29 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHErrTimes", "4", null);
                 });
                 Bills.Sub_ReopenCheck("Pay_WorkErrTimesBillList", "Pay_WorkErrTimesBill", sNo, d => Assert.Equal("4", Bills.F<TextBox>(d, "txtHErrTimes").Text));
+                Func<string> oChecker = () => Convert.ToString(Fun_Sql("select HChecker from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]);
+                Form oList = Bills.Fun_Open("Pay_WorkErrTimesBillList", "", " and 单据号='" + sNo + "'");
+                DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                g.CurrentCell = g.Rows[0].Cells[DBUtility.Gy_BaseFun.Fun_GetCol("单据号", g)];
+                Bills.Click(oList, "qsh");
+                Assert.Equal("", oChecker());
+                Bills.Click(oList, "sh");
+                Assert.Equal("admin", oChecker());
+                Bills.Click(oList, "qsh");
+                //删除要先确认：在确认框里点“确定”
+                Ui.OnDialog("MessageBoxForm", d => d.BeginInvoke(new MethodInvoker(delegate
+                {
+                    foreach (Control c in d.Controls)
+                    {
+                        if (c is Button && (c.Text == "OK" || c.Text == "确定"))
+                        {
+                            ((Button)c).PerformClick();
+                        }
+                    }
+                })));
+                Bills.Click(oList, "sc");
+                oList.Close();
+                Assert.Equal(0, Fun_Sql("select HInterID from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);
             });
         }
     }
