@@ -189,13 +189,16 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(new Pay_WorkTimesBill(), delegate (Form f)
                 {
                     Sub_Head(f);
-                    Bills.Sub_Line(f, 0, Pay_WorkTimesBill.HEmpIDCol, "2", Pay_WorkTimesBill.HAMTimesCol, "4");
-                    Bills.Sub_Line(f, 1, Pay_WorkTimesBill.HEmpIDCol, "3", Pay_WorkTimesBill.HMoneyCol, "150");
+                    Bills.Sub_F7(f, 0, Pay_WorkTimesBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_WorkTimesBill.HAMTimesCol, "4");
+                    //王五的工种“计时”带出小时工资 12.5，工资 = (4 + 4) × 12.5
+                    Bills.Sub_F7(f, 1, Pay_WorkTimesBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Line(f, 1, Pay_WorkTimesBill.HAMTimesCol, "4", Pay_WorkTimesBill.HPMTimesCol, "4");
                 });
                 Bills.Sub_ReopenCheck("Pay_WorkTimesBillList", "Pay_WorkTimesBill", sNo, delegate (Form d)
                 {
                     Assert.Equal("李四", Bills.Cell(d, 0, Pay_WorkTimesBill.HEmpNameCol));
-                    Assert.Equal(150, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_WorkTimesBill.HMoneyCol)));
+                    Assert.Equal(100, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_WorkTimesBill.HMoneyCol)));
                 });
             });
         }
@@ -215,8 +218,9 @@ namespace PayM.Tests
                 {
                     Sub_Head(f);
                     Bills.Pick(f, "txtHMangerID", "张三", "1");
-                    Bills.Sub_Line(f, 0, Pay_OutApplyBill.HEmpIDCol, "2", Pay_OutApplyBill.HTimesCol, "2");
-                    Bills.Sub_Line(f, 1, Pay_OutApplyBill.HEmpIDCol, "3", Pay_OutApplyBill.HTimesCol, "3");
+                    Bills.Sub_F7(f, 0, Pay_OutApplyBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 1, Pay_OutApplyBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Line(f, 1, Pay_OutApplyBill.HBTimesCol, "08:00", Pay_OutApplyBill.HETimesCol, "11:00");
                 });
                 //出司、回司：在列表中给第一行盖出门、进门时间
                 Ui.Messages.Clear();
@@ -231,7 +235,7 @@ namespace PayM.Tests
                 Bills.Sub_ReopenCheck("Pay_OutApplyBillList", "Pay_OutApplyBill", sNo, delegate (Form d)
                 {
                     Assert.Equal("王五", Bills.Cell(d, 1, Pay_OutApplyBill.HEmpNameCol));
-                    Assert.Equal(3, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutApplyBill.HTimesCol)));
+                    Assert.Equal(180, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutApplyBill.HTimesCol)));
                 });
             });
         }
@@ -246,13 +250,16 @@ namespace PayM.Tests
                     Sub_Head(f);
                     Bills.Pick(f, "txtHMangerID", "张三", "1");
                     Bills.Pick(f, "txtHAddress", "客户厂", null);
-                    Bills.Sub_Line(f, 0, Pay_OutForComApplyBill.HEmpIDCol, "2", Pay_OutForComApplyBill.HTimesCol, "4");
-                    Bills.Sub_Line(f, 1, Pay_OutForComApplyBill.HEmpIDCol, "3", Pay_OutForComApplyBill.HTimesCol, "5");
+                    Bills.Sub_F7(f, 0, Pay_OutForComApplyBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_OutForComApplyBill.HRelTimesCol, "4");
+                    Bills.Sub_F7(f, 1, Pay_OutForComApplyBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Type(f, 1, Pay_OutForComApplyBill.HRelTimesCol, "5");
                 });
                 Bills.Sub_ReopenCheck("Pay_OutForComApplyBillList", "Pay_OutForComApplyBill", sNo, delegate (Form d)
                 {
                     Assert.Equal("客户厂", Bills.F<TextBox>(d, "txtHAddress").Text);
-                    Assert.Equal(5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutForComApplyBill.HTimesCol)));
+                    Assert.Equal("王五", Bills.Cell(d, 1, Pay_OutForComApplyBill.HEmpNameCol));
+                    Assert.Equal(5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutForComApplyBill.HRelTimesCol)));
                 });
             });
         }
@@ -266,13 +273,21 @@ namespace PayM.Tests
                 {
                     Sub_Head(f);
                     Bills.Pick(f, "txtHMangerID", "张三", "1");
-                    Bills.Sub_Line(f, 0, Pay_OverApplyBill.HEmpIDCol, "2", Pay_OverApplyBill.HTimesCol, "2");
-                    Bills.Sub_Line(f, 1, Pay_OverApplyBill.HEmpIDCol, "3", Pay_OverApplyBill.HTimesCol, "3");
+                    Bills.Sub_F7(f, 0, Pay_OverApplyBill.HEmpNumberCol, "E002");
+                    //18:00 到 20:30 加班 150 分钟，减午休 30 分钟实际 120 分钟
+                    Bills.Sub_Line(f, 0, Pay_OverApplyBill.HBTimesCol, "18:00", Pay_OverApplyBill.HETimesCol, "20:30");
+                    Bills.Sub_Type(f, 0, Pay_OverApplyBill.HRestTimesCol, "30");
+                    Assert.Equal(150, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, Pay_OverApplyBill.HTimesCol)));
+                    Assert.Equal(120, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, Pay_OverApplyBill.HRelTimesCol)));
+                    Bills.Sub_F7(f, 1, Pay_OverApplyBill.HEmpNumberCol, "E003");
+                    Bills.Sub_Line(f, 1, Pay_OverApplyBill.HBTimesCol, "18:00", Pay_OverApplyBill.HETimesCol, "21:00");
                 });
                 Bills.Sub_ReopenCheck("Pay_OverApplyBillList", "Pay_OverApplyBill", sNo, delegate (Form d)
                 {
                     Assert.Equal("张三", Bills.F<TextBox>(d, "txtHMangerID").Text);
-                    Assert.Equal(2, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_OverApplyBill.HTimesCol)));
+                    Assert.Equal(150, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_OverApplyBill.HTimesCol)));
+                    Assert.Equal(120, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_OverApplyBill.HRelTimesCol)));
+                    Assert.Equal(180, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OverApplyBill.HTimesCol)));
                 });
             });
         }
@@ -334,13 +349,16 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
                     Bills.Pick(f, "txtHPlanMan", "admin", null);
                     Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
-                    Bills.Sub_Line(f, 0, Pay_ErrWorkTimesSendBill.HEmpIDCol, "2", Pay_ErrWorkTimesSendBill.HWorkTypeIDCol, "1");
-                    Bills.Sub_Line(f, 1, Pay_ErrWorkTimesSendBill.HEmpIDCol, "3", Pay_ErrWorkTimesSendBill.HWorkTypeIDCol, "1");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
+                    Bills.Sub_F7(f, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E003");
+                    Bills.Sub_F7(f, 1, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
                 });
                 Bills.Sub_ReopenCheck("Pay_ErrWorkTimesSendBillList", "Pay_ErrWorkTimesSendBill", sNo, delegate (Form d)
                 {
                     Assert.Equal(sReq, Bills.F<TextBox>(d, "txtHSourceBillNo").Text);
-                    Assert.Equal("3", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HEmpIDCol));
+                    Assert.Equal("E003", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol));
+                    Assert.Equal("返工", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HWorkTypeNameCol));
                 });
             });
         }
