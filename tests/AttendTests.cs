@@ -179,6 +179,24 @@ namespace PayM.Tests
             return g;
         }
 
+        /// <summary>下一个确认框点“确定”</summary>
+        public static void Sub_Confirm()
+        {
+            Ui.OnDialog("MessageBoxForm", delegate (Form d)
+            {
+                d.BeginInvoke(new MethodInvoker(delegate
+                {
+                    foreach (Control c in d.Controls)
+                    {
+                        if (c is Button && (c.Text == "OK" || c.Text == "确定"))
+                        {
+                            ((Button)c).PerformClick();
+                        }
+                    }
+                }));
+            });
+        }
+
         public static object Cell(Form oBill, int iRow, int iCol)
         {
             return F<DataGridView>(oBill, "grdMain").Rows[iRow].Cells[iCol].Value;

@@ -327,16 +327,7 @@ namespace PayM.Tests
                 Assert.Equal("admin", oChecker());
                 Bills.Click(oList, "qsh");
                 //删除要先确认：在确认框里点“确定”
-                Ui.OnDialog("MessageBoxForm", d => d.BeginInvoke(new MethodInvoker(delegate
-                {
-                    foreach (Control c in d.Controls)
-                    {
-                        if (c is Button && (c.Text == "OK" || c.Text == "确定"))
-                        {
-                            ((Button)c).PerformClick();
-                        }
-                    }
-                })));
+                Bills.Sub_Confirm();
                 Bills.Click(oList, "sc");
                 oList.Close();
                 Assert.Equal(0, Fun_Sql("select HInterID from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);

@@ -85,24 +85,6 @@ namespace PayM.Tests
             return ClsPub.isDoule(Bills.F<DataGridView>(f, "grdSum").Rows[0].Cells[i].Value);
         }
 
-        /// <summary>下一个确认框点“确定”</summary>
-        private static void Sub_Confirm()
-        {
-            Ui.OnDialog("MessageBoxForm", delegate (Form d)
-            {
-                d.BeginInvoke(new MethodInvoker(delegate
-                {
-                    foreach (Control c in d.Controls)
-                    {
-                        if (c is Button && (c.Text == "OK" || c.Text == "确定"))
-                        {
-                            ((Button)c).PerformClick();
-                        }
-                    }
-                }));
-            });
-        }
-
         /// <summary>选中员工代码所在行</summary>
         private static void Sub_Select(Form f, string sEmpCode)
         {
@@ -179,7 +161,7 @@ namespace PayM.Tests
                 Bills.F<ComboBox>(f, "cmbYear").Text = Y.ToString();
                 Bills.F<ComboBox>(f, "cmbPeriod").Text = "5";
                 Ui.Messages.Clear();
-                Sub_Confirm();
+                Bills.Sub_Confirm();
                 Bills.F<Button>(f, "button2").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("月度补贴计算完毕"));
                 Assert.Equal(120, ClsPub.isDoule(Fun_Rows(f, "员工代码='E001'")[0]["金额"]));
@@ -189,7 +171,7 @@ namespace PayM.Tests
                 new ClsCN().RunProc(sClose, new SqlParameter("@f", true), new SqlParameter("@y", Y));
                 try
                 {
-                    Sub_Confirm();
+                    Bills.Sub_Confirm();
                     Bills.F<Button>(f, "button2").PerformClick();
                     Assert.Contains(Ui.Messages, m => m.Contains("本月消费已结账，不能计算月度补贴"));
                 }
@@ -232,7 +214,7 @@ namespace PayM.Tests
                 Bills.F<ComboBox>(f, "cmbYear").Text = Y.ToString();
                 Bills.F<ComboBox>(f, "cmbPeriod").Text = "6";
                 Ui.Messages.Clear();
-                Sub_Confirm();
+                Bills.Sub_Confirm();
                 Bills.F<Button>(f, "button1").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("月度充值完毕"));
                 // E003 补助 50 元，月末卡余额不到 1000 元：充值补足到 1000 元
@@ -243,7 +225,7 @@ namespace PayM.Tests
                 Assert.Empty(Fun_Rows(f, "部门代码='D03'"));
                 double dBefore = Fun_Card("E003");
                 Sub_Select(f, "E003");
-                Sub_Confirm();
+                Bills.Sub_Confirm();
                 Bills.F<ToolStripButton>(f, "czh").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("卡充值完毕"));
                 Assert.Equal(dBefore + dTopUp * 100, Fun_Card("E003"));
@@ -263,7 +245,7 @@ namespace PayM.Tests
                 });
                 Bills.F<ComboBox>(f, "cmbYear").Text = Y.ToString();
                 Ui.Messages.Clear();
-                Sub_Confirm();
+                Bills.Sub_Confirm();
                 Bills.F<Button>(f, "button1").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("年度折现完毕"));
                 // E002 年末卡余额 1200 元：超出 1000 元的 200 元折现，现金 70%
@@ -271,7 +253,7 @@ namespace PayM.Tests
                 Assert.Equal(200, ClsPub.isDoule(r["折现金额"]));
                 Assert.Equal(140, ClsPub.isDoule(r["现金"]));
                 double dBefore = Fun_Card("E002");
-                Sub_Confirm();
+                Bills.Sub_Confirm();
                 Bills.F<Button>(f, "button2").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("卡扣费完毕"));
                 Assert.Equal(dBefore - 20000, Fun_Card("E002"));
