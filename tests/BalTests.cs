@@ -6,7 +6,7 @@ namespace PayM.Tests
     using Xunit;
 
     /// <summary>
-    /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，审核后拒绝修改；
+    /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，修改、拆分一行后保存，审核后拒绝修改；
     /// 漏选主管时拒绝保存。
     /// </summary>
     public class BalTests
@@ -44,7 +44,7 @@ namespace PayM.Tests
         }
 
         [Fact]
-        public void SingleBalBillPicksTwoSourceLinesSavesReopensChecksAndRefusesEdit()
+        public void SingleBalBillPicksTwoSourceLinesSavesReopensSplitsChecksAndRefusesEdit()
         {
             Ui.Run(delegate
             {
@@ -71,7 +71,7 @@ namespace PayM.Tests
                 Pump(1500);
                 DataGridView grdList = F<DataGridView>(oList, "grdMain");
                 Assert.Equal(2, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
-                //单据窗口是模态的：在它自己的消息循环里（另一个计时器）审核、再点修改
+                //单据窗口是模态的：在它自己的消息循环里（计时器）修改、选第一行拆分成两行，拆分框隐藏后单据须重新可用，保存；再审核、点修改
                 Pay_SingleBalBill oOpen = null;
                 string sShownNo = "", sChecker = "";
                 double dQty2 = 0;
@@ -80,6 +80,7 @@ namespace PayM.Tests
                 Ui.OnDialog("Pay_SingleBalBill", delegate (Form d)
                 {
                     oOpen = (Pay_SingleBalBill)d;
+                    DataGridView g = F<DataGridView>(d, "grdMain");
                     Timer oStep = new Timer();
                     oStep.Interval = 800;
                     oStep.Tick += delegate
@@ -88,17 +89,50 @@ namespace PayM.Tests
                         try
                         {
                             sShownNo = F<TextBox>(d, "txtHBillNo").Text;
-                            dQty2 = Pub_Class.ClsPub.isDoule(F<DataGridView>(d, "grdMain").Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value);
-                            F<ToolStripButton>(d, "sh").PerformClick();
-                            sChecker = F<Label>(d, "txtHChecker").Text;
-                            iMessages = Ui.Messages.Count;
+                            dQty2 = Pub_Class.ClsPub.isDoule(g.Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value);
                             F<ToolStripButton>(d, "xg").PerformClick();
-                            iMessages = Ui.Messages.Count - iMessages;
-                            bSaveEnabled = F<ToolStripButton>(d, "bc").Enabled;
+                            g.CurrentCell = g.Rows[0].Cells[Pay_SingleBalBill.HQtyCol];
+                            Ui.OnDialog("Pay_SingleBalBillDlg", delegate (Form oDlg)
+                            {
+                                F<TextBox>(oDlg, "txtHQ").Text = "2";
+                                F<Button>(oDlg, "cmdOK").PerformClick();
+                            });
+                            F<ToolStripButton>(d, "cx").PerformClick();
+                            //拆分框隐藏之后，至多等 3 秒单据窗口重新可用
+                            Timer oAfter = new Timer();
+                            oAfter.Interval = 200;
+                            int iWait = 0;
+                            oAfter.Tick += delegate
+                            {
+                                if (!d.Enabled && ++iWait < 15)
+                                {
+                                    return;
+                                }
+                                oAfter.Stop();
+                                try
+                                {
+                                    Assert.True(d.Enabled && F<ToolStripButton>(d, "bc").Enabled, "拆分后单据窗口仍不可用");
+                                    F<ToolStripButton>(d, "bc").PerformClick();
+                                    F<ToolStripButton>(d, "sh").PerformClick();
+                                    sChecker = F<Label>(d, "txtHChecker").Text;
+                                    iMessages = Ui.Messages.Count;
+                                    F<ToolStripButton>(d, "xg").PerformClick();
+                                    iMessages = Ui.Messages.Count - iMessages;
+                                    bSaveEnabled = F<ToolStripButton>(d, "bc").Enabled;
+                                }
+                                finally
+                                {
+                                    //Mono 关不掉不可用的窗口：失败时也要关上，免得测试挂住
+                                    d.Enabled = true;
+                                    d.Close();
+                                }
+                            };
+                            oAfter.Start();
                         }
-                        finally
+                        catch
                         {
                             d.Close();
+                            throw;
                         }
                     };
                     oStep.Start();
@@ -111,6 +145,14 @@ namespace PayM.Tests
                 //审核后修改被拒绝：有提示，保存按钮仍不可用
                 Assert.True(iMessages > 0);
                 Assert.False(bSaveEnabled);
+                //刷新列表：一行明细一行，拆分的 100 存成两行 50
+                F<ToolStripButton>(oList, "sx").PerformClick();
+                Pump(1500);
+                Assert.Equal(3, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
+                Assert.Equal(50, Pub_Class.ClsPub.isDoule(grdList.Rows[0].Cells["数量"].Value));
+                Assert.Equal(50, Pub_Class.ClsPub.isDoule(grdList.Rows[1].Cells["数量"].Value));
+                Assert.Equal(40, Pub_Class.ClsPub.isDoule(grdList.Rows[2].Cells["数量"].Value));
+                Assert.Equal(grdList.Rows[0].Cells["物料代码"].Value, grdList.Rows[1].Cells["物料代码"].Value);
                 oList.Close();
                 Assert.Equal(HInterID, oOpen.BillOld.omodel.HInterID);
             });
