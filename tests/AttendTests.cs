@@ -120,7 +120,13 @@ namespace PayM.Tests
         /// <summary>像用户一样录入表体一格：点到格子，进入编辑，在编辑框里输入，结束编辑；格子不让录入时失败</summary>
         public static void Sub_Type(Form oBill, int iRow, int iCol, string sText)
         {
-            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            Sub_Type(oBill, "grdMain", iRow, iCol, sText);
+        }
+
+        /// <summary>同上，录入窗体上名为 sGrid 的表格</summary>
+        public static void Sub_Type(Form oBill, string sGrid, int iRow, int iCol, string sText)
+        {
+            DataGridView g = Fun_Edit(oBill, sGrid, iRow, iCol);
             g.EditingControl.Text = sText;
             Assert.True(g.EndEdit(), oBill.Name + " 第" + iRow + "行第" + iCol + "列没有收下“" + sText + "”");
         }
@@ -135,7 +141,7 @@ namespace PayM.Tests
         /// <summary>在格子里输入文字后按回车（单据的 ProcessCmdKey 按输入的代码带出资料）</summary>
         public static void Sub_Enter(Form oBill, int iRow, int iCol, string sText)
         {
-            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            DataGridView g = Fun_Edit(oBill, "grdMain", iRow, iCol);
             g.EditingControl.Text = sText;
             typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oBill, new object[] { new Message(), Keys.Return });
             g.EndEdit();
@@ -163,15 +169,15 @@ namespace PayM.Tests
                 }
                 d.DialogResult = DialogResult.OK;
             });
-            DataGridView g = Fun_Edit(oBill, iRow, iCol);
+            DataGridView g = Fun_Edit(oBill, "grdMain", iRow, iCol);
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(k) });
             g.EndEdit();
             Assert.True(bShown, oBill.Name + " 第" + iCol + "列按 " + k + " 没有弹出选择窗口");
         }
 
-        private static DataGridView Fun_Edit(Form oBill, int iRow, int iCol)
+        private static DataGridView Fun_Edit(Form oBill, string sGrid, int iRow, int iCol)
         {
-            DataGridView g = F<DataGridView>(oBill, "grdMain");
+            DataGridView g = F<DataGridView>(oBill, sGrid);
             Assert.True(g.Columns[iCol].Visible, oBill.Name + " 第" + iCol + "列隐藏");
             g.Focus();
             g.CurrentCell = g.Rows[iRow].Cells[iCol];

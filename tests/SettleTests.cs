@@ -59,18 +59,6 @@ namespace PayM.Tests
             Assert.NotEmpty(Ui.Messages);
         }
 
-        /// <summary>像 Bills.Sub_Type 那样录入窗体上另一个表格 sGrid 的一格：点到格子，进入编辑，在编辑框里输入，结束编辑</summary>
-        private static void Sub_GridType(Form f, string sGrid, int iRow, int iCol, string sText)
-        {
-            DataGridView g = Bills.F<DataGridView>(f, sGrid);
-            Assert.True(g.Columns[iCol].Visible, sGrid + " 第" + iCol + "列隐藏");
-            g.Focus();
-            g.CurrentCell = g.Rows[iRow].Cells[iCol];
-            Assert.True(g.BeginEdit(true), sGrid + " 第" + iRow + "行第" + iCol + "列不能录入");
-            g.EditingControl.Text = sText;
-            Assert.True(g.EndEdit(), sGrid + " 第" + iRow + "行第" + iCol + "列没有收下“" + sText + "”");
-        }
-
         [Fact]
         public void SingleBalBillKSPicksOrderSavesTwoEmployeesReopensAndChecks()
         {
@@ -174,7 +162,7 @@ namespace PayM.Tests
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
                 //第二页职员表：输入职员代码
                 Bills.F<TabControl>(f, "tabControl1").SelectedIndex = 1;
-                Sub_GridType(f, "grdMainSec", 0, Pay_GroupBalBill.SecHEmpNumberCol, "E001");
+                Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHEmpNumberCol, "E001");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
