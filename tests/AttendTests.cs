@@ -1,6 +1,8 @@
 namespace PayM.Tests
 {
     using System;
+    using System.Data;
+    using System.Data.SqlClient;
     using System.Reflection;
     using System.Windows.Forms;
     using Xunit;
@@ -201,6 +203,12 @@ namespace PayM.Tests
                     }
                 }));
             });
+        }
+
+        /// <summary>按参数查询，返回第一张表</summary>
+        public static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
+        {
+            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
         }
 
         public static object Cell(Form oBill, int iRow, int iCol)

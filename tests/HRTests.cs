@@ -16,11 +16,6 @@ namespace PayM.Tests
             Bills.Pick(f, "txtHEmpID", "张三", "1");
         }
 
-        private static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
-        {
-            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
-        }
-
         /// <summary>没有列表的单据：按菜单打开，保存，首张/末张回到它，审核后不能修改</summary>
         private static void Sub_NoList(string sType, Action<Form> oFill, Action<Form> oShown)
         {
@@ -108,7 +103,7 @@ namespace PayM.Tests
                 Assert.Contains(Ui.Messages, m => m.Contains("离职成功"));
                 string sMsg = Ui.Messages.Find(m => m.Contains("生成补助调整单成功!单据号:"));
                 Assert.NotNull(sMsg);
-                DataTable t = Fun_Sql("select HEmpCode, HEmpName from Pay_SubsidyChangeBillMain where HBillNo=@no", new SqlParameter("@no", sMsg.Substring(sMsg.IndexOf("单据号:") + 4)));
+                DataTable t = Bills.Fun_Sql("select HEmpCode, HEmpName from Pay_SubsidyChangeBillMain where HBillNo=@no", new SqlParameter("@no", sMsg.Substring(sMsg.IndexOf("单据号:") + 4)));
                 Assert.Equal("E001", t.Rows[0]["HEmpCode"]);
                 Assert.Equal("张三", t.Rows[0]["HEmpName"]);
             });
@@ -317,7 +312,7 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHErrTimes", "4", null);
                 });
                 Bills.Sub_ReopenCheck("Pay_WorkErrTimesBillList", "Pay_WorkErrTimesBill", sNo, d => Assert.Equal("4", Bills.F<TextBox>(d, "txtHErrTimes").Text));
-                Func<string> oChecker = () => Convert.ToString(Fun_Sql("select HChecker from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]);
+                Func<string> oChecker = () => Convert.ToString(Bills.Fun_Sql("select HChecker from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]);
                 Form oList = Bills.Fun_Open("Pay_WorkErrTimesBillList", "", " and 单据号='" + sNo + "'");
                 DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
                 g.CurrentCell = g.Rows[0].Cells[DBUtility.Gy_BaseFun.Fun_GetCol("单据号", g)];
@@ -330,7 +325,7 @@ namespace PayM.Tests
                 Bills.Sub_Confirm();
                 Bills.Click(oList, "sc");
                 oList.Close();
-                Assert.Equal(0, Fun_Sql("select HInterID from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);
+                Assert.Equal(0, Bills.Fun_Sql("select HInterID from Pay_WorkErrTimesBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);
             });
         }
     }

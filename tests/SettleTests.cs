@@ -38,11 +38,6 @@ namespace PayM.Tests
             Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
         }
 
-        private static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
-        {
-            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
-        }
-
         /// <summary>从首张起逐张下一张，回到刚存的单据，审核，再试修改</summary>
         private static void Sub_LastCheck(Form f, string sNo)
         {
@@ -115,7 +110,7 @@ namespace PayM.Tests
                 oList.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("引入完毕"));
                 //装配 10 × 1.5，焊接 5 × 2
-                DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HPrice, b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID"
+                DataTable t = Bills.Fun_Sql("select b.HEmpID, b.HQty, b.HPrice, b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID"
                     + " where a.HSaveFlag=1 and a.HYear=@y and a.HPeriod=3 order by b.HEmpID", new SqlParameter("@y", iYear));
                 Assert.Equal(2, t.Rows.Count);
                 Assert.Equal(15, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
@@ -138,7 +133,7 @@ namespace PayM.Tests
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
-                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]));
+                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Bills.Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]));
                 //存盘后表格列出该任务单已存的录入
                 Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
                 f.Close();
@@ -246,7 +241,7 @@ namespace PayM.Tests
                 });
                 Bills.Click(oList, "js");
                 oList.Close();
-                DataTable t = Fun_Sql("select b.HEmpID, b.HQty, b.HMoney from Pay_SumBalBillMain a join Pay_SumBalBillSub b on a.HInterID=b.HInterID"
+                DataTable t = Bills.Fun_Sql("select b.HEmpID, b.HQty, b.HMoney from Pay_SumBalBillMain a join Pay_SumBalBillSub b on a.HInterID=b.HInterID"
                     + " where a.HSaveFlag=1 and a.HYear=@y and a.HPeriod=4 and a.HGroupID=9 order by b.HEmpID", new SqlParameter("@y", iYear));
                 Assert.Equal(2, t.Rows.Count);
                 Assert.Equal(60, Pub_Class.ClsPub.isDoule(t.Rows[0]["HQty"]));
@@ -298,7 +293,7 @@ namespace PayM.Tests
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
                 f.Close();
                 string sStored = "";
-                foreach (DataRow r in Fun_Sql("select b.HEmpID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no order by b.HEntryID, b.HMoney", new SqlParameter("@no", sNo)).Rows)
+                foreach (DataRow r in Bills.Fun_Sql("select b.HEmpID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no order by b.HEntryID, b.HMoney", new SqlParameter("@no", sNo)).Rows)
                 {
                     sStored += r["HEmpID"] + ":" + Pub_Class.ClsPub.isDoule(r["HMoney"]) + " ";
                 }
@@ -340,7 +335,7 @@ namespace PayM.Tests
                 Bills.F<ComboBox>(f, "cmbHDataInTmp").Text = "扣补项目费用导入";
                 Bills.Click(f, "yl");
                 f.Close();
-                DataTable r = Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo=@no", new SqlParameter("@no", sNo));
+                DataTable r = Bills.Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo=@no", new SqlParameter("@no", sNo));
                 Assert.Equal(1, r.Rows.Count);
                 Assert.Equal(2, Pub_Class.ClsPub.isLong(r.Rows[0]["HEmpID"]));
                 Assert.Equal(50, Pub_Class.ClsPub.isDoule(r.Rows[0]["HMoney"]));
