@@ -24,7 +24,9 @@ create table Gy_WorkType (HItemID bigint identity(1,1) primary key, HNumber nvar
 GO
 create table Gy_ClassTimePrj (HItemID bigint identity(1,1) primary key, HNumber nvarchar(50) default '', HName nvarchar(100) default '', HStopflag bit default 0)
 GO
-create table Gy_ClassTimePrjGroup (HItemID bigint identity(1,1) primary key, HNumber nvarchar(50) default '', HName nvarchar(100) default '', HStopflag bit default 0)
+-- 工作组 of the day-wage wizard: the code reads team ids under this name, so it is the teams.
+create view Gy_ClassTimePrjGroup as
+select HItemID, HNumber, HName, HStopflag from Gy_Group
 GO
 create table Gy_Shifts (HItemID bigint identity(1,1) primary key, HNumber nvarchar(50) default '', HName nvarchar(100) default '', HStopflag bit default 0)
 GO

@@ -17,8 +17,6 @@ GO
 insert into Gy_ClassTimePrj (HNumber, HName) values ('C01', '标准核算'),
     ('C02', '加班核算')
 GO
-insert into Gy_ClassTimePrjGroup (HNumber, HName) values ('CG01', '白班组')
-GO
 insert into Gy_Employee (HNumber, HName, HDeptID, HGroupID, HPostID, HCTPrjID, HWorkTypeID, HEmpRate, HEmpType) values ('E001', '张三', 1, 1, 1, 1, 1, 1, '正式工'),
     ('E002', '李四', 1, 1, 1, 1, 1, 1, '正式工'),
     ('E003', '王五', 1, 2, 1, 1, 2, 0.9, '临时工'),

@@ -207,6 +207,18 @@ namespace PayM.Tests
                 oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HMoney = 160, HTimes = 8 });
                 string sErr = "";
                 Assert.True(oBal.AddBill(ref sErr), sErr);
+                //集体结算：装配一组 (1)、装配二组 (2) 各一人，停用班组一人（不出日工资单）
+                long HStopGroupID = Convert.ToInt64(Fun_Sql(new SQLHelper.ClsCN(), "insert into Gy_Group (HNumber, HName, HStopflag) values (@c, @c, 1); select scope_identity()", new SqlParameter("@c", sCode)).Rows[0][0]);
+                long[] HGroupIDs = { 1, 2, HStopGroupID };
+                for (int i = 0; i < 3; i++)
+                {
+                    DAL.ClsPay_GroupBalBill oGroup = new DAL.ClsPay_GroupBalBill();
+                    oGroup.omodel.HBillNo = sCode + i;
+                    oGroup.omodel.HDate = d;
+                    oGroup.omodel.HGroupID = HGroupIDs[i];
+                    oGroup.DetailEmpColl.Add(new Model.ClsPay_GroupBalBillEmp { HEmpID = Fun_Emp(sCode + i), HMoney = 100 - 10 * i, HBaseTimes = 8 - 2 * i });
+                    Assert.True(oGroup.AddBill(ref sErr), sErr);
+                }
                 Sub_Next("Pay_AccPayMentDayBill");
                 Sub_Next("Pay_AccPayMentDayBill2");
                 Sub_Period("Pay_AccPayMentDayBill3", "6");
@@ -217,11 +229,14 @@ namespace PayM.Tests
                     Fun_Button(f, "下一步").PerformClick();
                 });
                 Sub_On("Pay_AccPayMentDayBill5", delegate (Form f) { Fun_Button(f, "完成").PerformClick(); });
-                DataView dv = Fun_RunWizard("CostM.Pay_AccPayMentDayBillList", " and 业户代码='" + sCode + "'");
-                Assert.Equal(1, dv.Count);
+                DataView dv = Fun_RunWizard("CostM.Pay_AccPayMentDayBillList", " and 业户代码 like '" + sCode + "%'");
+                dv.Sort = "业户代码";
+                Assert.Equal(3, dv.Count);
                 Assert.Equal(d, Pub_Class.ClsPub.isDate(dv[0]["日期"]));
                 Assert.Equal(160, Pub_Class.ClsPub.isDoule(dv[0]["金额"]));
                 Assert.Equal(20, Pub_Class.ClsPub.isDoule(dv[0]["单价"]));
+                Assert.Equal("装配一组100/8", dv[1]["班组"] + "" + Pub_Class.ClsPub.isDoule(dv[1]["金额"]) + "/" + Pub_Class.ClsPub.isDoule(dv[1]["数量"]));
+                Assert.Equal("装配二组90/6", dv[2]["班组"] + "" + Pub_Class.ClsPub.isDoule(dv[2]["金额"]) + "/" + Pub_Class.ClsPub.isDoule(dv[2]["数量"]));
             });
         }
     }
