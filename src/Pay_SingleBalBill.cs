@@ -1515,14 +1515,15 @@ namespace PayM
             //实时更新代码
             if (oBill.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterNumberCol].Value)) == true)
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterIDCol].Value = oBill.omodel.HItemID.ToString();
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterNameCol].Value = oBill.omodel.HName;
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterModelCol].Value = oBill.omodel.HModel;
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HUnitNameCol].Value = oBill.omodel.HUnitName;
             }
             else
             {
-                // An unknown or empty code blanks the matching name fields; the id columns are not
-                // touched here.
+                // An unknown or empty code clears the material id and blanks the matching name fields.
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterIDCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterNameCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterModelCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HUnitNameCol].Value = "";

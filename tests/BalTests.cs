@@ -55,6 +55,11 @@ namespace PayM.Tests
                 Assert.Equal(1.6, Pub_Class.ClsPub.isDoule(grd.Rows[0].Cells[Pay_SingleBalBill.HPriceCol].Value));
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value));
                 Assert.Equal(2, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HPriceCol].Value));
+                //第三行手输物料代码 M002（不按 F7），工序、职员 F7，数量、工价手输
+                Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HMaterNumberCol, "M002");
+                Bills.Sub_F7(oBill, 2, Pay_SingleBalBill.HProcNumberCol, "R02");
+                Bills.Sub_F7(oBill, 2, Pay_SingleBalBill.HEmpNumberCol, "E002");
+                Bills.Sub_Line(oBill, 2, Pay_SingleBalBill.HQtyCol, "5", Pay_SingleBalBill.HPriceCol, "3");
                 TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
                 txtHEmpID.Text = "张三";
                 txtHEmpID.Tag = "1";
@@ -62,6 +67,8 @@ namespace PayM.Tests
                 F<ToolStripButton>(oBill, "bc").PerformClick();
                 Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
                 long HInterID = oBill.BillOld.omodel.HInterID;
+                Assert.Equal(2L, Pub_Class.ClsPub.isLong(Bills.Fun_Sql("select HMaterID from Pay_SingleBalBillSub where HInterID=@id and HEntryID=3",
+                    new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0][0]));
                 oBill.Close();
 
                 //从列表重新打开
@@ -70,7 +77,7 @@ namespace PayM.Tests
                 oList.Show();
                 Pump(1500);
                 DataGridView grdList = F<DataGridView>(oList, "grdMain");
-                Assert.Equal(2, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
+                Assert.Equal(3, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
                 //单据窗口是模态的：在它自己的消息循环里（计时器）修改、选第一行拆分成两行，拆分框隐藏后单据须重新可用，保存；再审核、点修改
                 Pay_SingleBalBill oOpen = null;
                 string sShownNo = "", sChecker = "";
@@ -148,7 +155,7 @@ namespace PayM.Tests
                 //刷新列表：一行明细一行，拆分的 100 存成两行 50
                 F<ToolStripButton>(oList, "sx").PerformClick();
                 Pump(1500);
-                Assert.Equal(3, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
+                Assert.Equal(4, grdList.Rows.Count - (grdList.AllowUserToAddRows ? 1 : 0));
                 Assert.Equal(50, Pub_Class.ClsPub.isDoule(grdList.Rows[0].Cells["数量"].Value));
                 Assert.Equal(50, Pub_Class.ClsPub.isDoule(grdList.Rows[1].Cells["数量"].Value));
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(grdList.Rows[2].Cells["数量"].Value));
