@@ -930,17 +930,13 @@ namespace PayM
             int i = sFixCol;
             foreach (Model.ClsPay_DuSubsidyItemBillSub mBal in BillOld.DetailColl)
             {
-                if (i < DsList.Tables[0].Rows.Count + sFixCol)
-                    i = i + 1;
-                else
-                {
-                    aRowIndex = aRowIndex + 1;
-                    i = sFixCol + 1;
-                }
-                // A row is appended whenever aRowIndex reaches the last existing row, so one row
-                // always stays below the rows being filled.
-                if (aRowIndex < (grdMain.RowCount - 1)) { }
-                else grdMain.Rows.Add();
+                // Sub_SaveBill stores each non-zero amount with its grid row's entry ID and its
+                // item's ID: the row is HEntryID - 1, the column the item column whose Tag holds
+                // that ID. Rows are appended so that one row always stays below the rows filled.
+                aRowIndex = (int)mBal.HEntryID - 1;
+                i = sFixCol + 1;
+                while (Pub_Class.ClsPub.isLong(grdMain.Columns[i].Tag) != mBal.HDuSubsidyItemID) i++;
+                while (aRowIndex >= grdMain.RowCount - 1) grdMain.Rows.Add();
                 // 第aRowIndex行 列
                 grdMain.Rows[aRowIndex].Cells[HTagCol].Value = "*";//选
                 grdMain.Rows[aRowIndex].Cells[2].Value = mBal.HEmpID.ToString();
@@ -1580,8 +1576,8 @@ namespace PayM
             // 8.
             int i = sFixCol;
             // DsList is re-queried on every call, so the item columns and DsList come from the
-            // same result. The show and save loops index columns by DsList row order and rely on
-            // this. Only items with HStopFlag = 0 get a column.
+            // same result. The save loop indexes columns by DsList row order and relies on this.
+            // Only items with HStopFlag = 0 get a column.
             DsList = oCn.RunProcReturn("select * from Gy_DuSubsidyItem where HStopFlag = 0 ", "Gy_DuSubsidyItem");
             for (int ii = 0; ii < DsList.Tables[0].Rows.Count; ii++)
             {

@@ -291,13 +291,35 @@ namespace PayM.Tests
                 string sItem = Bills.F<DataGridView>(f, "grdMain").Columns[iCol + 1].HeaderText;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
-                f.Close();
-                string sStored = "";
-                foreach (DataRow r in Bills.Fun_Sql("select b.HEmpID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no order by b.HEntryID, b.HMoney", new SqlParameter("@no", sNo)).Rows)
+                Func<string> oStored = delegate
                 {
-                    sStored += r["HEmpID"] + ":" + Pub_Class.ClsPub.isDoule(r["HMoney"]) + " ";
+                    string s = "";
+                    foreach (DataRow r in Bills.Fun_Sql("select b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no order by b.HEntryID, b.HMoney", new SqlParameter("@no", sNo)).Rows)
+                    {
+                        s += r["HEmpID"] + ":" + r["HDuSubsidyItemID"] + ":" + Pub_Class.ClsPub.isDoule(r["HMoney"]) + " ";
+                    }
+                    return s;
+                };
+                Assert.Equal("1:1:30 1:2:50 2:2:40 ", oStored());
+                //再存一张单号紧排在它前面的单据并删掉：窗口显示下一张，即刚存的那张，金额回到各自的行和项目列
+                Bills.Click(f, "xz");
+                Sub_Head(f);
+                Bills.F<TextBox>(f, "txtHBillNo").Text = (Pub_Class.ClsPub.isLong(sNo) - 1) + "9";
+                Bills.Click(f, "bc");
+                Bills.Sub_Confirm();
+                Bills.Click(f, "sc");
+                Assert.Equal(sNo, Bills.F<TextBox>(f, "txtHBillNo").Text);
+                string sGrid = "";
+                for (int i = 0; i < 3; i++)
+                {
+                    sGrid += Bills.Cell(f, i, Pay_DuSubsidyItemBill_KS.HEmpNumberCol) + ":" + Bills.Cell(f, i, iCol) + ":" + Bills.Cell(f, i, iCol + 1) + " ";
                 }
-                Assert.Equal("1:30 1:50 2:40 ", sStored);
+                Assert.Equal("E001:30:50 E002::40 :: ", sGrid);
+                //修改后原样保存，存下的行不变
+                Bills.Click(f, "xg");
+                Bills.Click(f, "bc");
+                f.Close();
+                Assert.Equal("1:1:30 1:2:50 2:2:40 ", oStored());
                 //这张窗口只录入（翻页、审核按钮隐藏）：存下的单据在扣补项目费用列表里打开、审核，每个非零金额一行
                 Bills.Sub_ReopenCheck("Pay_DuSubsidyItemBillList", "Pay_DuSubsidyItemBill", sNo, delegate (Form d)
                 {
