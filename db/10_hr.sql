@@ -567,7 +567,7 @@ GO
 -- 离职申请单列表 (调整 读 职员代码, HYear, HPeriod)
 create view h_v_HR_EmpDimissionBillList as
 select m.HInterID hmainid, 0 hsubid, m.HBillNo 单据号, m.HDate 日期, m.HYear, m.HPeriod, m.HDeptID, d.HName 部门, m.HEmpID, e.HNumber 职员代码, e.HName 职员,
-    p.HName 岗位, m.HInComDate 入职日期, m.HDimissionDate 离职日期, m.HDimissionType 离职类型, m.HBlighty 离职原因,
+    p.HName 岗位, m.HInComDate 入职日期, m.HDimissionDate 离职日期, m.HDimissionType 离职类型, m.HBlighty 籍贯, isnull(m.HExplanation,'') 离职原因,
     m.HDeptAdvice 部门意见, m.HAssManagerAdvice 副总意见, m.HGManagerAdvice 总经理意见, isnull(m.HInnerBillNo,'') 内部单号, isnull(m.HExplanation,'') 摘要, isnull(m.HRemark,'') 备注, isnull(m.HMaker,'') 制单人, m.HMakeDate 制单日期, isnull(m.HChecker,'') 审核人, m.HCheckDate 审核日期, isnull(m.HCloseMan,'') 关闭人, m.HCloseDate 关闭日期, isnull(m.HDeleteMan,'') 作废人, m.HDeleteDate 作废日期, isnull(m.HUpDater,'') 修改人, m.HUpDateDate 修改日期
 from HR_EmpDimissionBillMain m
 left join Gy_Department d on m.HDeptID=d.HItemID

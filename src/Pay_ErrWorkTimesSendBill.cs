@@ -1669,7 +1669,7 @@ namespace PayM
                     // during a long fill.
                     System.Windows.Forms.Application.DoEvents();
                     dstemp = clscn.RunProcReturn("select * from h_v_Pay_ErrWorkTimesRequestBillList where hmainid=" + _BillSelect.BillMainID + " and hsubid=" + _BillSelect.BillSubID + "", "h_v_Pay_ErrWorkTimesRequestBillList");
-                    Sub_WriteInForm(dstemp.Tables[0], iLoop);
+                    Sub_WriteInForm(dstemp.Tables[0], 0);
                     System.Windows.Forms.Application.DoEvents();
                 }
             }

@@ -367,12 +367,15 @@ namespace PayM.Tests
         {
             Ui.Run(delegate
             {
-                string sReq = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), delegate (Form f)
+                Action<Form> oReq = delegate (Form f)
                 {
                     Bills.Pick(f, "txtHDeptID", "生产部", "1");
                     Bills.Pick(f, "txtHEmpID", "张三", "1");
                     Bills.Pick(f, "txtHTime", "6", null);
-                });
+                };
+                //选单选两张申请：表头取最后一张（sReq）
+                string sReq0 = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), oReq);
+                string sReq = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), oReq);
                 Bills.Sub_ReopenCheck("Pay_ErrWorkTimesRequestBillList", "Pay_ErrWorkTimesRequestBill", sReq, delegate (Form d)
                 {
                     Assert.Equal("6", Bills.F<TextBox>(d, "txtHTime").Text);
@@ -385,7 +388,7 @@ namespace PayM.Tests
                         g.ClearSelection();
                         foreach (DataGridViewRow r in g.Rows)
                         {
-                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq;
+                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq || r.Cells["单据号"].Value.ToString() == sReq0;
                         }
                         d.DialogResult = DialogResult.OK;
                     });

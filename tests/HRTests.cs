@@ -89,14 +89,18 @@ namespace PayM.Tests
                 {
                     Sub_Emp(f);
                     Bills.Pick(f, "txtHDeptID", "生产部", "1");
-                    Bills.Pick(f, "txtHBlighty", "回乡", null);
+                    Bills.Pick(f, "txtHBlighty", "四川", null);
+                    Bills.Pick(f, "txtHExplanation", "回乡", null);
                 });
                 Bills.Sub_ReopenCheck("HR_EmpDimissionBillList", "HR_EmpDimissionBill", sNo, delegate (Form d)
                 {
-                    Assert.Equal("回乡", Bills.F<TextBox>(d, "txtHBlighty").Text);
+                    Assert.Equal("四川", Bills.F<TextBox>(d, "txtHBlighty").Text);
                 });
                 Ui.Messages.Clear();
                 Form oList = Bills.Fun_Open("HR_EmpDimissionBillList", "", " and 单据号='" + sNo + "'");
+                DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                Assert.Equal("回乡", g.Rows[0].Cells[DBUtility.Gy_BaseFun.Fun_GetCol("离职原因", g)].Value);
+                Assert.Equal("四川", g.Rows[0].Cells[DBUtility.Gy_BaseFun.Fun_GetCol("籍贯", g)].Value);
                 Bills.Click(oList, "lz");
                 Bills.Click(oList, "tz");
                 oList.Close();
