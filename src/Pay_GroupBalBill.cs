@@ -1482,8 +1482,8 @@ namespace PayM
 
         /// <summary>
         /// Recomputes one row of each grid and then the whole bill. With sTag 0 it reprices row
-        /// sRow of grdMain and the payable of row sRow of grdMainSec. After that it always rebuilds
-        /// the piece total, the pay total and every employee's share. The same index sRow is used
+        /// sRow of grdMain. After that it always rebuilds the piece total, the pay total, every
+        /// employee's share and then every employee's payable. The same index sRow is used
         /// in both grids, so both must have at least sRow + 1 rows.
         /// </summary>
         private void RowCount(int sRow, int sTag)
@@ -1565,24 +1565,6 @@ namespace PayM
                 }
                 grdMain.Rows[sRow].Cells[HMoneyCol].Value = ClsPub.isDoule(grdMain.Rows[sRow].Cells[HMoneyCol].Value, 2);
 
-                double oCal2 = 0;
-                // Payable = piece money + subsidy - deduction, and only when piece money is
-                // non-zero. Example: 392 + 20 - 10 = 402. This runs before the share loop below
-                // rewrites piece money, so it uses the row's earlier share.
-                if (!(ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHMoneyCol].Value) == 0))
-                {
-                    oCal2 = ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHMoneyCol].Value)
-                        +ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHOtherSubsidyCol].Value)
-                        -ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHOtherDeductCol].Value);
-                    //金额
-                    grdMainSec.Rows[sRow].Cells[SecHYfCol].Value = oCal2.ToString();
-                }
-                else
-                {
-                    //金额
-                    grdMainSec.Rows[sRow].Cells[SecHYfCol].Value = "";
-                }
-
             }
               double sMoney =0;
               for (int i = 0; i < grdMain.RowCount; i++)
@@ -1657,13 +1639,33 @@ namespace PayM
                               }
                               else
                               {
-                                  // Unticking pay blanks that employee's piece money. The payable
-                                  // column is not recomputed here.
+                                  // Unticking pay blanks that employee's piece money, and so
+                                  // the payable computed after this loop.
                                   grdMainSec.Rows[i].Cells[SecHMoneyCol].Value = null;
                               }
                           }
                       }
                   }
+              }
+              for (int i = 0; i < grdMainSec.RowCount; i++)
+              {
+                double oCal2 = 0;
+                // Payable = piece money + subsidy - deduction, and only when piece money is
+                // non-zero. Example: 392 + 20 - 10 = 402. This runs for every row after the share
+                // loop above, so it uses each row's new share.
+                if (!(ClsPub.isDoule(grdMainSec.Rows[i].Cells[SecHMoneyCol].Value) == 0))
+                {
+                    oCal2 = ClsPub.isDoule(grdMainSec.Rows[i].Cells[SecHMoneyCol].Value)
+                        +ClsPub.isDoule(grdMainSec.Rows[i].Cells[SecHOtherSubsidyCol].Value)
+                        -ClsPub.isDoule(grdMainSec.Rows[i].Cells[SecHOtherDeductCol].Value);
+                    //金额
+                    grdMainSec.Rows[i].Cells[SecHYfCol].Value = oCal2.ToString();
+                }
+                else
+                {
+                    //金额
+                    grdMainSec.Rows[i].Cells[SecHYfCol].Value = "";
+                }
               }
 
         }

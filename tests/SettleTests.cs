@@ -155,12 +155,24 @@ namespace PayM.Tests
                 Sub_Head(f);
                 Sub_PickSource(f, "调拨单", 2);
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
-                //第二页职员表：输入职员代码
+                //第二页职员表：选班组（第一行 G01）带出张三、李四（两框勾上），录入工时 8、12，张三其他补贴 10，表头其他补贴 20
                 Bills.F<TabControl>(f, "tabControl1").SelectedIndex = 1;
-                Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHEmpNumberCol, "E001");
+                Ui.OnDialog("Frm_BaseSelect", d => d.DialogResult = DialogResult.OK);
+                Bills.F<Button>(f, "cmdHGroupID").PerformClick();
+                Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHBaseTimesCol, "8");
+                Bills.Sub_Type(f, "grdMainSec", 1, Pay_GroupBalBill.SecHBaseTimesCol, "12");
+                Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHOtherSubsidyCol, "10");
+                Bills.F<TextBox>(f, "txtHOtherSubsidy").Text = "20";
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
+                //存下的应付工资 = 计件工资（260 按 8:12 分成 104、156）+ 其他补贴 - 其他扣款
+                DataTable t = Bills.Fun_Sql("select HMoney + HOtherSubsidy - HOtherDeduct as HSum, HYf from Pay_GroupBalBillEmp where HInterID=@id order by HEntryID", new SqlParameter("@id", Bills.Fun_ID(f)));
+                Assert.Equal(2, t.Rows.Count);
+                foreach (DataRow r in t.Rows)
+                {
+                    Assert.Equal(Pub_Class.ClsPub.isDoule(r["HSum"]), Pub_Class.ClsPub.isDoule(r["HYf"]));
+                }
                 Sub_LastCheck(f, sNo);
                 Assert.Equal(2, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HPriceCol)));
                 Assert.Equal("张三", Bills.F<DataGridView>(f, "grdMainSec").Rows[0].Cells[Pay_GroupBalBill.SecHEmpNameCol].Value);
