@@ -162,13 +162,15 @@ namespace PayM.Tests
                 Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHBaseTimesCol, "8");
                 Bills.Sub_Type(f, "grdMainSec", 1, Pay_GroupBalBill.SecHBaseTimesCol, "12");
                 Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHOtherSubsidyCol, "10");
+                //第三行输入职员代码（两框未勾，不分计件工资）
+                Bills.Sub_Type(f, "grdMainSec", 2, Pay_GroupBalBill.SecHEmpNumberCol, "E005");
                 Bills.F<TextBox>(f, "txtHOtherSubsidy").Text = "20";
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
                 //存下的应付工资 = 计件工资（260 按 8:12 分成 104、156）+ 其他补贴 - 其他扣款
                 DataTable t = Bills.Fun_Sql("select HMoney + HOtherSubsidy - HOtherDeduct as HSum, HYf from Pay_GroupBalBillEmp where HInterID=@id order by HEntryID", new SqlParameter("@id", Bills.Fun_ID(f)));
-                Assert.Equal(2, t.Rows.Count);
+                Assert.Equal(3, t.Rows.Count);
                 foreach (DataRow r in t.Rows)
                 {
                     Assert.Equal(Pub_Class.ClsPub.isDoule(r["HSum"]), Pub_Class.ClsPub.isDoule(r["HYf"]));
