@@ -1655,10 +1655,8 @@ namespace PayM
             oSumGrid.Changelock = true;
             // The grid is rebuilt first, so lines already on screen are discarded.
             initGrid();
-            int iLoop = -1;
             foreach (DBUtility.BillSelect _BillSelect in oList)
             {
-                iLoop = iLoop + 1;
                 // Only selections of the request bill type are taken, and each one adds a grid
                 // row.
                 if (_BillSelect.BillType == "2231")

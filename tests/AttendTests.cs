@@ -205,10 +205,12 @@ namespace PayM.Tests
             });
         }
 
-        /// <summary>按参数查询，返回第一张表</summary>
+        /// <summary>按参数查询，返回第一张表；语句出错时报出它的错误信息</summary>
         public static DataTable Fun_Sql(string sSql, params SqlParameter[] ps)
         {
-            return new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps).Tables[0];
+            DataSet ds = new SQLHelper.ClsCN().RunProcReturn(sSql, "t", ps);
+            Assert.True(ds != null, Pub_Class.ClsPub.sExeReturnInfo);
+            return ds.Tables[0];
         }
 
         public static object Cell(Form oBill, int iRow, int iCol)

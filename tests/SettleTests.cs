@@ -155,7 +155,7 @@ namespace PayM.Tests
                 Sub_Head(f);
                 Sub_PickSource(f, "调拨单", 2);
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
-                //第二页职员表：选班组（第一行 G01）带出张三、李四（两框勾上），录入工时 8、12，张三其他补贴 10，表头其他补贴 20
+                //第二页职员表：选班组（第一行 G01）带出张三、李四（两框勾上），录入工时 8、12，张三其他补贴 10
                 Bills.F<TabControl>(f, "tabControl1").SelectedIndex = 1;
                 Ui.OnDialog("Frm_BaseSelect", d => d.DialogResult = DialogResult.OK);
                 Bills.F<Button>(f, "cmdHGroupID").PerformClick();
@@ -164,7 +164,6 @@ namespace PayM.Tests
                 Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHOtherSubsidyCol, "10");
                 //第三行输入职员代码（两框未勾，不分计件工资）
                 Bills.Sub_Type(f, "grdMainSec", 2, Pay_GroupBalBill.SecHEmpNumberCol, "E005");
-                Bills.F<TextBox>(f, "txtHOtherSubsidy").Text = "20";
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));

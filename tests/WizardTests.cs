@@ -14,19 +14,11 @@ namespace PayM.Tests
     {
         private static readonly int HYear = DateTime.Today.Year - 2;
 
-        private static DataTable Fun_Sql(SQLHelper.ClsCN oCN, string sSql, params SqlParameter[] ps)
-        {
-            DataSet ds = oCN.RunProcReturn(sSql, "t", ps);
-            Assert.True(ds != null, Pub_Class.ClsPub.sExeReturnInfo);
-            return ds.Tables.Count > 0 ? ds.Tables[0] : null;
-        }
-
         /// <summary>新部门和它的一个职员，返回职员内码；部门代码、职员代码为 sCode</summary>
         private static long Fun_Emp(string sCode)
         {
-            SQLHelper.ClsCN oCN = new SQLHelper.ClsCN();
-            long HDeptID = Convert.ToInt64(Fun_Sql(oCN, "insert into Gy_Department (HNumber, HName) values (@c, @c); select scope_identity()", new SqlParameter("@c", sCode)).Rows[0][0]);
-            return Convert.ToInt64(Fun_Sql(oCN, "insert into Gy_Employee (HNumber, HName, HDeptID, HEmpType) values (@c, @c, @d, '计件'); select scope_identity()",
+            long HDeptID = Convert.ToInt64(Bills.Fun_Sql("insert into Gy_Department (HNumber, HName) values (@c, @c); select scope_identity()", new SqlParameter("@c", sCode)).Rows[0][0]);
+            return Convert.ToInt64(Bills.Fun_Sql("insert into Gy_Employee (HNumber, HName, HDeptID, HEmpType) values (@c, @c, @d, '计件'); select scope_identity()",
                 new SqlParameter("@c", sCode), new SqlParameter("@d", HDeptID)).Rows[0][0]);
         }
 
@@ -208,7 +200,7 @@ namespace PayM.Tests
                 string sErr = "";
                 Assert.True(oBal.AddBill(ref sErr), sErr);
                 //集体结算：装配一组 (1)、装配二组 (2) 各一人，停用班组一人（不出日工资单）
-                long HStopGroupID = Convert.ToInt64(Fun_Sql(new SQLHelper.ClsCN(), "insert into Gy_Group (HNumber, HName, HStopflag) values (@c, @c, 1); select scope_identity()", new SqlParameter("@c", sCode)).Rows[0][0]);
+                long HStopGroupID = Convert.ToInt64(Bills.Fun_Sql("insert into Gy_Group (HNumber, HName, HStopflag) values (@c, @c, 1); select scope_identity()", new SqlParameter("@c", sCode)).Rows[0][0]);
                 long[] HGroupIDs = { 1, 2, HStopGroupID };
                 for (int i = 0; i < 3; i++)
                 {
