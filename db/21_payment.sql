@@ -110,7 +110,7 @@ select p.计件工资, p.计时工资, p.工时, p.计件工资 + p.计时工资
     p.计件工资 + p.计时工资 + p.补贴合计 - p.扣款合计 实发工资
 from (select
     (select isnull(sum(s.HMoney),0) from Pay_SingleBalBillMain m inner join Pay_SingleBalBillSub s on m.HInterID=s.HInterID
-        where m.HYear=@HYear and m.HPeriod=@HPeriod and m.HEmpID=@HEmpID and isnull(m.HDeleteMan,'')='')
+        where m.HYear=@HYear and m.HPeriod=@HPeriod and s.HEmpID=@HEmpID and isnull(m.HDeleteMan,'')='')
     + (select isnull(sum(s.HMoney),0) from Pay_GroupBalBillMain m inner join Pay_GroupBalBillEmp s on m.HInterID=s.HInterID
         where m.HYear=@HYear and m.HPeriod=@HPeriod and s.HEmpID=@HEmpID and isnull(m.HDeleteMan,'')='')
     + (select isnull(sum(s.HMoney),0) from Pay_OtherBalBillMain m inner join Pay_OtherBalBillSub s on m.HInterID=s.HInterID

@@ -105,12 +105,12 @@ GO
 -- 一天的单人计件工资: 当天未作废的单人结算单每个职员的金额与工时
 create procedure h_p_Pay_AccPayMentDayBillDR @HDate datetime
 as
-select m.HEmpID, m.HGroupID, sum(s.HMoney) HMoney, e.HPostID, e.HEmpType, sum(s.HTimes) HTimes
+select s.HEmpID, m.HGroupID, sum(s.HMoney) HMoney, e.HPostID, e.HEmpType, sum(s.HTimes) HTimes
 from Pay_SingleBalBillMain m
 inner join Pay_SingleBalBillSub s on m.HInterID=s.HInterID
-inner join Gy_Employee e on m.HEmpID=e.HItemID
+inner join Gy_Employee e on s.HEmpID=e.HItemID
 where m.HDate=@HDate and isnull(m.HDeleteMan,'')=''
-group by m.HEmpID, m.HGroupID, e.HPostID, e.HEmpType
+group by s.HEmpID, m.HGroupID, e.HPostID, e.HEmpType
 GO
 -- 成本期间内有出入库的物料; HMaterType 0 全部, 1 物料代码 HBNumber 至 HENumber, 2 物料 HBNumber
 create procedure h_p_CB_getMaterialAToB @HBDate datetime, @HEDate datetime, @HBNumber nvarchar(50), @HENumber nvarchar(50), @HMaterType int

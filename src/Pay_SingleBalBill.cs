@@ -6,7 +6,7 @@
  * changes stored data runs the same chain: a right check through Security_Log, a pay-period check
  * on the header date, a rule check from Xt_BaseBillFun, the DAL call, then a redisplay. Detail
  * lines come from typing, F7 and Enter lookups, source-bill selection or splitting, and RowCount
- * recomputes a line's names and amount after each edit. Startup order is Load, which binds the
+ * recomputes a line's ids, names and amount after each edit. Startup order is Load, which binds the
  * totals helper to the grids, then a single timer tick that either shows a bill or opens a new
  * one.
  */
@@ -1503,8 +1503,8 @@ namespace PayM
         //计算表格中值
         private void RowCount(int sRow, int sTag)
         {
-            // Refreshes the names for the material, process, resource and worker codes of the
-            // grid's current row, then, with sTag 0, recomputes the amounts of row sRow. The name
+            // Refreshes the ids and names for the material, process, resource and worker codes of
+            // the grid's current row, then, with sTag 0, recomputes the amounts of row sRow. The name
             // lookups use grdMain.CurrentCell.RowIndex rather than sRow, so a current cell must
             // exist.
             DAL.ClsGy_Material_View oBill = new DAL.ClsGy_Material_View();
@@ -1522,7 +1522,7 @@ namespace PayM
             }
             else
             {
-                // An unknown or empty code clears the material id and blanks the matching name fields.
+                // An unknown or empty code clears its id and blanks the matching name fields.
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterIDCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterNameCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HMaterModelCol].Value = "";
@@ -1531,28 +1531,34 @@ namespace PayM
             //工序
             if (oProc.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HProcNumberCol].Value)) == true)
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HProcIDCol].Value = oProc.omodel.HItemID.ToString();
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HProcNameCol].Value = oProc.omodel.HName;
             }
             else
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HProcIDCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HProcNameCol].Value = "";
             }
             //资源
             if (oSour.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HSourceNumberCol].Value)) == true)
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HSourceIDCol].Value = oSour.omodel.HItemID.ToString();
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HSourceNameCol].Value = oSour.omodel.HName;
             }
             else
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HSourceIDCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HSourceNameCol].Value = "";
             }
             //职员
             if (oEmp.GetInfoByNumber(ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HEmpNumberCol].Value)) == true)
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HEmpIDCol].Value = oEmp.omodel.HItemID.ToString();
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HEmpNameCol].Value = oEmp.omodel.HName;
             }
             else
             {
+                grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HEmpIDCol].Value = "";
                 grdMain.Rows[grdMain.CurrentCell.RowIndex].Cells[HEmpNameCol].Value = "";
             }
 

@@ -55,10 +55,10 @@ namespace PayM.Tests
                 Assert.Equal(1.6, Pub_Class.ClsPub.isDoule(grd.Rows[0].Cells[Pay_SingleBalBill.HPriceCol].Value));
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HQtyCol].Value));
                 Assert.Equal(2, Pub_Class.ClsPub.isDoule(grd.Rows[1].Cells[Pay_SingleBalBill.HPriceCol].Value));
-                //第三行手输物料代码 M002（不按 F7），工序、职员 F7，数量、工价手输
+                //第三行手输物料 M002、工序 R02、职员 E002 的代码（不按 F7、回车），数量、工价手输
                 Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HMaterNumberCol, "M002");
-                Bills.Sub_F7(oBill, 2, Pay_SingleBalBill.HProcNumberCol, "R02");
-                Bills.Sub_F7(oBill, 2, Pay_SingleBalBill.HEmpNumberCol, "E002");
+                Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HProcNumberCol, "R02");
+                Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HEmpNumberCol, "E002");
                 Bills.Sub_Line(oBill, 2, Pay_SingleBalBill.HQtyCol, "5", Pay_SingleBalBill.HPriceCol, "3");
                 TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
                 txtHEmpID.Text = "张三";
@@ -67,8 +67,9 @@ namespace PayM.Tests
                 F<ToolStripButton>(oBill, "bc").PerformClick();
                 Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
                 long HInterID = oBill.BillOld.omodel.HInterID;
-                Assert.Equal(2L, Pub_Class.ClsPub.isLong(Bills.Fun_Sql("select HMaterID from Pay_SingleBalBillSub where HInterID=@id and HEntryID=3",
-                    new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0][0]));
+                System.Data.DataRow oLine = Bills.Fun_Sql("select HMaterID, HProcID, HEmpID from Pay_SingleBalBillSub where HInterID=@id and HEntryID=3",
+                    new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0];
+                Assert.Equal("2/2/2", oLine[0] + "/" + oLine[1] + "/" + oLine[2]);
                 oBill.Close();
 
                 //从列表重新打开

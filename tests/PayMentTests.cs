@@ -29,20 +29,22 @@ namespace PayM.Tests
                     Assert.Equal("孙八", Bills.Cell(f, 0, b.HEmpNameCol));
                     Bills.Sub_F7(f, 1, b.HEmpNumberCol, "E005");
                     Bills.Sub_Type(f, 1, b.HFixPayCol, "300");
-                    //计算：本月一张单人结算单（职员 6，金额 123）使计件工资增加 123
+                    //计算：本月一张单人结算单（主管 5，表体职员 6，金额 123）使职员 6 的计件工资增加 123，主管的不变
                     Bills.Click(f, "js");
                     double dBefore = Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, b.HPiecePayCol));
+                    double dBoss = Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, b.HPiecePayCol));
                     DateTime d = Bills.F<DateTimePicker>(f, "dtpHDate").Value;
                     DAL.ClsPay_SingleBalBill oBal = new DAL.ClsPay_SingleBalBill();
                     oBal.omodel.HBillNo = "JS" + DateTime.Now.Ticks;
                     oBal.omodel.HYear = d.Year;
                     oBal.omodel.HPeriod = d.Month;
-                    oBal.omodel.HEmpID = 6;
-                    oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HMoney = 123 });
+                    oBal.omodel.HEmpID = 5;
+                    oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HEmpID = 6, HMoney = 123 });
                     string sErr = "";
                     Assert.True(oBal.AddBill(ref sErr), sErr);
                     Bills.Click(f, "js");
                     Assert.Equal(dBefore + 123, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, b.HPiecePayCol)));
+                    Assert.Equal(dBoss, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, b.HPiecePayCol)));
                 });
                 Bills.Sub_ReopenCheck("Pay_PayMentBillList", "Pay_PayMentBill", sNo, delegate (Form d)
                 {

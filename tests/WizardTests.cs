@@ -166,8 +166,8 @@ namespace PayM.Tests
                 oBal.omodel.HBillNo = sCode;
                 oBal.omodel.HYear = HYear;
                 oBal.omodel.HPeriod = 5;
-                oBal.omodel.HEmpID = HEmpID;
-                oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HMoney = 321 });
+                oBal.omodel.HEmpID = 1;
+                oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HEmpID = HEmpID, HMoney = 321 });
                 string sErr = "";
                 Assert.True(oBal.AddBill(ref sErr), sErr);
                 Sub_Next("Pay_PayMentBillAutoAddnew1");
@@ -195,8 +195,9 @@ namespace PayM.Tests
                 oBal.omodel.HDate = d;
                 oBal.omodel.HYear = HYear;
                 oBal.omodel.HPeriod = 6;
-                oBal.omodel.HEmpID = HEmpID;
-                oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HMoney = 160, HTimes = 8 });
+                //主管不在表体上，日工资单只给表体职员
+                oBal.omodel.HEmpID = Fun_Emp(sCode + "Z");
+                oBal.DetailColl.Add(new Model.ClsPay_SingleBalBillSub { HEmpID = HEmpID, HMoney = 160, HTimes = 8 });
                 string sErr = "";
                 Assert.True(oBal.AddBill(ref sErr), sErr);
                 //集体结算：装配一组 (1)、装配二组 (2) 各一人，停用班组一人（不出日工资单）
