@@ -174,7 +174,7 @@ namespace CostM
             // Builds one row per calendar day from HBDate up to but not including HEDate, using
             // the numbers in master..spt_values of type 'p' as day offsets. For a 31-day month
             // this gives 31 rows, so the progress bar counts days, not employees.
-            ds1 = oCN.RunProcReturn("select dateadd(dd,number,'" + HBDate + "') AS hdate from master..spt_values  where type='p' and dateadd(dd,number,'" + HBDate + "')<'" + HEDate + "'", "gy_czygl");
+            ds1 = oCN.RunProcReturn("select dateadd(dd,number,'" + HBDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "') AS hdate from master..spt_values  where type='p' and dateadd(dd,number,'" + HBDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "')<'" + HEDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'", "gy_czygl");
             pb1.Maximum = ds1.Tables[0].Rows.Count;
             pb1.Value = 0;
             for (i = 0; i < ds1.Tables[0].Rows.Count; i++)
@@ -189,9 +189,8 @@ namespace CostM
                 {
                      Application.DoEvents();
                     // The pay data comes from h_p_Pay_AccPayMentDayBillJT, called once for each
-                    // date and group. The date is inserted using the default string form of the
-                    // DateTime.
-                    ds2 = oCN.RunProcReturn("exec h_p_Pay_AccPayMentDayBillJT '" + HDate + "'," + Pub_Class.ClsPub.isLong(ds.Tables[0].Rows[j]["HItemID"]), "Pay_PayMentDayBillMain");
+                    // date and group. The date is inserted in the yyyyMMdd form.
+                    ds2 = oCN.RunProcReturn("exec h_p_Pay_AccPayMentDayBillJT '" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'," + Pub_Class.ClsPub.isLong(ds.Tables[0].Rows[j]["HItemID"]), "Pay_PayMentDayBillMain");
 
                     if (ds2.Tables[0].Rows.Count > 0)
                     {
@@ -205,7 +204,7 @@ namespace CostM
                             // rerunning the same month replaces bills rather than doubling them.
                             // Only the first matching HInterID is removed; if several bills exist
                             // for the same employee and date, the rest remain.
-                            ds4 = oCN.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
+                            ds4 = oCN.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
                             if (ds4.Tables[0].Rows.Count > 0)
                             {
                                 // The main row and its detail rows are deleted by the same
@@ -288,7 +287,7 @@ namespace CostM
                 // for the same date and its rows go through the same delete-and-insert step. An
                 // employee returned by both queries ends with the bill written here, because it
                 // deletes the bill written in the group loop.
-                ds3 = oCN.RunProcReturn("exec h_p_Pay_AccPayMentDayBillDR '" + HDate + "'", "Pay_PayMentDayBillMain");
+                ds3 = oCN.RunProcReturn("exec h_p_Pay_AccPayMentDayBillDR '" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'", "Pay_PayMentDayBillMain");
                 if (ds3.Tables[0].Rows.Count > 0)
                 {
                     for (k = 0; k < ds3.Tables[0].Rows.Count; k++)
@@ -297,7 +296,7 @@ namespace CostM
                         HEmpID = Pub_Class.ClsPub.isLong(ds3.Tables[0].Rows[k]["HEmpID"]);
                         HGroupID = Pub_Class.ClsPub.isLong(ds3.Tables[0].Rows[k]["HGroupID"]);
                         HMoney = Pub_Class.ClsPub.isDoule(ds3.Tables[0].Rows[k]["HMoney"]);
-                        ds4 = oCN.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
+                        ds4 = oCN.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
                         if (ds4.Tables[0].Rows.Count > 0)
                         {
                             oCN.RunProc("delete Pay_PayMentDayBillMain where HInterID=" + Pub_Class.ClsPub.isLong(ds4.Tables[0].Rows[0][0]));
