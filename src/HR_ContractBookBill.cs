@@ -515,6 +515,8 @@ namespace PayM
             graphics.DrawLine(pen, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             graphics.DrawLine(pen, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             graphics.DrawLine(pen, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            pen.Dispose();
+            graphics.Dispose();
         }
 
         private void HR_ContractBookBill_FormClosing(object sender, FormClosingEventArgs e)
@@ -747,6 +749,16 @@ namespace PayM
         {
         }
 
+        private void SetPicImage(Image image)
+        {
+            Image old = this.pic1.Image;
+            this.pic1.Image = image;
+            if (old != null)
+            {
+                old.Dispose();
+            }
+        }
+
         private void Sub_CopyBill()
         {
             // Copy keeps the header fields, the grid rows, BillNew and BillOld as they are. It
@@ -807,6 +819,7 @@ namespace PayM
                     {
                         if (this.BillOld.DeleteBill(this.BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
                         {
+                            this.BillChange = true;
                             MessageBox.Show("删除成功", "提示");
                             // BillOld is replaced with an empty instance, so its HInterID is 0.
                             // Sub_Next then looks from the deleted number still in txtHBillNo. An
@@ -827,7 +840,6 @@ namespace PayM
                         }
                         else
                         {
-                            this.BillChange = true;
                             MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                         }
                     }
@@ -992,7 +1004,7 @@ namespace PayM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         this.pic1.Visible = false;
-                        this.pic1.Image = null;
+                        this.SetPicImage(null);
                     }
                     else if ((this.txtHCloseMan.Text.Trim() == "") && (this.txtHChecker.Text.Trim() != ""))
                     {
@@ -1001,7 +1013,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Checked.jpg");
+                        this.SetPicImage(Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -1010,7 +1022,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Closed.jpg");
+                        this.SetPicImage(Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Closed.jpg"));
                     }
                     // A delete man overrides every earlier branch: nothing but browsing, new,
                     // copy, preview and exit stays enabled, and the image shows the deleted state.
@@ -1025,7 +1037,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Deleted.jpg");
+                        this.SetPicImage(Bitmap.FromFile(Pub_Class.ClsPub.AppPath + @"/Pic/Deleted.jpg"));
                     }
                     this.Sub_LrtextStatus(false);
                     this.grdStatus = false;
