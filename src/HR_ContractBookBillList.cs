@@ -580,7 +580,7 @@ namespace PayM
             iID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsHR_ContractBookBill oBill = new ClsHR_ContractBookBill();
 
             // The close request is sent directly; there is no record reload or state check first,
             // so the result and sExeReturnInfo decide what is shown.
@@ -609,7 +609,7 @@ namespace PayM
             iID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsHR_ContractBookBill oBill = new ClsHR_ContractBookBill();
 
             if (oBill.CancelClose(iID, ref ClsPub.sExeReturnInfo))
             {
@@ -635,7 +635,7 @@ namespace PayM
             iID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsHR_ContractBookBill oBill = new ClsHR_ContractBookBill();
 
             if (oBill.Cancelltion(iID, ref ClsPub.sExeReturnInfo))
             {
@@ -659,7 +659,7 @@ namespace PayM
             iID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (iID == 0) return;
 
-            ClsKf_InceptEntOutBill oBill = new ClsKf_InceptEntOutBill();
+            ClsHR_ContractBookBill oBill = new ClsHR_ContractBookBill();
 
             if (oBill.AbandonCancelltion(iID, ref ClsPub.sExeReturnInfo))
             {
