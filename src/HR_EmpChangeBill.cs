@@ -164,6 +164,7 @@ namespace PayM
                     MessageBox.Show(@"删除失败,原因:" + ClsPub.sExeReturnInfo, @"提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show(@"删除成功", @"提示");
                 // BillOld is reset so that HInterID 0 afterwards means no neighbouring bill was
                 // found. Navigation still keys off the deleted bill's number in txtHBillNo.
@@ -236,10 +237,22 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
         {
+        }
+
+        private void Sub_SetPic1Image(Image img)
+        {
+            Image old = pic1.Image;
+            pic1.Image = img;
+            if (old != null && old != img)
+            {
+                old.Dispose();
+            }
         }
 
         private void HR_EmpChangeBill_Load(object sender, EventArgs e)
@@ -654,7 +667,7 @@ namespace PayM
                         //删除
                         sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPic1Image(null);
 
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")
@@ -669,7 +682,7 @@ namespace PayM
                         pic1.Visible = true;
                         // Image.FromFile throws if the picture is missing under AppPath/Pic, so
                         // these image files must ship with the program.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Checked.jpg");
+                        Sub_SetPic1Image(Image.FromFile(ClsPub.AppPath + @"/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -679,7 +692,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Closed.jpg");
+                        Sub_SetPic1Image(Image.FromFile(ClsPub.AppPath + @"/Pic/Closed.jpg"));
                     }
 
                     // This runs after the checked/closed branch, so a voided bill always ends with
@@ -697,7 +710,7 @@ namespace PayM
                         qsh.Enabled = false;
 
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg");
+                        Sub_SetPic1Image(Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg"));
                     }
 
                     // In browse mode the header box is disabled, and grdStatus is false so grid
@@ -728,7 +741,7 @@ namespace PayM
                     grdStatus = true;
                     fz.Enabled = false;
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    Sub_SetPic1Image(null);
                     #endregion
                     break;
 
@@ -1479,10 +1492,10 @@ namespace PayM
             int i = -1;
             foreach (BillSelect oBillSelect in oList)
             {
-                i = i + 1;
                 // A row is added only for selections of bill type "3708". Other types are skipped.
                 if (oBillSelect.BillType == "3708")
                 {
+                    i = i + 1;
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     // The view is queried by the selection's main and sub IDs, and only its first
