@@ -236,11 +236,12 @@ namespace PayM
         {
             // A new dialog is built each time. SetCondition clears its Tag, so only a dialog that
             // sets Tag to "OK" triggers a load.
-            frmCondition = new frmBillQueryCondition_New();
-            SetCondition(frmCondition, ViewName, this.Name);
-            frmCondition.ShowDialog();
-            if (frmCondition.Tag.ToString() == "OK")
+            frmBillQueryCondition_New oCondition = new frmBillQueryCondition_New();
+            SetCondition(oCondition, ViewName, this.Name);
+            oCondition.ShowDialog();
+            if (oCondition.Tag.ToString() == "OK")
             {
+                frmCondition = oCondition;
                 Display();
             }
         }
