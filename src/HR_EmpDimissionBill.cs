@@ -56,8 +56,8 @@ namespace PayM
         public DAL.ClsHR_EmpDimissionBill BillNew = new DAL.ClsHR_EmpDimissionBill();
         public DAL.ClsHR_EmpDimissionBill BillOld = new DAL.ClsHR_EmpDimissionBill();
         /// <summary>
-        /// Set after every successful save, check, close, void or reversal, and after a failed
-        /// delete.
+        /// Set after every successful save, delete, check, close, void or reversal, and after a
+        /// failed delete.
         /// </summary>
         public bool BillChange = false;
         public ClsPub.Enum_BillStatus BillStatus;
@@ -188,6 +188,7 @@ namespace PayM
                 return;
             }
             MessageBox.Show("删除成功", "提示");
+            this.BillChange = true;
             // After a delete, BillOld is replaced by an empty object and the form tries the next
             // bill, then the previous one, both relative to the number still in txtHBillNo.
             // HInterID stays 0 when no neighbour was loaded, and then the form is cleared.
@@ -260,10 +261,19 @@ namespace PayM
             g.DrawLine(myPen, new System.Drawing.Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new System.Drawing.Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(myPen, new System.Drawing.Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new System.Drawing.Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(myPen, new System.Drawing.Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new System.Drawing.Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            myPen.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
         {
+        }
+
+        private void Sub_SetPicImage(System.Drawing.Image oImage)
+        {
+            System.Drawing.Image oOld = this.pic1.Image;
+            this.pic1.Image = oImage;
+            if (oOld != null && oOld != oImage) oOld.Dispose();
         }
 
         /// <summary>
@@ -731,6 +741,7 @@ namespace PayM
         /// </summary>
         public void Sub_OperStatus()
         {
+            this.Sub_SetPicImage(null);
             switch (this.BillStatus)
             {
                     #region 查询
@@ -749,6 +760,7 @@ namespace PayM
                     this.mz.Enabled = true;
                     this.tc.Enabled = true;
                     this.fz.Enabled = true;
+                    this.lz.Enabled = true;
                     // An empty checker decides "unchecked" before the close man is looked at, so a
                     // bill with a close man but no checker still shows as unchecked.
                     if (this.txtHChecker.Text.Trim() == "")
@@ -773,7 +785,7 @@ namespace PayM
                         this.pic1.Visible = true;
                         // Image.FromFile throws if the picture is missing under AppPath/Pic, so
                         // these files must ship with the program.
-                        this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        this.Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {//已关闭
@@ -784,7 +796,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        this.Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
                     // This runs after the check/close chain on purpose: whatever that chain
                     // enabled, a filled void man disables edit, delete, check and close again.
@@ -809,7 +821,7 @@ namespace PayM
                         this.gb.Enabled = false;
                         this.hf.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        this.Sub_SetPicImage(System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     // In 查询 the header group is disabled and grdStatus is false, so the grid
                     // handlers that test grdStatus do nothing.
