@@ -133,6 +133,7 @@ namespace PayM
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // BillOld is emptied first, so an HInterID of 0 afterwards means no neighbour was
                 // found. The form moves to the next request, then the previous one, and is cleared
@@ -211,8 +212,9 @@ namespace PayM
         /// </summary>
         private void HR_EmpDimissionBill_Paint(object sender, PaintEventArgs e)
         {
-            Graphics g = panel2.CreateGraphics();
-            Pen ForestGreenPen = new Pen(Color.Gray);
+            using (Graphics g = panel2.CreateGraphics())
+            using (Pen ForestGreenPen = new Pen(Color.Gray))
+            {
             ForestGreenPen.Width = 1;
 
             g.DrawLine(ForestGreenPen, new Point(txtHMaker.Left, txtHMaker.Top + txtHMaker.Height), new Point(txtHMaker.Left + txtHMaker.Width, txtHMaker.Top + txtHMaker.Height));
@@ -225,6 +227,7 @@ namespace PayM
             g.DrawLine(ForestGreenPen, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(ForestGreenPen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(ForestGreenPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            }
 
          }
 
