@@ -266,6 +266,7 @@ namespace PayM
         #region 查询
         private void cx_Click(object sender, System.EventArgs e)
         {
+            frmBillQueryCondition_New oldCondition = frmCondition;
             frmCondition = new frmBillQueryCondition_New();
             SetCondition(frmCondition, ViewName, this.Name);
             frmCondition.ShowDialog();
@@ -273,6 +274,10 @@ namespace PayM
             if (frmCondition.Tag.ToString() == "OK")
             {
                 Display();
+            }
+            else
+            {
+                frmCondition = oldCondition;
             }
         }
         public void SetCondition(frmBillQueryCondition_New frmCondition, string ViewName, string Name)
@@ -746,6 +751,10 @@ namespace PayM
         #region 调整
         private void tz_Click(object sender, System.EventArgs e)
         {
+            if (!ClsPub.Security_Log(ModRightNameEdit, 1, true, Pub_Class.ClsPub.CurUserName))
+            {
+                return;
+            }
             string sNo = "";
             long Year = 0;
             long Period = 0;
