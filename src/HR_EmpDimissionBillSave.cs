@@ -102,8 +102,8 @@ namespace PayM
             BillNew.omodel.HInnerBillNo = ClsPub.isStrNull(txtHInnerBillNo.Text);
             BillNew.omodel.HRemark = ClsPub.isStrNull(txtHRemark.Text);
             bool binfo;
-            // Only add state inserts. Every other state updates the row with the kept ID.
-            if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据新增态)
+            // Add and copy states insert. Every other state updates the row with the kept ID.
+            if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据新增态 || BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据复制态)
             {
                 binfo = BillNew.AddBill(ref ClsPub.sExeReturnInfo);
             }
@@ -118,7 +118,7 @@ namespace PayM
                 MessageBox.Show("单据存盘完毕!单据号:" + this.txtHBillNo.Text.Trim(), "提示");
                 // After an insert, the new ID is copied into BillOld and the request is reloaded,
                 // so browsing continues from the saved row.
-                if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据新增态)
+                if (BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据新增态 || BillStatus == Pub_Class.ClsPub.Enum_BillStatus.单据复制态)
                 {
                     BillStatus = Pub_Class.ClsPub.Enum_BillStatus.单据浏览态;
                     BillOld.omodel.HInterID = BillNew.omodel.HInterID;
