@@ -84,6 +84,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image =System.Drawing.Image.FromFile((Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg"));
 
                         }
@@ -98,6 +99,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = System.Drawing.Image.FromFile((Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg"));
                         }
                     }
@@ -125,6 +127,7 @@ namespace PayM
                         gb.Enabled = false;
                         hf.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile((Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
 
