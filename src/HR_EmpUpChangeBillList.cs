@@ -665,7 +665,7 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsPay_OtherBalBill oPay_OtherBalBill = new DAL.ClsPay_OtherBalBill();
+            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
             if (oPay_OtherBalBill.CloseBill(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -687,7 +687,7 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsPay_OtherBalBill oPay_OtherBalBill = new DAL.ClsPay_OtherBalBill();
+            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
             if (oPay_OtherBalBill.CancelClose(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -709,7 +709,7 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsPay_OtherBalBill oPay_OtherBalBill = new DAL.ClsPay_OtherBalBill();
+            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
             if (oPay_OtherBalBill.Cancelltion(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -731,7 +731,7 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsPay_OtherBalBill oPay_OtherBalBill = new DAL.ClsPay_OtherBalBill();
+            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
             if (oPay_OtherBalBill.AbandonCancelltion(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");
