@@ -360,6 +360,8 @@ namespace PayM
             g.DrawLine(p, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(p, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         private void Sub_ControlLocation()
         {
@@ -823,6 +825,9 @@ namespace PayM
         {
             // Sets Enabled on every toolbar button for the current BillStatus; the menu items
             // under qt are not touched here.
+            Image oldImage = pic1.Image;
+            pic1.Image = null;
+            if (oldImage != null) oldImage.Dispose();
             switch (BillStatus)
             {
                 case ClsPub.Enum_BillStatus.Bill_View:
@@ -885,6 +890,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
 
                     }
@@ -978,7 +984,7 @@ namespace PayM
             }
             //只判断已经输入保险类型的行
             bool IsHave = false;
-            // At least one row must have a non-empty insurance code in column 3. The save loop
+            // At least one row must have a non-zero insurance ID in column 2. The save loop
             // keeps rows by the non-zero ID in column 2; the F7 lookup fills or clears both
             // together.
             for (int i = 0; i < grdMain.RowCount; i++)
@@ -1352,8 +1358,8 @@ namespace PayM
         /// <returns></returns>
         private bool IsNullRow(int Row)
         {
-            // A row counts as empty when its code cell (column 3) reads as an empty string.
-            if (ClsPub.isStrNull(grdMain.Rows[Row].Cells[3].Value) == "")
+            // A row counts as empty when its insurance ID cell (column 2) reads as zero.
+            if (ClsPub.isLong(grdMain.Rows[Row].Cells[2].Value) == 0)
             { return true; }
             return false;
         }
