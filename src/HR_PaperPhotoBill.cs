@@ -179,11 +179,11 @@ namespace PayM
             {
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
                 #region 删除成功并上下查找单据
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // The deleted bill is gone, so a fresh object is used. Sub_Next and Sub_Prev still
                 // anchor on the number left in txtHBillNo, landing on the neighbour after it, or
@@ -267,6 +267,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         #endregion
 
@@ -751,6 +753,7 @@ namespace PayM
                             pic1.Visible = true;
                             // The image path is built from ClsPub.AppPath. A missing file makes
                             // Image.FromFile throw.
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
@@ -760,6 +763,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                         if (txtHDeleteMan.Text.Trim() != "")
@@ -773,6 +777,7 @@ namespace PayM
                             sh.Enabled = false;
                             qsh.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                         }
                         // Browsing locks the header group. Grid cells are locked separately
