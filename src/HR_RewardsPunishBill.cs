@@ -242,6 +242,7 @@ namespace PayM
                 return;
             }
 
+            BillChange = true;
             MessageBox.Show("删除成功", "提示");
 
             // A fresh BillOld has HInterID 0. txtHBillNo still shows the deleted number, so
@@ -324,6 +325,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         /// <summary>
         /// 初始化界面(位置和大小，以适应不同的主题和分辨率)
@@ -821,7 +824,7 @@ namespace PayM
                         sc.Enabled = true;
 
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")  //审核
                     {
@@ -835,7 +838,7 @@ namespace PayM
                         // Stamp images are loaded from the Pic folder under ClsPub.AppPath, once
                         // on each call. The audited, closed and voided states each use their own
                         // file.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else  //关闭
                     {
@@ -846,7 +849,7 @@ namespace PayM
                         sc.Enabled = false;
 
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
 
                     // 已作废只可视
@@ -868,7 +871,7 @@ namespace PayM
                         qsh.Enabled = false;
                         //关闭显示图片
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
 
                     // View mode always locks the header and stops grid key handling, whatever the
@@ -927,6 +930,12 @@ namespace PayM
                     break;
 
             }
+        }
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null) oOld.Dispose();
         }
         /// <summary>
         /// 检查是否允许保存
