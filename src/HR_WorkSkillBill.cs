@@ -76,8 +76,8 @@ namespace PayM
         public const string ModRightNameQty = "HR_WorkSkillBill_Qty";
 
         /// <summary>
-        /// Set to true after a successful save, approve, unapprove, close, reopen, void or undo
-        /// void.
+        /// Set to true after a successful save, delete, approve, unapprove, close, reopen, void or
+        /// undo void.
         /// </summary>
         public bool BillChange;                                 //判断单据中信息是否被改变
         /// <summary>
@@ -267,12 +267,12 @@ namespace PayM
                 // by reference to every bill call in this form.
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // BillOld is reset to HInterID 0 and navigation starts from the bill number
                     // still shown in txtHBillNo: first the next record, then the previous one; if
@@ -370,6 +370,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         /// <summary>
@@ -377,6 +379,16 @@ namespace PayM
         /// </summary>
         private void Sub_ControlLocation()
         {
+        }
+
+        private void SetPic1Image(Image img)
+        {
+            Image old = pic1.Image;
+            pic1.Image = img;
+            if (old != null && old != img)
+            {
+                old.Dispose();
+            }
         }
 
         /// <summary>
@@ -1030,7 +1042,7 @@ namespace PayM
                         // The picture is loaded with Image.FromFile from the Pic folder under
                         // ClsPub.AppPath each time this runs, so the file must exist there or the
                         // call throws.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        SetPic1Image(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else //已关闭或关闭审核
                     {
@@ -1039,7 +1051,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        SetPic1Image(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
 
                     }
                     // The void test runs after the three tiers and overrides them: with
@@ -1056,7 +1068,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        SetPic1Image(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
 
                     // Browsing always locks header and grid, whatever the approval state.
