@@ -605,7 +605,7 @@ namespace PayM
             if (this.grdMain.CurrentRow == null) return;
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
-            ClsPay_OtherBalBill OBill = new ClsPay_OtherBalBill();
+            ClsPay_AbsentBill OBill = new ClsPay_AbsentBill();
             if (OBill.CloseBill(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -628,7 +628,7 @@ namespace PayM
             if (this.grdMain.CurrentRow == null) return;
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
-            ClsPay_OtherBalBill OBill = new ClsPay_OtherBalBill();
+            ClsPay_AbsentBill OBill = new ClsPay_AbsentBill();
             if (OBill.CancelClose(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -650,7 +650,7 @@ namespace PayM
             if (this.grdMain.CurrentRow == null) return;
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
-            ClsPay_OtherBalBill OBill = new ClsPay_OtherBalBill();
+            ClsPay_AbsentBill OBill = new ClsPay_AbsentBill();
             if (OBill.Cancelltion(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -671,7 +671,7 @@ namespace PayM
             if (this.grdMain.CurrentRow == null) return;
             HMainID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (HMainID == 0) return;
-            ClsPay_OtherBalBill OBill = new ClsPay_OtherBalBill();
+            ClsPay_AbsentBill OBill = new ClsPay_AbsentBill();
             if (OBill.AbandonCancelltion(HMainID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");
