@@ -349,10 +349,20 @@ namespace PayM
                 new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height),
                 new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
         {
+        }
+
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null)
+                oOld.Dispose();
         }
 
         private void Pay_CarOutApplyBill_Load(object sender, EventArgs e)
@@ -900,7 +910,7 @@ namespace PayM
                         xg.Enabled = true;
                         sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else
                     {
@@ -915,7 +925,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
-                            pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                            Sub_SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg"));
                         }
                         else
                         {
@@ -924,7 +934,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
-                            pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                            Sub_SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg"));
                         }
                     }
 
@@ -945,7 +955,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     // Inputs are locked for every request shown, whatever its state.
                     Sub_LrtextStatus(false);
