@@ -275,6 +275,8 @@ namespace PayM
             // 修改
             g.DrawLine(p, new System.Drawing.Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new System.Drawing.Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -753,7 +755,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else            //关闭状态
                     {
@@ -762,7 +764,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
 
                     // Runs after the check-state branch so the void stamp and the disabled buttons
@@ -778,7 +780,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // Browse always ends with the header locked and grid edits refused.
                     Sub_LrtextStatus(false);
@@ -831,6 +833,16 @@ namespace PayM
                     pic1.Image = null;
                     break;      
             }
+        }
+
+        private void Sub_SetPic(string sFile)
+        {
+            Image oOld = pic1.Image;
+            using (Image oImg = Image.FromFile(sFile))
+            {
+                pic1.Image = new Bitmap(oImg);
+            }
+            if (oOld != null) { oOld.Dispose(); }
         }
 
         private Boolean Sub_AllowSave()
@@ -950,8 +962,8 @@ namespace PayM
                         MessageBox.Show("第" + ClsPub.isStrNull(rowIndex + 1) + "行，申请数量不能为0或者小于0");
                         return false;
                     }
-                    modelsub.HPrice = ClsPub.isLong(grdMain.Rows[rowIndex].Cells[HPriceCol].Value);
-                    modelsub.HMoney = ClsPub.isLong(grdMain.Rows[rowIndex].Cells[HMoneyCol].Value);
+                    modelsub.HPrice = ClsPub.isDoule(grdMain.Rows[rowIndex].Cells[HPriceCol].Value);
+                    modelsub.HMoney = ClsPub.isDoule(grdMain.Rows[rowIndex].Cells[HMoneyCol].Value);
                                         
 
                     BillNew.DetailColl.Add(modelsub);
@@ -1373,6 +1385,7 @@ namespace PayM
            int i = 0;
             for (i = 0; i <= grdMain.RowCount - 1; i++)
             {
+                iRow = i;
                 if (ClsPub.isLong(grdMain.Rows[iRow].Cells[HEmpIDCol].Value) != 0)
                 {
                     if (oV.GetInfoByID(ClsPub.isLong(txtHDuSubsidyItemID.Tag)))
