@@ -51,8 +51,8 @@ namespace PayM
         public const short HEntryIDCol = 23;
 
         /// <summary>
-        /// Set to true after each successful save, check, close or void action and their reversals;
-        /// this form never reads it back.
+        /// Set to true after each successful save, delete, check, close or void action and their
+        /// reversals; this form never reads it back.
         /// </summary>
         public bool BillChange = false;
         /// <summary>
@@ -207,11 +207,11 @@ namespace PayM
             // ClsPub.sExeReturnInfo.
             if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
             {
-                BillChange = true;
                 MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
             }
             else
             {
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // A fresh BillOld has HInterID 0. Sub_Next and Sub_Prev still search from the
                 // deleted bill's number left in txtHBillNo, and only a found neighbour makes
@@ -307,6 +307,8 @@ namespace PayM
                 new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(myPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height),
                 new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            myPen.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -767,6 +769,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) { pic1.Image.Dispose(); }
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
@@ -778,6 +781,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) { pic1.Image.Dispose(); }
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
                     // A filled delete-man label marks a voided bill and overrides the branches
@@ -797,6 +801,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) { pic1.Image.Dispose(); }
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // Browse always locks the header and grid, whatever branch was taken.
@@ -1065,8 +1070,8 @@ namespace PayM
                         MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，申请数量不能为0或者小于0");
                         return false;
                     }
-                    sub.HPrice = ClsPub.isLong(grdMain.Rows[i].Cells[HPriceCol].Value);
-                    sub.HMoney = ClsPub.isLong(grdMain.Rows[i].Cells[HMoneyCol].Value);
+                    sub.HPrice = ClsPub.isDoule(grdMain.Rows[i].Cells[HPriceCol].Value);
+                    sub.HMoney = ClsPub.isDoule(grdMain.Rows[i].Cells[HMoneyCol].Value);
                     BillNew.DetailColl.Add(sub);
                 }
             }
@@ -1530,6 +1535,7 @@ namespace PayM
             int i = 0;
             for (int j = 0; j <= grdMain.RowCount - 1; j++)
             {
+                i = j;
                 if (ClsPub.isLong(grdMain.Rows[i].Cells[HEmpIDCol].Value) != 0)
                 {
                     // The lookup uses the header item id, so every affected row gets the same
