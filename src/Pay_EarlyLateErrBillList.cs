@@ -10,6 +10,7 @@
  */
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using Pub_Class;
 using DAL;
@@ -533,8 +534,8 @@ namespace PayM
         }
 
         /// <summary>
-        /// Rebuilds grdSum only when grdMain has both rows and columns, so an empty result leaves
-        /// the previous sum row in place. Width changes and mouse-ups call it again so the sum row
+        /// Rebuilds grdSum only when grdMain has both rows and columns; otherwise the sum rows are
+        /// cleared. Width changes and mouse-ups call it again so the sum row
         /// follows the current columns.
         /// </summary>
         private void Total()
@@ -544,6 +545,10 @@ namespace PayM
             {
                 oSumGrid.SetGridsum();
                 oSumGrid.Total();
+            }
+            else
+            {
+                grdSum.Rows.Clear();
             }
         }
 
@@ -628,7 +633,7 @@ namespace PayM
         }
  
         /// <summary>
-        /// Closes the bill under the current row through a ClsPay_OtherBalBill object once the
+        /// Closes the bill under the current row through a ClsPay_EarlyLateErrBill object once the
         /// close right passes. No bill is loaded and no status or period is tested here, and the
         /// grid is not reloaded. This and the next three actions are reached only from the qt
         /// drop-down, which the designer hides.
@@ -644,7 +649,7 @@ namespace PayM
             if (grdMain.CurrentRow == null) return;
             ID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (ID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();
+            ClsPay_EarlyLateErrBill oBill = new ClsPay_EarlyLateErrBill();
             if (oBill.CloseBill(ID, ref ClsPub.sExeReturnInfo ))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -669,7 +674,7 @@ namespace PayM
             if (grdMain.CurrentRow == null) return;
             ID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (ID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();
+            ClsPay_EarlyLateErrBill oBill = new ClsPay_EarlyLateErrBill();
             if (oBill.CancelClose(ID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
@@ -695,7 +700,7 @@ namespace PayM
             if (grdMain.CurrentRow == null) return;
             ID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (ID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();
+            ClsPay_EarlyLateErrBill oBill = new ClsPay_EarlyLateErrBill();
             if (oBill.Cancelltion (ID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
@@ -720,7 +725,7 @@ namespace PayM
             if (grdMain.CurrentRow == null) return;
             ID = ClsPub.isLong(grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (ID == 0) return;
-            ClsPay_OtherBalBill oBill = new ClsPay_OtherBalBill();
+            ClsPay_EarlyLateErrBill oBill = new ClsPay_EarlyLateErrBill();
             if (oBill.AbandonCancelltion(ID, ref ClsPub.sExeReturnInfo ))
             {
                 MessageBox.Show("反作废成功!", "提示");
@@ -787,7 +792,7 @@ namespace PayM
         }
         /// <summary>
         /// Builds a WHERE fragment from the filled filter fields, each part starting with " and".
-        /// Dates compare as ToShortDateString text, so their format follows the machine's culture.
+        /// Dates compare as yyyyMMdd text, independent of the machine's culture.
         /// Text fields become substring LIKE matches with single quotes doubled, e.g. bill number
         /// A'1 gives " and 单据号 like '%A''1%'". The emptiness test trims, but the untrimmed text
         /// goes into the pattern.
@@ -797,11 +802,11 @@ namespace PayM
             string sWhere = "";
             if (dtpHBDate.Checked)
             {
-                sWhere = sWhere + " and 日期>='" + dtpHBDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期>='" + dtpHBDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (dtpHEDate.Checked)
             {
-                sWhere = sWhere + " and 日期<='" + dtpHEDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期<='" + dtpHEDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
 
             if (txtHBillNo.Text.Trim() != "")
