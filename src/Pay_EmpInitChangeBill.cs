@@ -290,6 +290,8 @@ namespace PayM
             g.DrawLine(p, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(p, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -680,6 +682,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetPic(Image oImage)
+        {
+            Image oOld = this.pic1.Image;
+            this.pic1.Image = oImage;
+            if (oOld != null)
+                oOld.Dispose();
+        }
+
         private void Sub_CopyBill()
         {
             // Header fields and grid rows stay as shown. Only the number and audit labels change,
@@ -696,7 +706,7 @@ namespace PayM
             this.txtHMaker.Text = Pub_Class.ClsPub.CurUserName;
             this.txtHMakeDate.Text = "";
             this.txtHChecker.Text = "";
-            this.txtHCloseDate.Text = "";
+            this.txtHCheckDate.Text = "";
             this.txtHCloseMan.Text = "";
             this.txtHCloseDate.Text = "";
             this.txtHDeleteMan.Text = "";
@@ -806,7 +816,7 @@ namespace PayM
                         this.pic1.Visible = true;
                         // Loaded from the Pic folder under AppPath. Image.FromFile throws if the
                         // file is missing.
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                        this.Sub_SetPic(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -815,7 +825,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        this.Sub_SetPic(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
                     // Tested after the audit branches, so a void bill overrides any audit result:
                     // every editing and audit button is disabled and the Deleted stamp is shown.
@@ -833,7 +843,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        this.Sub_SetPic(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     // In the Save state the header box is always disabled and the grid shown in
                     // the view colour.
