@@ -128,6 +128,8 @@ namespace PayM
         //修改单据
         private void Sub_EditBill()
         {
+            if (!ClsPub.Security_Log(ModRightNameEdit, 1, true, ClsPub.CurUserName)) return;
+
             string sReturnInfo = "";
             // Reloads the bill from the database before the checks, so a bill checked or voided
             // elsewhere since it was shown is refused.
@@ -158,6 +160,8 @@ namespace PayM
         //删除单据
         private void Sub_DeleteBill()
         {
+            if (!ClsPub.Security_Log(ModRightNameDelete, 1, true, ClsPub.CurUserName)) return;
+
             string sReturnInfo = "";
             if (!BillOld.ShowBill(BillOld.omodel.HInterID, ref sReturnInfo))     //根据单据ID显示单据
             {
@@ -185,6 +189,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
 
                     //删除完成后，自动切换到相邻单据查看
@@ -266,6 +271,8 @@ namespace PayM
             g.DrawLine(dashPen, txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height, txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height);
             g.DrawLine(dashPen, txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height, txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height);
             g.DrawLine(dashPen, txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height, txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height);
+            dashPen.Dispose();
+            g.Dispose();
 
         }
 
@@ -724,7 +731,7 @@ namespace PayM
 
                         //审核图标
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else if ((txtHCloseMan.Text.Trim() == "") && (txtHChecker.Text.Trim() != ""))
                     {
@@ -739,7 +746,7 @@ namespace PayM
                         pic1.Visible = true;
                         // Stamp images are loaded from the Pic folder under ClsPub.AppPath at each
                         // refresh. A missing file throws here.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -752,7 +759,7 @@ namespace PayM
 
                         //审核图标
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
                     //---------------作废
                     if (txtHDeleteMan.Text.Trim() == "")
@@ -777,7 +784,7 @@ namespace PayM
 
                         //作废图标
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg"));
                     }
 
                     //属性
@@ -815,7 +822,7 @@ namespace PayM
 
                     //作废图标
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    Sub_SetPicImage(null);
 
                     break;
 
@@ -846,9 +853,17 @@ namespace PayM
                     fz.Enabled = false; //复制
 
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    Sub_SetPicImage(null);
                     break;
             }
+        }
+
+        //设置状态图标，并释放原图标
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null && oOld != oImage) oOld.Dispose();
         }
 
         //显示单据
