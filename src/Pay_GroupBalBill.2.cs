@@ -299,6 +299,8 @@ namespace PayM
             g.DrawLine(pen, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(pen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(pen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            pen.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -688,6 +690,7 @@ namespace PayM
                             pic1.Visible = true;
                             // Image.FromFile throws if the picture file is missing under the
                             // application path, and this stops the status update part way.
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
@@ -698,6 +701,7 @@ namespace PayM
                             sc.Enabled = false;
 
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                     }
@@ -715,6 +719,7 @@ namespace PayM
 
 
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     Sub_LrtextStatus(false);
@@ -1987,9 +1992,9 @@ namespace PayM
 
         private void Sub_LoadEmployee()
         {
-            // Overwriting asks for confirmation only when the second employee row already has an
+            // Overwriting asks for confirmation only when the first employee row already has an
             // employee. Confirming rebuilds the employee grid from scratch.
-            if (ClsPub.isLong(grdMainSec.Rows[1].Cells[SecHEmpIDCol].Value)!=0)
+            if (ClsPub.isLong(grdMainSec.Rows[0].Cells[SecHEmpIDCol].Value)!=0)
             {
                 if (MessageBox.Show("列表中已经存在职员,是否要覆盖？","提示",MessageBoxButtons.OKCancel)==DialogResult.Cancel)
                 {
@@ -2105,6 +2110,7 @@ namespace PayM
             if (cusEmpolyee.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = cusEmpolyee.omodel.HName;
+                txtHGroupID.Tag = cusEmpolyee.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
             else
@@ -2119,6 +2125,7 @@ namespace PayM
             if (cusEmpolyee.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
                 txtHDeptID.Text = cusEmpolyee.omodel.HName;
+                txtHDeptID.Tag = cusEmpolyee.omodel.HItemID.ToString();
             }
             else
             {
