@@ -156,7 +156,7 @@ namespace PayM
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel3;
         /// <summary>
-        /// Set to true after any successful save, status change or failed delete. The code that
+        /// Set to true after any successful save, status change or delete attempt. The code that
         /// opened this form can use it to know the data may have changed.
         /// </summary>
         public bool BillChange = false;
@@ -1728,6 +1728,7 @@ namespace PayM
                     return;
                 }
 
+                BillChange = true;
                 System.Windows.Forms.MessageBox.Show("删除成功", "提示");
 
                 // After a delete, move to the next bill, or to the previous one if there is no
@@ -1822,6 +1823,8 @@ namespace PayM
             g.DrawLine(p, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(p, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height)); 
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -2232,6 +2235,16 @@ namespace PayM
             txtHBillNo.Focus();
         }
 
+        private void SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null)
+            {
+                oOld.Dispose();
+            }
+        }
+
         /// <summary>
         /// Button states follow BillStatus. In view mode they also follow the audit labels, in this
         /// order: unchecked, checked but open, then closed. Voided overrides all of these.
@@ -2277,7 +2290,7 @@ namespace PayM
                         pic1.Visible = true;
                         // The stamp images are loaded from the Pic folder under AppPath. A missing
                         // file makes Image.FromFile throw.
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                        SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else    //审核关闭
                     {
@@ -2286,7 +2299,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
 
                     // A voided bill blocks edit, delete, check and uncheck whatever its check
@@ -2302,7 +2315,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        SetPicImage(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     Sub_LrtextStatus(false);
                     grdStatus = false;
@@ -2761,8 +2774,8 @@ namespace PayM
         private void RowCount(System.Int32 sRow, System.Int32 sTag)
         {
             // Refreshes names for the given row in both grids, then recalculates totals and shares
-            // the pay among members. The same row index is used in grdMain and grdMainSec, so both
-            // grids need at least sRow + 1 rows.
+            // the pay among members. The same row index is used in grdMain and grdMainSec; a
+            // member row past the end of grdMainSec is skipped.
             ClsIF_Employee_View oEmployee = new ClsIF_Employee_View();
             ClsIF_Material_View oMaterial = new ClsIF_Material_View();
             ClsIF_Unit_View oUnit = new ClsIF_Unit_View();
@@ -2798,12 +2811,12 @@ namespace PayM
                 grdMain.Rows[sRow].Cells[HSourceNameCol].Value = "";
             }
 
-            if (oEmployee.GetInfoByNumber(ClsPub.isStrNull(grdMainSec.Rows[sRow].Cells[SecHEmpNumberCol].Value)))
+            if (sRow < grdMainSec.RowCount && oEmployee.GetInfoByNumber(ClsPub.isStrNull(grdMainSec.Rows[sRow].Cells[SecHEmpNumberCol].Value)))
             {
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = oEmployee.omodel.HName;
                 grdMainSec.Rows[sRow].Cells[SecHEmpRateCol].Value = oEmployee.omodel.HEmpRate;
             }
-            else
+            else if (sRow < grdMainSec.RowCount)
             {
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = "";
                 // An unknown employee number clears the rate, so that member's hours give no
@@ -2828,14 +2841,14 @@ namespace PayM
                 grdMain.Rows[sRow].Cells[HMoneyCol].Value = ClsPub.isDoule(grdMain.Rows[sRow].Cells[HMoneyCol].Value, 2);
 
                 double hvalue2 = 0;
-                if (ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHMoneyCol].Value) != 0)
+                if (sRow < grdMainSec.RowCount && ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHMoneyCol].Value) != 0)
                 {
                     // Member pay due = piece pay + subsidy - deduction, and only when piece pay is
                     // non-zero. For example, 630 + 20 - 5 = 645.
                     hvalue2 = ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHMoneyCol].Value) + ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHOtherSubsidyCol].Value) - ClsPub.isDoule(grdMainSec.Rows[sRow].Cells[SecHOtherDeductCol].Value);
                     grdMainSec.Rows[sRow].Cells[SecHYfCol].Value = hvalue2.ToString();
                 }
-                else
+                else if (sRow < grdMainSec.RowCount)
                 {
                     grdMainSec.Rows[sRow].Cells[SecHYfCol].Value = "";
                 }
@@ -2889,10 +2902,19 @@ namespace PayM
                     {
                         avg3 = ClsPub.isDoule(ClsPub.isDoule(grdMainSec.Rows[k].Cells[SecHBaseTimesCol].Value) * ClsPub.isDoule(grdMainSec.Rows[k].Cells[SecHEmpRateCol].Value) * avg2, 2);
                         grdMainSec.Rows[k].Cells[SecHMoneyCol].Value = avg3;
+                        if (ClsPub.isDoule(avg3) != 0)
+                        {
+                            grdMainSec.Rows[k].Cells[SecHYfCol].Value = (ClsPub.isDoule(avg3) + ClsPub.isDoule(grdMainSec.Rows[k].Cells[SecHOtherSubsidyCol].Value) - ClsPub.isDoule(grdMainSec.Rows[k].Cells[SecHOtherDeductCol].Value)).ToString();
+                        }
+                        else
+                        {
+                            grdMainSec.Rows[k].Cells[SecHYfCol].Value = "";
+                        }
                     }
                     else
                     {
                         grdMainSec.Rows[k].Cells[SecHMoneyCol].Value = null;
+                        grdMainSec.Rows[k].Cells[SecHYfCol].Value = "";
                     }
                 }
             }
@@ -3462,8 +3484,8 @@ namespace PayM
 
         private void Sub_LoadEmployee()
         {
-            // Looks at grid row 1 for an existing member before asking whether to overwrite.
-            if (ClsPub.isLong(grdMainSec.Rows[1].Cells[SecHEmpIDCol].Value) != 0)
+            // Looks at grid row 0 for an existing member before asking whether to overwrite.
+            if (grdMainSec.RowCount > 0 && ClsPub.isLong(grdMainSec.Rows[0].Cells[SecHEmpIDCol].Value) != 0)
             {
                 if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                 {
@@ -3568,6 +3590,7 @@ namespace PayM
             if (oGroup.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
             else
@@ -3582,6 +3605,7 @@ namespace PayM
             if (oDept.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
                 txtHDeptID.Text = oDept.omodel.HName;
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
             }
             else
             {
