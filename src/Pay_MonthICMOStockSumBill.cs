@@ -219,10 +219,10 @@ namespace PayM
             }
             if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == false)
             {
-                BillChange = true;
                 MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 return;
             }
+            BillChange = true;
             MessageBox.Show("删除成功", "提示");
             // BillOld is replaced so the tests below can tell whether a bill was found. HInterID
             // stays 0 unless Sub_Next or Sub_Prev loads one.
@@ -304,6 +304,8 @@ namespace PayM
             pl.DrawLine(mpen, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             pl.DrawLine(mpen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             pl.DrawLine(mpen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            mpen.Dispose();
+            pl.Dispose();
         }
         #endregion
 
@@ -821,7 +823,7 @@ namespace PayM
                         this.pic1.Visible = true;
                         // Image.FromFile throws if the file is missing, so all three stamp images
                         // must exist under AppPath/Pic.
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetStampImage(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
                     {
@@ -830,7 +832,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetStampImage(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
                     // A void name overrides everything chosen above, both buttons and stamp. This
                     // block must stay after the check/close chain to win.
@@ -845,7 +847,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetStampImage(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // Locks the header. grdStatus false also stops F7 lookups and cell-leave
                     // handling.
@@ -899,6 +901,16 @@ namespace PayM
             }
         }
         #endregion
+
+        private void Sub_SetStampImage(string sFile)
+        {
+            Image oldImage = this.pic1.Image;
+            this.pic1.Image = Image.FromFile(sFile);
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
+        }
 
         #region 保存单据
         /// <summary>
