@@ -148,22 +148,23 @@ namespace PayM
             }
             else
             {
+                int i = 0;
+                if (grdMain.CurrentRow != null) i = ClsPub.isInt(grdMain.CurrentRow.Index);
                 grdMain.DataSource = oDS.Tables[0].DefaultView;
                 string sTotalCols = ""; sTotalCols = Gy_BaseFun.GetTotalCols(oDS);
                 string[] arr = sTotalCols.Split(Convert.ToChar(","));
                 oSumGrid.BuildTotalCols(arr);
                 Xt_BaseBillFun.DisplayGrid(grdMain, this.Name, "是", 0);
                 Xt_BaseBillFun.GetGrid(grdMain, this.Name);
-                Total(); int i = 0;
+                Total();
                 // The current row and the scroll offset saved by grdMain_Scroll are restored after
                 // the grid is rebound, so a refresh keeps the user's place.
-                if (grdMain.CurrentRow != null) i = ClsPub.isInt(grdMain.CurrentRow.Index);
                 grdMain.DataSource = oDS.Tables[0].DefaultView;
 
                 if (grdMain.Rows.Count > _ScrollValue)
                 {
                     grdMain.FirstDisplayedScrollingRowIndex = _ScrollValue;
-                    grdMain.Rows[i].Selected = true;
+                    if (i < grdMain.Rows.Count) grdMain.Rows[i].Selected = true;
                 }
             }
         }
@@ -224,6 +225,11 @@ namespace PayM
             if (MessageBox.Show("是否计算" + hyear + "年" + hperiod + "月补贴？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.OK)
             {
                 odsAP = oCN.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear=" + hyear + " and HPeriod=" + hperiod + "", "Xt_AccountPeriod");
+                if (odsAP == null || odsAP.Tables.Count == 0 || odsAP.Tables[0].Rows.Count == 0)
+                {
+                    MessageBox.Show("未找到" + hyear + "年" + hperiod + "月会计期间，不能计算月度补贴！");
+                    return;
+                }
                 // Expects an Xt_AccountPeriod row for the chosen year and month; any non-zero
                 // HXFEndFlag means that month's spending is closed and nothing is deleted or
                 // calculated.
