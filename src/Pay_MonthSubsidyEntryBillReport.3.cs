@@ -183,6 +183,11 @@ namespace PayM
                 Pub_Class.ClsPub.sExeReturnInfo = "";
                 return;
             }
+            int currentrow = 0;
+            if (this.grdMain.CurrentRow != null)
+            {
+                currentrow = Pub_Class.ClsPub.isInt(this.grdMain.CurrentRow.Index);
+            }
             this.grdMain.DataSource = dsMain.Tables[0].DefaultView;//建议用视图
 
             //在DISPLAY后,取合计的列.
@@ -196,12 +201,6 @@ namespace PayM
             DBUtility.Xt_BaseBillFun.DisplayGrid(this.grdMain, this.Name, "是", 0);
             DBUtility.Xt_BaseBillFun.GetGrid(this.grdMain, this.Name);
             Total();
-
-            int currentrow = 0;
-            if (this.grdMain.CurrentRow != null)
-            {
-                currentrow = Pub_Class.ClsPub.isInt(this.grdMain.CurrentRow.Index);
-            }
             // The source is bound a second time after the layout and totals steps. The saved
             // vertical scroll position and current row are then restored only when the new result
             // has more rows than the saved offset.
@@ -209,7 +208,10 @@ namespace PayM
             if (this.grdMain.Rows.Count > this._ScrollValue)
             {
                 this.grdMain.FirstDisplayedScrollingRowIndex = this._ScrollValue;
-                this.grdMain.Rows[currentrow].Selected = true;
+                if (currentrow < this.grdMain.Rows.Count)
+                {
+                    this.grdMain.Rows[currentrow].Selected = true;
+                }
             }
 
         }
@@ -286,8 +288,12 @@ namespace PayM
                 //会计期间是否已结账
                 dsPar = oCN.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear=" + j + " and HPeriod=" + k + "", "Xt_AccountPeriod");
                 // Only a month whose HXFEndFlag reads as 0 may be recalculated. A year and month
-                // with no Xt_AccountPeriod row leaves Rows[0] empty and throws here instead of
-                // reaching the else branch.
+                // with no Xt_AccountPeriod row is reported and stops here.
+                if (dsPar.Tables[0].Rows.Count == 0)
+                {
+                    MessageBox.Show("没有找到" + j + "年" + k + "月的会计期间！");
+                    return;
+                }
                 if (Pub_Class.ClsPub.isInt(dsPar.Tables[0].Rows[0][0]) == 0)
                 {
                     // The month's '补助' rows are deleted before any are rebuilt, so running the
