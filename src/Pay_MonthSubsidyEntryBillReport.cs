@@ -271,6 +271,16 @@ namespace PayM
                 ClsPub.sExeReturnInfo = "";
                 return;
             }
+            int iRow = 0;
+
+            // Remembers the current row index so the same row can be selected after the rebind
+            // below.
+            if (grdMain.CurrentRow != null)
+            {
+                iRow =ClsPub.isInt(grdMain.CurrentRow.Index);  
+                
+             }
+
             grdMain.DataSource = myds.Tables[0].DefaultView;
 
            string sTotalCols = "";
@@ -284,15 +294,6 @@ namespace PayM
             Xt_BaseBillFun.GetGrid(grdMain, this.Name);
 
             Total();
-            int iRow = 0;
-
-            // Remembers the current row index so the same row can be selected after the rebind
-            // below.
-            if (grdMain.CurrentRow != null)
-            {
-                iRow =ClsPub.isInt(grdMain.CurrentRow.Index);  
-                
-             }
           
             grdMain.DataSource = myds.Tables[0].DefaultView;
 
@@ -301,7 +302,8 @@ namespace PayM
             if (grdMain.Rows.Count > _ScrollValue)
             {
                 grdMain.FirstDisplayedScrollingRowIndex = _ScrollValue;
-                grdMain.Rows[iRow].Selected = true;
+                if (iRow < grdMain.Rows.Count)
+                    grdMain.Rows[iRow].Selected = true;
 
             }
         }
@@ -384,9 +386,9 @@ namespace PayM
             if (MessageBox.Show("是否计算" + s.ToString() + "年" + q.ToString() + "月补贴？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 // Reads HXFEndFlag for the chosen period. Zero lets the calculation run; any other
-                // value shows the closed-consumption message.
+                // value, or no period row, shows the closed-consumption message.
                 myds1=ocn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear="+s.ToString()+" and HPeriod="+q.ToString(),"Xt_AccountPeriod");
-                if (ClsPub.isInt(myds1.Tables[0].Rows[0][0]) == 0)
+                if (myds1.Tables[0].Rows.Count > 0 && ClsPub.isInt(myds1.Tables[0].Rows[0][0]) == 0)
                 {
                     // Removes the period's existing 补助 entries before the per-employee procedure
                     // runs, so the month's entries are rebuilt.
