@@ -824,19 +824,20 @@ namespace PayM
             {
                 
                 dsAccountPeriod = oleDB.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear=" + iYear + " and HPeriod=" + iQuarter,"Xt_AccountPeriod");
-                // Rows[0] assumes Xt_AccountPeriod holds a row for the chosen year and month.
-                // Calculation is allowed only while HXFEndFlag is 0, meaning consumption for that
+                // Calculation is allowed only when Xt_AccountPeriod holds a row for the chosen year
+                // and month and its HXFEndFlag is 0, meaning consumption for that
                 // month is not yet closed.
-                if (Pub_Class.ClsPub.isInt(dsAccountPeriod.Tables[0].Rows[0][0]) == 0)
+                if (dsAccountPeriod.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(dsAccountPeriod.Tables[0].Rows[0][0]) == 0)
                 {
                     //统计充值 清除本月记录
-                    oleDB.RunProc("delete Pay_MonthWriteBill where hyear=" + iYear + " and hperiod=" + iQuarter);
+                    oleDB.RunProc("delete Pay_MonthWriteBill where hyear=" + iYear + " and hperiod=" + iQuarter + " and isnull(hwriteflag,0)=0");
                     dsEmployee=oleDB.RunProcReturn("select e.hitemid,e.hnumber,e.hname,isnull(b.hmoney,0) hmoney "
                                         + " from h_v_K3_Employee e "
                                         + " left join  "
                                         + " (select HEmpCode,HEmpName,sum(HMoney) HMoney "
                                         + " from   Pay_MonthSubsidyEntryBill Where HYear=" + iYear .ToString() + " and HPeriod=" + iQuarter + " Group by HEmpCode,HEmpName) b"
-                                        + " on e.hnumber=b.hempcode  ", "h_v_K3_Employee");
+                                        + " on e.hnumber=b.hempcode  "
+                                        + " where not exists (select 1 from Pay_MonthWriteBill w where w.hyear=" + iYear + " and w.hperiod=" + iQuarter + " and w.hwriteflag=1 and w.hempcode=e.hnumber)", "h_v_K3_Employee");
                     
                     if (dsEmployee.Tables[0].Rows.Count > 0)
                     {
@@ -874,9 +875,9 @@ namespace PayM
                             // Pay_MonthWriteBill row at all, so they never appear in card top-up.
                             if (dsBalanceMoney.Tables[0].Rows.Count > 0)
                             {
-                                // dSaveMoney is declared outside the loop and only reset before
-                                // it. When the opening-balance query returns nothing, the previous
-                                // employee's value is carried into this row's HPreLeftMoney.
+                                // dSaveMoney is reset for each employee, so when the
+                                // opening-balance query returns nothing, HPreLeftMoney is 0.
+                                dSaveMoney = 0;
                                 if (dsPreBalanceMoney.Tables[0].Rows.Count > 0)
                                 {
                                     dSaveMoney = Pub_Class.ClsPub.isDoule(dsPreBalanceMoney.Tables[0].Rows[0]["save_money"]);
@@ -990,19 +991,18 @@ namespace PayM
                             //置本月补助记录为已充值
                             oleDB.RunProc("update Pay_MonthWriteBill set HWriteFlag=1 where HItemid=" + llItemId);
                    
+                            // The progress bar is advanced once per row.
+                            System.Windows.Forms.Application.DoEvents();
+                            if (p1.Value == p1.Maximum)
+                            {
+                                p1.Value = p1.Value;
+                            }
+                            else
+                            {
+                                p1.Value = p1.Value + 1;
+                            }
+                            System.Windows.Forms.Application.DoEvents();
                         }
-                        // The progress bar is advanced once after the loop instead of once per
-                        // row, so during a long push it stays at 1.
-                        System.Windows.Forms.Application.DoEvents();
-                        if (p1.Value == p1.Maximum)
-                        {
-                            p1.Value = p1.Value;
-                        }
-                        else
-                        {
-                            p1.Value = p1.Value + 1;
-                        }
-                        System.Windows.Forms.Application.DoEvents();
                         MessageBox.Show("卡充值完毕！");
                         this.Display();
                     }
