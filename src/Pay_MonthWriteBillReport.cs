@@ -318,6 +318,7 @@ namespace PayM
                             // A record is inserted only when the end-of-period balance call
                             // returns a row. Employees for whom it returns nothing get no
                             // Pay_MonthWriteBill row, so the card runs never reach them.
+                            m_preleft = 0;
                             if (XfHistory.Tables[0].Rows.Count > 0) 
                             {
                                 if (LeftMoney.Tables[0].Rows.Count > 0)
