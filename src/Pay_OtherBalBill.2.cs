@@ -468,6 +468,8 @@ namespace PayM
 
             grf.DrawLine(pen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             grf.DrawLine(pen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            pen.Dispose();
+            grf.Dispose();
         }
         /// <summary>
         /// 控件位置调整方法
@@ -976,6 +978,7 @@ namespace PayM
                             pic1.Visible = true;
                             // Status pictures are loaded from the Pic folder under the app path
                             // each time the state is drawn.
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
 
                         }
@@ -987,6 +990,7 @@ namespace PayM
                             sc.Enabled = false;
 
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
 
                         }
@@ -1004,6 +1008,7 @@ namespace PayM
                         qsh.Enabled = false;
 
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     // In browse state the header group is disabled and the grid gets the view
