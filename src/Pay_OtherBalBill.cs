@@ -876,6 +876,8 @@ namespace PayM
 
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
 
@@ -910,6 +912,11 @@ namespace PayM
         //操作按钮状态控制
         public void Sub_OperStatus()
         {
+            if (pic1.Image != null)
+            {
+                pic1.Image.Dispose();
+                pic1.Image = null;
+            }
             //首先根据单据的编辑状态控制按钮
             switch (BillStatus)
             {
@@ -986,6 +993,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     #endregion
@@ -1898,11 +1906,11 @@ namespace PayM
             l = -1;
             foreach (BillSelect o in oList)
             {
-                l = l + 1;
                 // Only selections whose BillType is "3708" add a row. Each one is loaded from the
-                // source view by its main and sub IDs, and l counts every selection in the list.
+                // source view by its main and sub IDs, and l counts the rows added.
                 if (o.BillType == "3708")
                 {
+                    l = l + 1;
                     grdMain.Rows.Add();
                     // DoEvents lets the window repaint between queries while many rows load.
                     Application.DoEvents();
