@@ -408,7 +408,7 @@ namespace PayM
 
                 Myds = ocn.RunProcReturn("select * from Gy_SubsidyItem ", "Gy_SubsidyItem");
             }
-            if (Myds.Tables[0].Rows.Count == 0 || Myds == null)
+            if (Myds == null || Myds.Tables[0].Rows.Count == 0)
             {
                 return;
             }
