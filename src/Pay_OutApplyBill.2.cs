@@ -242,6 +242,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         #endregion
         //位置计算
@@ -595,7 +597,7 @@ namespace PayM
             txtHMaker.Text = ClsPub.CurUserName;
             txtHMakeDate.Text = "";
             txtHChecker.Text = "";
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
@@ -653,6 +655,12 @@ namespace PayM
         #region 控件可使用性，可见性判断
         public void Sub_OperStatus()
         {
+            if (this.pic1.Image != null)
+            {
+                Image oldImage = this.pic1.Image;
+                this.pic1.Image = null;
+                oldImage.Dispose();
+            }
             switch (BillStatus)
             {
                 case ClsPub.Enum_BillStatus.Browse: //浏览状态
@@ -719,7 +727,9 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         this.pic1.Visible = true;
+                        Image oldPic = this.pic1.Image;
                         this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        if (oldPic != null) oldPic.Dispose();
                     }
 
 
@@ -1319,10 +1329,10 @@ namespace PayM
             int i = -1;
             foreach (BillSelect o in oList)
             {
-                i = i + 1;
                 // Only selections of this source type add rows; other types are ignored.
                 if (o.BillType == "3708")
                 {
+                    i = i + 1;
                     grdMain.Rows.Add();
                     // DoEvents keeps the form responsive between queries, but it also lets other
                     // events run while rows are half filled.
