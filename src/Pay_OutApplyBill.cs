@@ -345,6 +345,8 @@ namespace PayM
             g.DrawLine(p, new System.Drawing.Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new System.Drawing.Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new System.Drawing.Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new System.Drawing.Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new System.Drawing.Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new System.Drawing.Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
 
         }
         private void Sub_ControlLocation()
@@ -792,6 +794,15 @@ namespace PayM
             txtHBillNo.Focus();
 
         }
+        private void Sub_ClearPic()
+        {
+            Image oldImage = pic1.Image;
+            pic1.Image = null;
+            if (oldImage != null)
+            {
+                oldImage.Dispose();
+            }
+        }
         //单据状态
         public void Sub_OperStatus()
         {
@@ -800,6 +811,7 @@ namespace PayM
             // stamp: no checker allows approve, edit and delete with no image; a checker but no
             // closer allows only unapprove and shows Checked; a closer disables both and shows
             // Closed.
+            Sub_ClearPic();
             switch (this.BillStatus)
             {
 
@@ -868,6 +880,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        Sub_ClearPic();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     Sub_LrtextStatus(false);
@@ -1644,9 +1657,9 @@ namespace PayM
         private void FillSelectData(List<BillSelect> oList)
         {
             // Rebuilds the grid and fills it from picked source entries. oSumGrid.Changelock is
-            // held while rows are added and released before SetSumGrid. iSn advances for every
-            // entry in oList, while a row is added only for entries of the one BillType handled
-            // here, so each row is addressed by its entry's position in the list.
+            // held while rows are added and released before SetSumGrid. iSn advances, and a row
+            // is added, only for entries of the one BillType handled here, so each such entry
+            // fills the next row.
             DataSet oDataSet = new DataSet();
             SQLHelper.ClsCN  oDBUT = new SQLHelper.ClsCN();
             oSumGrid.Changelock = true;
@@ -1655,9 +1668,9 @@ namespace PayM
             //初始化单据
             foreach (BillSelect oBill in oList)
             {
-                iSn = iSn + 1;
                 if (oBill.BillType == "3708")
                 {
+                    iSn = iSn + 1;
                     grdMain.Rows.Add();
                     // Application.DoEvents lets pending window messages run between rows, before
                     // and after each query.
@@ -1914,7 +1927,10 @@ namespace PayM
                         #endregion
                         #region --给单元格赋值--
                         //给当前单提格赋值(防止没有用鼠标点击的时候出现的问题)
-                        grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value = EditingControl.Text;
+                        if (EditingControl != null && grdMain.EditingControl == EditingControl)
+                        {
+                            grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value = EditingControl.Text;
+                        }
                         string mValue = ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value);
                         #endregion
                         switch (grdMain.CurrentCell.ColumnIndex)
