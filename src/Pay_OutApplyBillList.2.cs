@@ -791,9 +791,10 @@ namespace PayM
                 MessageBox.Show("修改出门时间成功!");
                 Display();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                  oCN.RollBack();
+                 MessageBox.Show("修改出门时间失败!原因:" + ex.Message, "提示");
             }
         }
 
@@ -822,11 +823,12 @@ namespace PayM
                 MessageBox.Show("修改进门时间成功!");
                 Display();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 // Rolls back both updates together, so a return time is never left without its
                 // minutes, or the reverse.
                 oCN.RollBack();
+                MessageBox.Show("修改进门时间失败!原因:" + ex.Message, "提示");
             }
         }
 
