@@ -888,8 +888,8 @@ namespace PayM
         /// Stamps the exit time on one entry line, found by the HMainID and HSubID of the current
         /// row, under the Edit right. The time is the database server's getdate() written by
         /// convert style 20 as yyyy-mm-dd hh:mi:ss, so the client clock plays no part. A second
-        /// press overwrites HBTimes; on an exception the transaction is rolled back with no
-        /// message.
+        /// press overwrites HBTimes; on an exception the transaction is rolled back and the
+        /// error is shown.
         /// </summary>
         private void cm_Click(object sender, EventArgs e)
         {
@@ -919,9 +919,10 @@ namespace PayM
                 MessageBox.Show("修改出门时间成功!");
                 this.Display();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 oCN.RollBack();
+                MessageBox.Show("修改出门时间失败!原因:" + ex.Message, "提示");
             }
 
         }
@@ -959,11 +960,12 @@ namespace PayM
                 MessageBox.Show("修改进门时间成功!");
                 this.Display();
             }
-            catch(Exception)
+            catch(Exception ex)
             {
                 // Rolling back undoes both updates, so HETimes and HRelTimes change together or
                 // not at all.
                 oCN.RollBack();
+                MessageBox.Show("修改进门时间失败!原因:" + ex.Message, "提示");
             }
         }
 
