@@ -202,10 +202,10 @@ namespace PayM
             {
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show(@"删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // BillOld is replaced, and Sub_Next searches from the deleted number still in
                 // txtHBillNo. An HInterID of 0 afterwards means nothing was found, so it tries the
@@ -294,6 +294,8 @@ namespace PayM
 
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -1648,9 +1650,9 @@ namespace PayM
 
             foreach (DBUtility.BillSelect OBill in oList)
             {
-                i = i + 1;
                 if (OBill.BillType == "3708")
                 {
+                    i = i + 1;
                     grdMain.Rows.Add();
                     Application.DoEvents();
 
