@@ -195,6 +195,16 @@ namespace PayM
             }
         }
 
+        private void Sub_SetPic(Image img)
+        {
+            Image old = pic1.Image;
+            pic1.Image = img;
+            if (old != null && old != img)
+            {
+                old.Dispose();
+            }
+        }
+
         private void bclk_Click(object sender, EventArgs e)  //保存列宽
         {
             Xt_BaseBillFun.SaveGrid(grdMain, this.Name);
@@ -268,6 +278,8 @@ namespace PayM
             //修改日期
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height),
                 new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -692,7 +704,7 @@ namespace PayM
                         qsh.Enabled = false;
                         xg.Enabled = true;
                         sc.Enabled = true;
-                        pic1.Visible = false; pic1.Image = null;
+                        pic1.Visible = false; Sub_SetPic(null);
                     }
                     else if (this.txtHCloseMan.Text.Trim() == "" && this.txtHChecker.Text.Trim() != "")  //审核未关闭
                     {
@@ -702,7 +714,7 @@ namespace PayM
                         sc.Enabled = false;
                         // The stamp images are loaded from the Pic folder under the application
                         // path, so a missing file makes this fail.
-                        pic1.Visible = true; pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        pic1.Visible = true; Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else  //已关闭
                     {
@@ -710,7 +722,7 @@ namespace PayM
                         qsh.Enabled = false;
                         xg.Enabled = false;
                         sc.Enabled = false;
-                        pic1.Visible = true; pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        pic1.Visible = true; Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
                     // A voided bill disables editing, deleting and the check buttons whatever its
                     // check or close state is.
@@ -724,7 +736,7 @@ namespace PayM
                         fq.Enabled = false;
                         sh.Enabled = false;
                         qsh.Enabled = false;
-                        pic1.Visible = true; pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        pic1.Visible = true; Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     Sub_LrtextStatus(false);
                     grdStatus = false;
@@ -748,7 +760,7 @@ namespace PayM
                     Sub_LrtextStatus(true);
                     grdStatus = true;
                     fz.Enabled = false;
-                    pic1.Visible = false; pic1.Image = null;
+                    pic1.Visible = false; Sub_SetPic(null);
                     break;
                 case ClsPub.Enum_BillStatus.Edit:
                     yl.Enabled = false;
@@ -769,7 +781,7 @@ namespace PayM
                     Sub_LrtextStatus(true);
                     grdStatus = true;
                     fz.Enabled = false;
-                    pic1.Visible = false; pic1.Image = null;
+                    pic1.Visible = false; Sub_SetPic(null);
                     break;
             }
         }
