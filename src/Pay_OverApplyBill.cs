@@ -598,6 +598,8 @@ namespace PayM
 
             MyGraphics.DrawLine(MyPen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             MyGraphics.DrawLine(MyPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            MyPen.Dispose();
+            MyGraphics.Dispose();
         }
 
         /// <summary>
@@ -1061,7 +1063,7 @@ namespace PayM
             txtHMaker.Text = ClsPub.CurUserName;
             txtHMakeDate.Text = "";
             txtHChecker.Text = "";
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
@@ -1178,6 +1180,7 @@ namespace PayM
                             this.pic1.Visible = true;
                             // Image.FromFile reads the stamp from the Pic folder under
                             // ClsPub.AppPath and throws if the file is missing.
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                     //已关闭状态
@@ -1189,6 +1192,7 @@ namespace PayM
                             this.sc.Enabled = false;
 
                             this.pic1.Visible = true;
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
 
@@ -1210,6 +1214,7 @@ namespace PayM
                         this.qsh.Enabled = false;
 
                         this.pic1.Visible = true;
+                        if (this.pic1.Image != null) this.pic1.Image.Dispose();
                         this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
@@ -2133,7 +2138,7 @@ namespace PayM
 
                     // The typed editor text is copied into the cell first so the lookup below
                     // works on what the user entered.
-                    grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value = EditingControl.Text;
+                    if (EditingControl != null) grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value = EditingControl.Text;
                     string sValue = ClsPub.isStrNull(grdMain.Rows[grdMain.CurrentRow.Index].Cells[grdMain.CurrentCell.ColumnIndex].Value);
                     switch (grdMain.CurrentCell.ColumnIndex)
                     {
@@ -2174,14 +2179,15 @@ namespace PayM
             }
             DAL.ClsGy_Employee_View oView = new ClsGy_Employee_View();
             // initGrid wipes every row before the group's employees are written. Employee i goes
-            // into existing row i, since no rows are added here, and begin and end times are not
-            // set.
+            // into row i, a row being added when the blank rows run out, and begin and end times
+            // are not set.
             initGrid();
             int i = 0;
             if (oView.GetInfoByGroup(ClsPub.isLong(txtHGroupID.Tag)))
             {
                 foreach (Model.ClsGy_Employee_Model oModel in oView.oEmpList)
                 {
+                    if (i >= grdMain.Rows.Count || i == grdMain.NewRowIndex) grdMain.Rows.Add();
                     grdMain.Rows[i].Cells[HTagCol].Value = "*";
                     grdMain.Rows[i].Cells[HEmpIDCol].Value = oModel.HItemID.ToString();
                     grdMain.Rows[i].Cells[HEmpNameCol].Value = oModel.HName;
