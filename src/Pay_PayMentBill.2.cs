@@ -235,7 +235,7 @@ namespace PayM
         private void Pay_PayMentBill_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
         {
             // The lines are drawn with graphics from panel2 during the form's paint. They are not
-            // redrawn when panel2 alone repaints. The graphics and pen are never disposed.
+            // redrawn when panel2 alone repaints. The graphics and pen are disposed once drawing ends.
             Graphics g = this.panel2.CreateGraphics();
             Pen p = new Pen(Color.Gray);
             p.Width = 1; ;
@@ -268,6 +268,8 @@ namespace PayM
 
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height),
                                       new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height)); //修改日期下方横线
+            p.Dispose();
+            g.Dispose();
 
         }
         private void Sub_ControlLocation()	//调整窗体内的控件位置
@@ -662,6 +664,7 @@ namespace PayM
                         this.pic1.Visible = true;
                         // The stamp images are loaded from the Pic folder under AppPath. If that
                         // file is missing, FromFile throws.
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
@@ -671,6 +674,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         this.pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
 
                     }
@@ -687,6 +691,7 @@ namespace PayM
                         this.sh.Enabled = false;	        //审核
                         this.qsh.Enabled = false;	      //弃审
                         this.pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     this.Sub_LrtextStatus(false);		//编辑区不可写
@@ -1217,10 +1222,18 @@ namespace PayM
         /// </summary>
         private void Sub_LoadEmployee()
         {
-            // This reads row index 1, the second row, not the first. If an employee sits only in
-            // the first row, no overwrite prompt is shown. The grid must already have at least two
-            // rows, or this line throws.
-            if (ClsPub.isLong(grdMain.Rows[1].Cells[HEmpIDCol].Value) != 0)
+            // Every row is checked for an employee. If any row has one, the overwrite prompt is
+            // shown.
+            bool bExist = false;
+            for (int i = 0; i < grdMain.RowCount; i++)
+            {
+                if (ClsPub.isLong(grdMain.Rows[i].Cells[HEmpIDCol].Value) != 0)
+                {
+                    bExist = true;
+                    break;
+                }
+            }
+            if (bExist)
             {
                 if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
                     return;
@@ -1267,9 +1280,8 @@ namespace PayM
                     ds = bcon.RunProcReturn("exec h_p_Pay_GetPayMent " + dtpHDate.Value.Year.ToString() + "," + dtpHDate.Value.Month.ToString() + "," + ClsPub.isLong(grdMain.Rows[i].Cells[HEmpIDCol].Value), "Gy_Value");
                     // If any employee returns no rows, the whole loop stops at that point. Rows
                     // above it keep their new figures, and rows below it keep their old ones. The
-                    // emptiness test reads Tables[0] before the null check, so the null check
-                    // cannot guard that read.
-                    if (ds.Tables[0].Rows.Count == 0 || ds == null)
+                    // null check runs before the emptiness test reads Tables[0].
+                    if (ds == null || ds.Tables[0].Rows.Count == 0)
                         return;
                     for (int j = 0; j <= ds.Tables[0].Columns.Count - 1; j++)
                     {
