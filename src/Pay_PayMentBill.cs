@@ -227,6 +227,7 @@ namespace PayM
                 }
                 else
                 {
+                    this.BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete, BillOld is a fresh object with ID 0. Sub_Next then looks for
                     // the bill after the number still shown in txtHBillNo.
@@ -302,6 +303,8 @@ namespace PayM
             g.DrawLine(mypen, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(mypen, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(mypen, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            mypen.Dispose();
+            g.Dispose();
 
         }
 
@@ -695,7 +698,7 @@ namespace PayM
             this.txtHChecker.Text = "";
             this.txtHCloseDate.Text = "";
             this.txtHCloseMan.Text = "";
-            this.txtHCloseDate.Text = "";
+            this.txtHCheckDate.Text = "";
             this.txtHDeleteMan.Text = "";
             this.txtHDeleteDate.Text = "";
 
@@ -798,7 +801,7 @@ namespace PayM
                         pic1.Visible = true;
                         // The stamp images are loaded from the Pic folder under AppPath on every
                         // state change. A missing file makes Image.FromFile throw.
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPic1Image(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -807,7 +810,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPic1Image(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
 
                     // A non-empty void-by label overrides the branches above and disables every
@@ -826,7 +829,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPic1Image(Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     // In saved state the header group is disabled and grid editing is off,
                     // whatever the audit state.
@@ -988,6 +991,14 @@ namespace PayM
             }
             Xt_BaseBillFun.SetSumGrid(this.oSumGrid);
             Sub_OperStatus();
+        }
+
+        private void Sub_SetPic1Image(Image img)
+        {
+            Image old = pic1.Image;
+            pic1.Image = img;
+            if (old != null && old != img)
+                old.Dispose();
         }
 
         private bool Sub_AllowSave()
