@@ -462,6 +462,8 @@ namespace PayM
             long HMainID = 0;
             long HSubID = 0;
             string HPayRemark = "";
+            bool bOK = true;
+            string sErr = "";
 
             // An empty grid has no current row, so nothing is flagged.
             if (grdMain.CurrentRow == null) return;
@@ -476,9 +478,13 @@ namespace PayM
                 HPayRemark = oDlg.txtHPayRemark.Text.ToString().Trim();
                 if (HMainID == 0) return;
 
-                oBill.PayFlagBill(HMainID, HSubID, HPayRemark, ref ClsPub.sExeReturnInfo);
+                if (!oBill.PayFlagBill(HMainID, HSubID, HPayRemark, ref ClsPub.sExeReturnInfo))
+                {
+                    bOK = false;
+                    sErr = ClsPub.sExeReturnInfo;
+                }
             }
-            if (oBill.PayFlagBill(HMainID, HSubID, HPayRemark, ref ClsPub.sExeReturnInfo))
+            if (bOK)
             {
                 Display();
                 MessageBox.Show("支付成功!", "提示");
@@ -486,7 +492,7 @@ namespace PayM
             }
             else
             {
-                MessageBox.Show("支付失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("支付失败!原因:" + sErr, "提示");
             }
         }
 
@@ -507,6 +513,8 @@ namespace PayM
                 return;
             long HMainID = 0;
             long HSubID = 0;
+            bool bOK = true;
+            string sErr = "";
             if (grdMain.CurrentRow == null) return;
             for (int i = 0; i <= (grdMain.SelectedRows.Count - 1); i++)
             {
@@ -514,9 +522,13 @@ namespace PayM
                 HSubID = ClsPub.isLong(grdMain.SelectedRows[i].Cells[Fun_GetCol("hsubid")].Value);
                 if (HMainID == 0) return;
 
-                oBill.AbandonPayFlag(HMainID, HSubID, oUnDlg.cmbHUnPayRemark.Text, ref ClsPub.sExeReturnInfo);
+                if (!oBill.AbandonPayFlag(HMainID, HSubID, oUnDlg.cmbHUnPayRemark.Text, ref ClsPub.sExeReturnInfo))
+                {
+                    bOK = false;
+                    sErr = ClsPub.sExeReturnInfo;
+                }
             }
-            if (oBill.AbandonPayFlag(HMainID, HSubID, oUnDlg.cmbHUnPayRemark.Text, ref ClsPub.sExeReturnInfo))
+            if (bOK)
             {
                 Display();
                 MessageBox.Show("反支付成功!", "提示");
@@ -524,7 +536,7 @@ namespace PayM
             }
             else
             {
-                MessageBox.Show("反支付失败!原因:" + ClsPub.sExeReturnInfo, "提示");
+                MessageBox.Show("反支付失败!原因:" + sErr, "提示");
 
             }
         }
