@@ -16,6 +16,7 @@ namespace PayM
         public ClsPub.Enum_BillStatus BillStatus;
         public long KeyID;
         private ClsGridViewSum oSumGrid = new ClsGridViewSum();
+        private string sSourceBillType = "";
 
         public const short HTagCol = 0; //'选择列
         public const short HSnoCol = 1; //'序号
@@ -250,10 +251,10 @@ namespace PayM
             {
                 if (!this.BillOld.DeleteBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     System.Windows.Forms.MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 System.Windows.Forms.MessageBox.Show("删除成功", "提示");
                 BillOld = new DAL.ClsPay_PayMentDayBill();
                 Sub_Next();
@@ -352,6 +353,8 @@ namespace PayM
             g.DrawLine(myPen, new System.Drawing.Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height),
                 new System.Drawing.Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width,
                     this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            myPen.Dispose();
+            g.Dispose();
         }
 
         /// <summary>
@@ -746,6 +749,16 @@ namespace PayM
             this.txtHBillNo.Focus();
         }
 
+        private void Sub_SetPicImage(string sPath)
+        {
+            System.Drawing.Image oOldImage = this.pic1.Image;
+            this.pic1.Image = sPath == "" ? null : System.Drawing.Image.FromFile(sPath);
+            if (oOldImage != null)
+            {
+                oOldImage.Dispose();
+            }
+        }
+
         public void Sub_OperStatus()
         {
             switch (this.BillStatus)
@@ -776,7 +789,7 @@ namespace PayM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         this.pic1.Visible = false;
-                        this.pic1.Image = null;
+                        Sub_SetPicImage("");
                     }
                     else
                     {
@@ -787,7 +800,7 @@ namespace PayM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                               this.pic1.Visible = true;
-                            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + @"/Pic/Checked.jpg");
+                            Sub_SetPicImage(ClsPub.AppPath + @"/Pic/Checked.jpg");
                         }
                         else
                         {
@@ -796,7 +809,7 @@ namespace PayM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                             this.pic1.Visible = true ;
-                            this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + @"/Pic/Closed.jpg");
+                            Sub_SetPicImage(ClsPub.AppPath + @"/Pic/Closed.jpg");
                         }
                     }
                     if(this.txtHDeleteMan.Text.Trim() != "")
@@ -810,7 +823,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = System.Drawing.Image.FromFile(ClsPub.AppPath + @"/Pic/Deleted.jpg");
+                        Sub_SetPicImage(ClsPub.AppPath + @"/Pic/Deleted.jpg");
                     }
 
                     this.Sub_LrtextStatus(false);							//'文本框锁
@@ -1085,7 +1098,7 @@ namespace PayM
             styleSum[1] = ",";
             styleSum[2] = HTimesPayCol.ToString();
             styleSum[3] = ",";
-            styleSum[4] = HAvghourPayCol.ToString();
+            styleSum[4] = HPayTotalCol.ToString();
             styleSum2 = string.Concat(styleSum);
             DBUtility.Xt_BaseBillFun.initGridLast(styleSum1, styleSum2, oSumGrid);
 
@@ -1151,7 +1164,7 @@ namespace PayM
                                 grdMain.Rows[sRow].Cells[HPostIDCol].Value = post.oModel.HItemID.ToString();
                                 grdMain.Rows[sRow].Cells[HPostNumberCol].Value = post.oModel.HNumber;
                                 grdMain.Rows[sRow].Cells[HPostNameCol].Value = post.oModel.HName;
-                                oEdit.Text = post.oModel.HName;
+                                oEdit.Text = post.oModel.HNumber;
                             }
                             else
                             {
@@ -1300,6 +1313,7 @@ namespace PayM
             foreach(DBUtility.BillSelect model in oList)
             {
                 inumber = inumber + 1;
+                sSourceBillType = model.BillType;
                 if (model.BillType == "41")
                 {
                     grdMain.Rows.Add();
@@ -1360,7 +1374,7 @@ namespace PayM
             this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hmainID"]);		//'源单主内码
             this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hsubid"]);	//'源单子内码
             this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = ClsPub.isStrNull(oTable.Rows[0]["单据号"]);//'源单单号
-            this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = "2";	//'源单类型
+            this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = sSourceBillType;	//'源单类型
         }
 
         private void cmdHGroupID_Click(object sender, System.EventArgs e)
