@@ -747,7 +747,7 @@ namespace PayM
  
             if (iRowID == 0) return;
 
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsPay_PayMentDayBill oBill = new DAL.ClsPay_PayMentDayBill();
             if (oBill.CloseBill(iRowID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
@@ -775,7 +775,7 @@ namespace PayM
             if (iRowID == 0) return;
 
 
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsPay_PayMentDayBill oBill = new DAL.ClsPay_PayMentDayBill();
 
             if (oBill.CancelClose(iRowID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
@@ -804,7 +804,7 @@ namespace PayM
  
             if (iRowID == 0) return;
 
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsPay_PayMentDayBill oBill = new DAL.ClsPay_PayMentDayBill();
          
             if (oBill.Cancelltion(iRowID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
@@ -833,7 +833,7 @@ namespace PayM
 
             if (iRowID == 0) return;
 
-            DAL.ClsKf_InceptEntOutBill oBill = new DAL.ClsKf_InceptEntOutBill();
+            DAL.ClsPay_PayMentDayBill oBill = new DAL.ClsPay_PayMentDayBill();
           
             if (oBill.AbandonCancelltion(iRowID, ref Pub_Class.ClsPub.sExeReturnInfo))
             {
