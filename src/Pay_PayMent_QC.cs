@@ -511,7 +511,7 @@ namespace PayM
                 lngBillKey = ClsPub.isLong(grdMain.Rows[grdMain.SelectedRows[i].Index].Cells[Fun_GetCol("hitemid")].Value);
                 if (lngBillKey == 0) continue;
 
-                cn.RunProc("update Pay_PayMent set HChecker='' ,HCheckDate='' where HItemID=" + lngBillKey.ToString());
+                cn.RunProc("update Pay_PayMent set HChecker='' ,HCheckDate=null where HItemID=" + lngBillKey.ToString());
             }
             MessageBox.Show("反审核完毕!", "提示");
 
