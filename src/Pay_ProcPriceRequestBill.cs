@@ -334,6 +334,8 @@ namespace PayM
             g.DrawLine(p, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(p, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(p, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -682,7 +684,7 @@ namespace PayM
             this.txtHMaker.Text = ClsPub.CurUserName;
             this.txtHMakeDate.Text = "";
             this.txtHChecker.Text = "";
-            this.txtHCloseDate.Text = "";
+            this.txtHCheckDate.Text = "";
             this.txtHCloseMan.Text = "";
             this.txtHCloseDate.Text = "";
             this.txtHDeleteMan.Text = "";
@@ -802,6 +804,7 @@ namespace PayM
                             this.pic1.Visible = true;
                             // The stamp images are loaded from a Pic folder under the application
                             // path; a missing file throws here.
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else                                                            //已审核完成
@@ -812,6 +815,7 @@ namespace PayM
                             this.sc.Enabled = false;
 
                             this.pic1.Visible = true;
+                            if (this.pic1.Image != null) this.pic1.Image.Dispose();
                             this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
 
@@ -831,6 +835,7 @@ namespace PayM
                         this.qsh.Enabled = false;
 
                         this.pic1.Visible = true;
+                        if (this.pic1.Image != null) this.pic1.Image.Dispose();
                         this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
@@ -1275,7 +1280,7 @@ namespace PayM
 
                             // The editing control's text is overwritten too, or ending the edit
                             // would write the typed text back over the picked code.
-                            oEdit.Text = grdMain.Rows[sRow].Cells[3].Value.ToString();
+                            oEdit.Text = ClsPub.isStrNull(grdMain.Rows[sRow].Cells[3].Value);
                             break;
                         case 7: 
                             ClsBaseSelect_InterFace.SetGridByProc(this.grdMain, sRow, 6, 7, 8);
