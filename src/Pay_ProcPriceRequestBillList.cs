@@ -314,7 +314,7 @@ namespace PayM
                     MessageBox.Show("单据当前处于不能删除状态,不能删除！", "提示");
                     return;
                 }
-                if (oBill.omodel.HChecker != "")
+                if (oBill.omodel.HChecker.Trim() != "")
                 {
                     MessageBox.Show("单据已经审核,不能删除！", "提示");
                     return;
@@ -860,13 +860,14 @@ namespace PayM
                 return;
             }
             
-            // The quick filter rides on sDlgWhere for this one Display call only and is cleared
-            // right after, so a later refresh through timer1 goes back to the condition dialog's
-            // SqlStr. Each piece starts with " and " so it can follow the "Where 1=1" that Display
+            // The quick filter rides on sDlgWhere for this one Display call only and the earlier
+            // value is restored right after, so a later refresh through timer1 runs as it did
+            // before. Each piece starts with " and " so it can follow the "Where 1=1" that Display
             // puts in front.
+            string sOldDlgWhere = sDlgWhere;
             sDlgWhere = sWhere;
             Display();
-            sDlgWhere = "";
+            sDlgWhere = sOldDlgWhere;
 
         }
     }
