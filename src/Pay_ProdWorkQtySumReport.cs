@@ -270,9 +270,9 @@ namespace PayM
 
         private void Total()
         {
-            // Skips summing when the result is empty, so an empty grid leaves the totals row as it
-            // was.
-            if (grdMain.Rows.Count > 0 && grdMain.ColumnCount > 0)
+            // Skips summing only when the grid has no columns; an empty result is summed so the
+            // totals row matches it.
+            if (grdMain.ColumnCount > 0)
             {
                 oSumGrid.SetGridsum();
                 oSumGrid.Total();
