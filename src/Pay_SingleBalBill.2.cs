@@ -198,6 +198,8 @@ namespace PayM
 
             g.DrawLine(pB, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(pB, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            pB.Dispose();
+            g.Dispose();
 
 
         }
@@ -688,7 +690,7 @@ namespace PayM
                         xg.Enabled = true;
                         sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")
                     {
@@ -699,7 +701,7 @@ namespace PayM
                         pic1.Visible = true;
                         // Image.FromFile throws FileNotFoundException if the picture is missing
                         // under the application path.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -708,7 +710,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
 
                     // This runs after the check/close branch so that a void overrides it: a voided
@@ -725,7 +727,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
 
 
@@ -798,6 +800,16 @@ namespace PayM
                     pic1.Image = null;
                     break;
 
+            }
+        }
+
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null)
+            {
+                oOld.Dispose();
             }
         }
 
@@ -970,6 +982,11 @@ namespace PayM
                                 MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，数量超过总数");
                                 return false;
                             }
+                        }
+                        else
+                        {
+                            MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，" + (ClsPub.isDoule(grdMain.Rows[i].Cells[HQtyCol].Value) == 0 ? "数量不能为0" : "数量超过总数"));
+                            return false;
                         }
                     }
                     omodelSub.HPrice = ClsPub.isDoule(grdMain.Rows[i].Cells[HPriceCol].Value);
