@@ -216,6 +216,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete the form tries the next bill, then the previous one. If
                     // neither exists it clears to an empty bill.
@@ -297,6 +298,8 @@ namespace PayM
             //修改
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
 
         }
 
@@ -633,7 +636,7 @@ namespace PayM
             txtHMaker.Text = ClsPub.CurUserName;
             txtHMakeDate.Text = "";
             txtHChecker.Text = "";
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
@@ -730,7 +733,7 @@ namespace PayM
                         xg.Enabled = true;
                         sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")
                     {
@@ -741,7 +744,7 @@ namespace PayM
                         pic1.Visible = true;
                         // The stamp images are loaded from the Pic folder under the application
                         // path, and a missing file throws here.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -750,7 +753,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"); //图片显示为“审核关闭”
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg")); //图片显示为“审核关闭”
                     }
 
                     // A voided bill overrides the checks above and disables every editing action.
@@ -766,7 +769,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
 
                     }
                     Sub_LrtextStatus(false);
@@ -819,6 +822,16 @@ namespace PayM
             }
         }
          
+
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null && oOld != oImage)
+            {
+                oOld.Dispose();
+            }
+        }
 
         //数据有效性检查
         private bool Sub_AllowSave()
@@ -968,7 +981,15 @@ namespace PayM
                             }
 
                         }
-                        else if (ClsPub.isDoule(grdMain.Rows[iRow].Cells[HQtyCol].Value) < 0 && ClsPub.isDoule(grdMain.Rows[iRow].Cells[HSqtyCol].Value) < 0)
+                        else if (!(ClsPub.isDoule(grdMain.Rows[iRow].Cells[HQtyCol].Value) < 0 && ClsPub.isDoule(grdMain.Rows[iRow].Cells[HSqtyCol].Value) < 0))
+                        {
+                            if (ClsPub.isDoule(grdMain.Rows[iRow].Cells[HQtyCol].Value) == 0)
+                                MessageBox.Show("第" + ClsPub.isStrNull(iRow + 1) + "行，数量不能为0");
+                            else
+                                MessageBox.Show("第" + ClsPub.isStrNull(iRow + 1) + "行，数量与源单数量符号不一致");
+                            return false;
+                        }
+                        else
                         {
                             if (ClsPub.isDoule(grdMain.Rows[iRow].Cells[HQtyCol].Value) >= ClsPub.isDoule(grdMain.Rows[iRow].Cells[HSqtyCol].Value))
                             {
