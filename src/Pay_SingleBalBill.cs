@@ -322,12 +322,12 @@ namespace PayM
             {
                 if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == false)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete the form looks for a neighbour. A fresh BillOld plus the
                     // deleted bill's number, still in txtHBillNo, is used to fetch the next bill.
@@ -415,6 +415,8 @@ namespace PayM
             g1.DrawLine(p1, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g1.DrawLine(p1, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g1.DrawLine(p1, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p1.Dispose();
+            g1.Dispose();
         }
 
         //根据单据属性设置控件的位置
@@ -820,7 +822,7 @@ namespace PayM
             txtHMaker.Text = Pub_Class.ClsPub.CurUserName;
             txtHMakeDate.Text = "";
             txtHChecker.Text = "";
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
@@ -889,6 +891,17 @@ namespace PayM
             txtHBillNo.Focus();
         }
 
+        //设置状态图片
+        private void Sub_SetPic(string sFile)
+        {
+            System.Drawing.Image oOld = pic1.Image;
+            pic1.Image = sFile == null ? null : System.Drawing.Image.FromFile(sFile);
+            if (oOld != null)
+            {
+                oOld.Dispose();
+            }
+        }
+
         //设置按钮状态
         public void Sub_OperStatus()
         {
@@ -930,7 +943,7 @@ namespace PayM
                         sc.Enabled = true;
                         pic1.Visible = false;
 
-                        pic1.Image = null;
+                        Sub_SetPic(null);
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")
                     {
@@ -942,7 +955,7 @@ namespace PayM
 
                         // Stamp images load from the Pic folder under ClsPub.AppPath;
                         // Image.FromFile throws if the file is not there.
-                        pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");  
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
                     {
@@ -951,7 +964,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
                     // A voider name overrides all of the above: every edit, save and check button
                     // is disabled and Deleted.jpg is shown, whatever the check or close state.
@@ -971,7 +984,7 @@ namespace PayM
                         qsh.Enabled = false;
 
                         pic1.Visible = true;
-                        pic1.Image = System.Drawing.Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPic(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
                     // Show state always locks the header and marks the grid as view-only.
@@ -2319,6 +2332,10 @@ namespace PayM
             // resource, worker, hours and price. Example: quantity 100 split 4 ways leaves 25 on
             // the original row plus 3 new rows of 25.
             double HBQty = 0;
+            if (HQty <= 1)
+            {
+                return;
+            }
             int jj = HQty - 1;//jj+原来的行数=拆分的单据行数
             int curRow = grdMain.CurrentCell.RowIndex;
             grdMain.Rows.Insert(curRow + 1, jj);
