@@ -281,13 +281,14 @@ namespace PayM
         #region   查询
         private void cx_Click(object sender, EventArgs e)
         {
-            frmCondition = new frmBillQueryCondition_New();
-            SetCondition(frmCondition, ViewName, this.Name);
-            frmCondition.ShowDialog();
+            frmBillQueryCondition_New oCondition = new frmBillQueryCondition_New();
+            SetCondition(oCondition, ViewName, this.Name);
+            oCondition.ShowDialog();
             // SetCondition resets Tag to "", so Tag is never null here. Only a confirmed dialog
             // sets "OK".
-            if (frmCondition.Tag.ToString() == "OK")
+            if (oCondition.Tag.ToString() == "OK")
             {
+                frmCondition = oCondition;
                 Display();
             }
         }
