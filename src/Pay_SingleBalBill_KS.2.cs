@@ -188,11 +188,11 @@ namespace PayM
                 bFlag = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
                 if (bFlag == false)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete, this moves to the next bill by the number still shown, else
                     // to the previous one, else to an empty form. An InterID of 0 means no bill
@@ -258,6 +258,8 @@ namespace PayM
             //修改信息
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -714,7 +716,7 @@ namespace PayM
                         xg.Enabled = true;
                         sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        SetPicImage(null);
                     }
                     else
                     {
@@ -728,7 +730,7 @@ namespace PayM
                             // The status pictures are read from the Pic folder under the
                             // application path each time the status is set, so those files must
                             // exist there.
-                            pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                            SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                         }
                         else
                         {
@@ -737,7 +739,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
-                            pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                            SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                         }
 
                     }
@@ -755,7 +757,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     Sub_LrtextStatus(false);
                     grdStatus = false;
@@ -782,7 +784,7 @@ namespace PayM
                     fz.Enabled = false;
 
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    SetPicImage(null);
                     break;
 
                 case ClsPub.Enum_BillStatus.修改_编辑状态:
@@ -806,9 +808,16 @@ namespace PayM
                     fz.Enabled = false;
 
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    SetPicImage(null);
                     break;
             }
+        }
+
+        private void SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null && oOld != oImage) oOld.Dispose();
         }
         #endregion
         #region 单据详细信息 显示
@@ -1687,10 +1696,11 @@ namespace PayM
         {
             ClsIF_Group_View oGroup = new ClsIF_Group_View();
             // Typed text is treated as a team number and replaced by its name. An unknown number
-            // clears the text, which also resets the Tag through TextChanged. A found team only
-            // changes the text; the Tag keeps its earlier value.
+            // clears the text, which also resets the Tag through TextChanged. A found team also
+            // sets the Tag to its ID.
             if (oGroup.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oGroup.omodel.HName;
             }
             else
@@ -1718,11 +1728,15 @@ namespace PayM
             int i;
             int j = 0;
 
-            if (ClsPub.isLong(grdMain.Rows[1].Cells[HEmpIDCol].Value) != 0)
+            for (i = 0; i < grdMain.Rows.Count; i++)
             {
-                if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.Cancel)
+                if (ClsPub.isLong(grdMain.Rows[i].Cells[HEmpIDCol].Value) != 0)
                 {
-                    return;
+                    if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == System.Windows.Forms.DialogResult.Cancel)
+                    {
+                        return;
+                    }
+                    break;
                 }
             }
 
