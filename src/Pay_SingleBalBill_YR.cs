@@ -58,6 +58,11 @@ namespace PayM
         private void button1_Click(object sender, EventArgs e)
         {
           
+            if (cmbHYear.Text == "")
+            {
+                MessageBox.Show("请选择年份！");
+                return;
+            }
             ClsCN Cn = new ClsCN();
            
         
@@ -93,12 +98,12 @@ namespace PayM
             // Bills saved by this form carry HSaveFlag = true (set below), so any matching row
             // means the period was imported before. Confirming deletes those bills before
             // re-importing; cancelling leaves them untouched.
+            bool bOverwrite = false;
             if (_dsAccountPeriod.Tables[0].Rows.Count != 0)
             {
                 if (MessageBox.Show("本会计期间已引入，是否覆盖？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
                 {
-                    Cn.RunProc("delete Pay_SingleBalBillMain  where HSaveFlag=1 and HYear=" +
-                               cmbHYear.Text + " and HPeriod=" + cmbHPeriod.Text);
+                    bOverwrite = true;
                 }
                 else
                 {
@@ -128,6 +133,12 @@ namespace PayM
                     MessageBox.Show("物料代码：" + _dsAccountPeriod.Tables[0].Rows[i]["HMaterNumber"].ToString() + "，工序：" + _dsAccountPeriod.Tables[0].Rows[i]["HProcName"].ToString() + " 工价为0，不允许引入！");
                     return;
                 }
+            }
+
+            if (bOverwrite)
+            {
+                Cn.RunProc("delete Pay_SingleBalBillMain  where HSaveFlag=1 and HYear=" +
+                           cmbHYear.Text + " and HPeriod=" + cmbHPeriod.Text);
             }
 
             for (int i = 0; i < _dsAccountPeriod.Tables[0].Rows.Count; i++)
