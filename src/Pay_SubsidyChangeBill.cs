@@ -168,12 +168,12 @@ namespace PayM
             {
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref Pub_Class.ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     //重新定义一个对象
                     BillOld = new DAL.ClsPay_SubsidyChangeBill();
@@ -249,6 +249,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
             
         }
 
@@ -695,6 +697,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
@@ -706,6 +709,7 @@ namespace PayM
                             xg.Enabled = false;
                             sc.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                         // Voided is tested after the checked/closed branch so that its disables
@@ -730,6 +734,7 @@ namespace PayM
                             gb.Enabled = false;
                             hf.Enabled = false;
                             pic1.Visible = true;
+                            if (pic1.Image != null) pic1.Image.Dispose();
                             pic1.Image = Image.FromFile(Pub_Class.ClsPub.AppPath + "/Pic/Deleted.jpg");
                         }
                         // In Scan the header is always locked, whatever the bill's state.
