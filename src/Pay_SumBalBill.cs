@@ -204,10 +204,10 @@ namespace PayM
             {
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID,ref Pub_Class.ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:"+Pub_Class.ClsPub.sExeReturnInfo, "提示"); 
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // BillOld is replaced before moving, so its ID stays 0 when no neighbour is found.
                 // The two checks below rely on this to fall back first to the previous slip, then
@@ -279,10 +279,20 @@ namespace PayM
             g.DrawLine(p1, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p1, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p1, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p1.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
         {
+        }
+
+        private void Sub_SetPic(string sFile)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = Image.FromFile(sFile);
+            if (oOld != null)
+                oOld.Dispose();
         }
 
         private void Pay_SumBalBill_Load(object sender, EventArgs e)
@@ -804,7 +814,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"); 
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Checked.jpg"); 
                     }
                     else
                     {
@@ -813,7 +823,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"); 
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Closed.jpg"); 
                     }
 
                     // This runs after the audit branch, so for a voided slip these settings and
@@ -833,7 +843,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"); 
+                        Sub_SetPic(ClsPub.AppPath + "/Pic/Deleted.jpg"); 
                     }
                     // Browse status always locks the header. It also clears grdStatus, which
                     // Sub_GridKey checks before acting on any key.
@@ -1367,7 +1377,7 @@ namespace PayM
                             oMater.WherePart = "";
                             if (oMater.RefreshView())
                             {
-                                if (oMater.GetInfoByID(oMater.omodel.HItemID))
+                                if (oMater.GetInfoByID(oMater.oModel.HItemID))
                                 {
                                     grdMain.Rows[sRow].Cells[HMaterIDCol].Value = oMater.omodel.HItemID.ToString();
                                     grdMain.Rows[sRow].Cells[HMaterNumberCol].Value = oMater.omodel.HNumber;
