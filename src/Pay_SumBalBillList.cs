@@ -994,6 +994,7 @@ namespace PayM
 		private void cx_Click(object sender, System.EventArgs e)
 		{
 			//新建ｍｒｕ查询对话框
+			if (frmCondition!=null) frmCondition.Dispose();
 			frmCondition=new DBUtility.frmBillQueryCondition_New();
 			SetCondition(frmCondition,ViewName,this.Name);
 
