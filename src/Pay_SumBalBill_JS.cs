@@ -143,9 +143,9 @@ namespace PayM
 
 
                 Model.ClsPay_SumBalBillSub omodelSub = new Model.ClsPay_SumBalBillSub();
-                // This is the row's position in the whole result, so numbering does not restart at
+                // This is the line's position within the current bill, so numbering restarts at
                 // 1 for each bill.
-                omodelSub.HEntryID = i + 1;
+                omodelSub.HEntryID = BillNew.DetailColl.Count + 1;
                 omodelSub.HRemark = "";
                 omodelSub.HSourceInterID = 0;
                 omodelSub.HSourceEntryID = 0;
