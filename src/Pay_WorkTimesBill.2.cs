@@ -239,7 +239,7 @@ namespace PayM
         }
         /// <summary>
         /// The underline is drawn under each audit-trail label in panel2. The Graphics and Pen made
-        /// here are never disposed, and lines drawn through CreateGraphics are not kept when panel2
+        /// here are disposed once drawn, and lines drawn through CreateGraphics are not kept when panel2
         /// repaints by itself.
         /// </summary>
         private void Pay_WorkTimesBill_Paint(object sender, PaintEventArgs e)
@@ -257,6 +257,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         #endregion
         
@@ -558,6 +560,14 @@ namespace PayM
             }
         }
 
+        private void Sub_SetPic(Image oImage)
+        {
+            Image oOld = this.pic1.Image;
+            this.pic1.Image = oImage;
+            if (oOld != null && oOld != oImage)
+                oOld.Dispose();
+        }
+
         private void Sub_CopyBill()
         {
             BillStatus = ClsPub.Enum_BillStatus.bsAdd;
@@ -653,7 +663,7 @@ namespace PayM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         this.pic1.Visible = false;
-                        this.pic1.Image = null;
+                        Sub_SetPic(null);
                     }
                     else
                     {
@@ -668,7 +678,7 @@ namespace PayM
                             // The status images are read from a Pic folder under the application
                             // path; if a file is missing, Image.FromFile throws while the buttons
                             // are being refreshed.
-                            this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                            Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                         }
                         else
                         {
@@ -678,7 +688,7 @@ namespace PayM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                             this.pic1.Visible = true;
-                            this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                            Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                         }
                     }
                     if (this.txtHDeleteMan.Text.Trim()!="")
@@ -692,7 +702,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPic(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     Sub_LrtextStatus(false);
                     this.grdStatus = false;
@@ -717,7 +727,7 @@ namespace PayM
                     this.grdStatus = true;
                     this.fz.Enabled = false;
                     this.pic1.Visible = false;
-                    this.pic1.Image = null;
+                    Sub_SetPic(null);
                     break;
                 case ClsPub.Enum_BillStatus.bsEdit:
                     this.yl.Enabled = false;
@@ -739,7 +749,7 @@ namespace PayM
                     this.grdStatus = true;
                     this.fz.Enabled = false;
                     this.pic1.Visible = false;
-                    this.pic1.Image = null;
+                    Sub_SetPic(null);
                     break;
             }
         }
@@ -1365,12 +1375,11 @@ namespace PayM
             int a = -1;
             foreach (BillSelect f in oList)
             {
-                a += 1;
-                // Only selections of source type "3708" are loaded; other types still take a slot
-                // in a, and since a row is added only for 3708, mixing types puts the data in the
-                // wrong rows.
+                // Only selections of source type "3708" are loaded; other types are skipped and
+                // take no slot in a.
                 if (f.BillType == "3708")
                 {
+                    a += 1;
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     //读取单据
