@@ -344,6 +344,8 @@ namespace PayM
             g.DrawLine(myPen, new Point(this.txtHDeleteDate.Left, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height), new Point(this.txtHDeleteDate.Left + this.txtHDeleteDate.Width, this.txtHDeleteDate.Top + this.txtHDeleteDate.Height));
             g.DrawLine(myPen, new Point(this.txtHUpDater.Left, this.txtHUpDater.Top + this.txtHUpDater.Height), new Point(this.txtHUpDater.Left + this.txtHUpDater.Width, this.txtHUpDater.Top + this.txtHUpDater.Height));
             g.DrawLine(myPen, new Point(this.txtHUpDateDate.Left, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height), new Point(this.txtHUpDateDate.Left + this.txtHUpDateDate.Width, this.txtHUpDateDate.Top + this.txtHUpDateDate.Height));
+            myPen.Dispose();
+            g.Dispose();
 
         }
 
@@ -838,7 +840,7 @@ namespace PayM
                         this.sc.Enabled = true;
 
                         this.pic1.Visible = false;
-                        this.pic1.Image = null;
+                        Sub_SetPicImage(null);
                     }
                     else if (this.txtHCloseMan.Text.Trim() == "" && this.txtHChecker.Text.Trim() != "")
                     {
@@ -850,7 +852,7 @@ namespace PayM
                         this.pic1.Visible = true;
                         // Image.FromFile throws FileNotFoundException if the stamp picture is
                         // missing under AppPath/Pic.
-                        this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -860,7 +862,7 @@ namespace PayM
                         this.sc.Enabled = false;
 
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
 
                     // A voided bill shows the void stamp and loses every edit, row, save and audit
@@ -880,7 +882,7 @@ namespace PayM
                         this.qsh.Enabled = false;
 
                         this.pic1.Visible = true;
-                        this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        Sub_SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     Sub_LrtextStatus(false);
                     grdStatus = false;
@@ -1054,6 +1056,14 @@ namespace PayM
             }
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
             Sub_OperStatus();
+        }
+
+        private void Sub_SetPicImage(Image oImage)
+        {
+            Image oOld = this.pic1.Image;
+            this.pic1.Image = oImage;
+            if (oOld != null && oOld != oImage)
+                oOld.Dispose();
         }
 
         /// <summary>
@@ -1951,7 +1961,7 @@ namespace PayM
             if (keyData == Keys.Return) //按回车换行
             {
 
-                if (this.grdMain.IsCurrentCellInEditMode == true)
+                if (this.grdMain.IsCurrentCellInEditMode == true && this.EditingControl != null)
                 {
                     rElse = true;
 
