@@ -260,9 +260,9 @@ namespace PayM
                     return;
                 }
 
-                // Any non-empty auditor name blocks deletion. The audit checks elsewhere trim this
-                // value first, so there a blank-only name counts as unaudited.
-                if (oModel.omodel.HChecker != "")
+                // Only an auditor name that is non-empty after trimming blocks deletion; as in the
+                // audit checks elsewhere, a blank-only name counts as unaudited.
+                if (oModel.omodel.HChecker.Trim() != "")
                 {
                     MessageBox.Show("单据已经审核,不能删除！", "提示");
                     return;
