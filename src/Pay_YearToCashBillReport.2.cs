@@ -260,14 +260,17 @@ namespace PayM
             {
 
                 // This removes the year's earlier year-end bills first, so a rerun replaces them
-                // instead of adding a second set. The delete does not look at HWriteFlag.
-                oCn.RunProc("delete Pay_SubsidyChangeBillMain where  HChangeReason='年底折现' and hperiod=12 and hyear=" + iyear.ToString());
+                // instead of adding a second set. Only bills not yet written are deleted, and
+                // employees whose bill is written are left out below.
+                oCn.RunProc("delete Pay_SubsidyChangeBillMain where  HChangeReason='年底折现' and hperiod=12 and HWriteFlag=0 and hyear=" + iyear.ToString());
 
                 // A null dismissal date compares as 2050-01-01, so staff who are still employed
                 // pass. Stopped employees are skipped, and so is anyone who left on or before 31
                 // January of the next year.
                 dSet = oCn.RunProcReturn("select hitemid,hnumber,hname from  Gy_Employee where HStopflag =0 and isnull(HDimissionDate,'2050-01-01')>'"
-                    + Convert.ToString(iyear + 1) + "-01-31'", "h_v_K3_Employee");
+                    + Convert.ToString(iyear + 1) + "-01-31'"
+                    + " and not exists (select 1 from Pay_SubsidyChangeBillMain w where w.HChangeReason='年底折现' and w.hperiod=12 and w.HWriteFlag=1 and w.hyear=@HYear and w.HEmpCode=Gy_Employee.hnumber)",
+                    "h_v_K3_Employee", new System.Data.SqlClient.SqlParameter("@HYear", iyear));
 
                 if (dSet.Tables[0].Rows.Count > 0)
                 {
@@ -377,9 +380,8 @@ namespace PayM
                 // throws. A non-zero HXFEndFlag blocks the debit.
                 if( Pub_Class.ClsPub.isInt(dk3.Tables[0].Rows[0][0])==0)//是否本期已结账
                 {
-                    // This picks every unwritten change bill of the year, not only the year-end
-                    // ones.
-                    dSet = oCn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iyear.ToString() + "  and hwriteflag=0", "Pay_SubsidyChangeBillMain");
+                    // This picks only the unwritten year-end change bills of the year.
+                    dSet = oCn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iyear.ToString() + "  and hwriteflag=0 and HChangeReason='年底折现'", "Pay_SubsidyChangeBillMain");
                     
                     if (dSet.Tables[0].Rows.Count > 0)
                     {
