@@ -281,12 +281,15 @@ namespace PayM
             if (MessageBox.Show("是否计算" + iYear.ToString() + "年末 折现金额？", "提示", MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)
             {
                 //重新计算
-                ocn.RunProc("delete Pay_SubsidyChangeBillMain where  HChangeReason='年底折现' and hperiod=12 and hyear=" + iYear.ToString());
+                ocn.RunProc("delete Pay_SubsidyChangeBillMain where  HChangeReason='年底折现' and hperiod=12 and HWriteFlag=0 and hyear=" + iYear.ToString());
 
                 // Only active employees are included. A null HDimissionDate is treated as a
                 // far-future date, so those employees are kept. Anyone leaving on or before Jan 31
-                // of the following year is excluded.
-                ds = ocn.RunProcReturn("select hitemid,hnumber,hname from  Gy_Employee where HStopflag =0 and isnull(HDimissionDate,'2050-01-01')>'" + Convert.ToString(iYear + 1) + "-01-31'", "h_v_K3_Employee");
+                // of the following year is excluded, and so is anyone whose year-end bill has
+                // already been charged to the card.
+                ds = ocn.RunProcReturn("select hitemid,hnumber,hname from  Gy_Employee where HStopflag =0 and isnull(HDimissionDate,'2050-01-01')>'" + Convert.ToString(iYear + 1) + "-01-31'"
+                    + " and not exists (select 1 from Pay_SubsidyChangeBillMain w where w.HChangeReason='年底折现' and w.hperiod=12 and w.HWriteFlag=1 and w.hyear=@HYear and w.HEmpCode=Gy_Employee.hnumber)",
+                    "h_v_K3_Employee", new System.Data.SqlClient.SqlParameter("@HYear", iYear));
 
                 if (ds.Tables[0].Rows.Count > 0)
                 {
