@@ -348,11 +348,11 @@ namespace OAM
             {
                 if (((DBUtility.ClsXt_BaseBill)BillOld).DeleteBill(((DBUtility.ClsXt_BaseBillMain)BillOld.omodel).HInterID, ref Pub_Class.ClsPub.sExeReturnInfo) == false)
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After deletion the form moves to a neighbour. Sub_Next still anchors on the
                     // deleted bill's number in txtHBillNo. If no later bill exists, the empty
@@ -431,6 +431,8 @@ namespace OAM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
