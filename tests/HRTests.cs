@@ -114,6 +114,95 @@ namespace PayM.Tests
         }
 
         [Fact]
+        public void EmpDimissionLeavesFromTheBillJustSavedAndChecked()
+        {
+            Ui.Run(delegate
+            {
+                HR_EmpDimissionBill oBill = new HR_EmpDimissionBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Sub_Emp(oBill);
+                Bills.Pick(oBill, "txtHDeptID", "生产部", "1");
+                Bills.Click(oBill, "bc");
+                Assert.True(Bills.Fun_ID(oBill) > 0, string.Join("|", Ui.Messages));
+                Bills.Click(oBill, "sh");
+                Ui.Messages.Clear();
+                //新增保存、审核后，同一窗口里就能办离职
+                Bills.Click(oBill, "lz");
+                oBill.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("离职成功"));
+            });
+        }
+
+        [Fact]
+        public void EmpDimissionListReloadsAfterCancelledQueryAndBillDelete()
+        {
+            Ui.Run(delegate
+            {
+                Action<Form> oFill = delegate (Form f)
+                {
+                    Sub_Emp(f);
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                };
+                string sNo1 = Bills.Fun_Save(new HR_EmpDimissionBill(), oFill);
+                string sNo2 = Bills.Fun_Save(new HR_EmpDimissionBill(), oFill);
+                Ui.OnDialog("frmBillQueryCondition_New", d => ((Button)d.Controls["cmdOK"]).PerformClick());
+                Form oList = Bills.Fun_Open("HR_EmpDimissionBillList", "", null);
+                DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                int iNoCol = DBUtility.Gy_BaseFun.Fun_GetCol("单据号", g);
+                Func<string, int> oRow = delegate (string sNo)
+                {
+                    foreach (DataGridViewRow r in g.Rows)
+                    {
+                        if (Convert.ToString(r.Cells[iNoCol].Value) == sNo)
+                        {
+                            return r.Index;
+                        }
+                    }
+                    return -1;
+                };
+                Assert.True(oRow(sNo1) >= 0);
+                //再次查询时取消：列表仍按原条件，删除后重新载入
+                Ui.OnDialog("frmBillQueryCondition_New", d => d.Close());
+                Bills.Click(oList, "cx");
+                g.CurrentCell = g.Rows[oRow(sNo1)].Cells[iNoCol];
+                Bills.Sub_Confirm();
+                Bills.Click(oList, "sc");
+                Assert.Equal(-1, oRow(sNo1));
+                //在打开的单据里删除，回到列表时提示刷新
+                g.CurrentCell = g.Rows[oRow(sNo2)].Cells[iNoCol];
+                Exception oErr = null;
+                Ui.OnDialog("HR_EmpDimissionBill", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            Bills.Pump(800);
+                            Assert.Equal(sNo2, Bills.F<TextBox>(d, "txtHBillNo").Text);
+                            Bills.Sub_Confirm();
+                            Bills.Click(d, "sc");
+                        }
+                        catch (Exception e)
+                        {
+                            oErr = e;
+                        }
+                        d.Close();
+                    }));
+                });
+                Ui.Messages.Clear();
+                Bills.Click(oList, "dj");
+                oList.Close();
+                if (oErr != null)
+                {
+                    throw oErr;
+                }
+                Assert.Equal(0, Bills.Fun_Sql("select HInterID from HR_EmpDimissionBillMain where HBillNo=@no", new SqlParameter("@no", sNo2)).Rows.Count);
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+            });
+        }
+
+        [Fact]
         public void EmpEngageRequestSavesReopensChecksAndEntersEmployee()
         {
             Ui.Run(delegate
@@ -209,6 +298,24 @@ namespace PayM.Tests
                     Assert.Equal("养老保险", Bills.Cell(d, 1, HR_InsuranceBookBill.HInsuranceNameCol));
                     Assert.Equal("BX-2", Bills.Cell(d, 1, HR_InsuranceBookBill.HBookNoCol));
                 });
+            });
+        }
+
+        [Fact]
+        public void InsuranceBookRefusesLineTypedWithoutLookup()
+        {
+            Ui.Run(delegate
+            {
+                Form oBill = Bills.Fun_Open("HR_InsuranceBookBill", "", null);
+                Sub_Emp(oBill);
+                //保险类型代码直接录入、没有按 F7 选择：这一行存不下，不能存成没有明细的单据
+                Bills.Sub_Type(oBill, 0, HR_InsuranceBookBill.HInsuranceNumberCol, "I01");
+                Bills.Sub_Type(oBill, 0, HR_InsuranceBookBill.HBookNoCol, "BX-9");
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "bc");
+                Assert.Equal(0, Bills.Fun_ID(oBill));
+                Assert.Contains(Ui.Messages, m => m.Contains("表体明细行不存在"));
+                oBill.Close();
             });
         }
 
