@@ -128,6 +128,7 @@ namespace PayM.Tests
                 Bills.Click(oBill, "sh");
                 Ui.Messages.Clear();
                 //新增保存、审核后，同一窗口里就能办离职
+                Assert.True(Bills.F<ToolStripButton>(oBill, "lz").Enabled, "离职按钮不可用");
                 Bills.Click(oBill, "lz");
                 oBill.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("离职成功"));
