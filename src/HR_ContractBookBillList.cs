@@ -218,13 +218,14 @@ namespace PayM
 
         private void cx_Click(object sender, EventArgs e)
         {
-            // Each query replaces frmCondition with a fresh form, so later refreshes use the new
-            // form's SqlStr and settings.
-            frmCondition = new frmBillQueryCondition_New();
-            SetCondition(frmCondition, ViewName, this.Name);
-            frmCondition.ShowDialog();
-            if (frmCondition.Tag.ToString() == "OK")
+            // Each confirmed query replaces frmCondition with a fresh form, so later refreshes use
+            // the new form's SqlStr and settings; a cancelled one keeps the last query.
+            frmBillQueryCondition_New oCondition = new frmBillQueryCondition_New();
+            SetCondition(oCondition, ViewName, this.Name);
+            oCondition.ShowDialog();
+            if (oCondition.Tag.ToString() == "OK")
             {
+                frmCondition = oCondition;
                 Display();
             }
         }
