@@ -307,11 +307,12 @@ namespace PayM
         /// </summary>
         private void cx_Click(object sender, System.EventArgs e)
         {
-            frmCondition = new frmBillQueryCondition_New();
-            SetCondition(frmCondition, ViewName, this.Name);
-            frmCondition.ShowDialog();
-            if (frmCondition.Tag.ToString() == "OK")
+            frmBillQueryCondition_New oCondition = new frmBillQueryCondition_New();
+            SetCondition(oCondition, ViewName, this.Name);
+            oCondition.ShowDialog();
+            if (oCondition.Tag.ToString() == "OK")
             {
+                frmCondition = oCondition;
                 Display();
             }
         }
