@@ -265,10 +265,10 @@ namespace PayM
                 // ClsPub.sExeReturnInfo is shown.
                 if (BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo) == false)
                 {
-                    this.BillChange = true;
                     MessageBox.Show( "删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                this.BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // After a delete, a fresh BillOld has HInterID 0. Sub_Next looks for the bill
                 // after the number still in txtHBillNo; if that finds nothing, HInterID stays 0
