@@ -634,7 +634,7 @@ namespace PayM
             txtHMaker.Text = ClsPub.CurUserName;      //制单人用本系统的用户名
             txtHMakeDate.Text = "";                 //制单日期为空，这两个自动产生
             txtHChecker.Text = "";
-            txtHCloseDate.Text = "";
+            txtHCheckDate.Text = "";
             txtHCloseMan.Text = "";
             txtHCloseDate.Text = "";
             txtHDeleteMan.Text = "";
