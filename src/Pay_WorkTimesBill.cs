@@ -1747,9 +1747,9 @@ namespace PayM
             int j = -1;
             foreach (DBUtility.BillSelect I in oList)
             {
-                j++;
                 if (I.BillType == "3708")
                 {
+                    j++;
                     grdMain.Rows.Add();
                     System.Windows.Forms.Application.DoEvents();
                     // Each call returns the source view row for one picked line, found by its main
