@@ -1946,10 +1946,9 @@ namespace PayM
             int flag = -1;
             foreach (DBUtility.BillSelect oModel in oList)
             {
-                flag = flag + 1;
-
                 if (oModel.BillType == "3708")//计划排产单
                 {
+                    flag = flag + 1;
                     grdMain.Rows.Add();
                     Application.DoEvents();
 
