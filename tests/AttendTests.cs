@@ -365,6 +365,45 @@ namespace PayM.Tests
         }
 
         [Fact]
+        public void EarlyLateErrListFastQueriesByDateOnADayFirstMachine()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_EarlyLateErrBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "王五", "3");
+                    Bills.Pick(f, "txtHLateTimes", "1", null);
+                });
+                Form oList = Bills.Fun_Open("Pay_EarlyLateErrBillList", "", " and 单据号='" + sNo + "'");
+                System.Globalization.CultureInfo oCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                //日在前的短日期格式（13/01/2020）
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-GB");
+                try
+                {
+                    Func<DateTime, int> oQuery = delegate (DateTime dBegin)
+                    {
+                        Bills.F<TextBox>(oList, "txtHBillNo").Text = sNo;
+                        DateTimePicker d = Bills.F<DateTimePicker>(oList, "dtpHBDate");
+                        d.Checked = true;
+                        d.Value = dBegin;
+                        Ui.Messages.Clear();
+                        Bills.F<Button>(oList, "btnOK").PerformClick();
+                        Assert.Empty(Ui.Messages);
+                        return ((DataView)Bills.F<DataGridView>(oList, "grdMain").DataSource).Count;
+                    };
+                    Assert.Equal(1, oQuery(new DateTime(DateTime.Today.Year - 1, 1, 13)));
+                    Assert.Equal(0, oQuery(new DateTime(DateTime.Today.Year + 1, 1, 13)));
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = oCulture;
+                    oList.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void ErrWorkTimesRequestIsDispatchedAndDispatchReopensChecks()
         {
             Ui.Run(delegate
