@@ -9,6 +9,7 @@
  */
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using DAL;
 using Pub_Class;
@@ -740,18 +741,18 @@ namespace PayM
         /// </summary>
         private void Sub_FastQuery()
         {
-            // Builds one " and" clause per filled field. Dates use the short-date text of the
-            // current culture. Text fields become substring LIKE patterns with single quotes
+            // Builds one " and" clause per filled field. Dates are written as yyyyMMdd, whatever
+            // the culture. Text fields become substring LIKE patterns with single quotes
             // doubled. A begin date plus department X gives " and 日期>='…' and 部门 like '%X%'".
             string sWhere = "";
             if (dtpHBDate.Checked)
             {
-                sWhere = sWhere + " and 日期>='" + dtpHBDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期>='" + dtpHBDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (dtpHEDate.Checked)
             {
 
-                sWhere = sWhere + " and 日期<='" + dtpHEDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期<='" + dtpHEDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (txtHBillNo.Text.Trim() != "")
             {
