@@ -11,6 +11,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Globalization;
 using System.Drawing;
 using System.Windows.Forms;
 using BLL;
@@ -1005,11 +1006,11 @@ namespace PayM
             // 日期<= that day.
             if (dtpHBDate.Checked)
             {
-                strsqlwhere = strsqlwhere + " and 日期>='" + dtpHBDate.Value.ToShortDateString() + "'";
+                strsqlwhere = strsqlwhere + " and 日期>='" + dtpHBDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (dtpHEDate.Checked)
             {
-                strsqlwhere = strsqlwhere + " and 日期<='" + dtpHEDate.Value.ToShortDateString() + "'";
+                strsqlwhere = strsqlwhere + " and 日期<='" + dtpHEDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (txtHEmpID.Text.Trim() != "")
             {
