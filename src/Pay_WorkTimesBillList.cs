@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Windows.Forms;
 using System.Resources;
 
@@ -800,11 +801,11 @@ namespace PayM
             string sWhere = "";
             if (this.dtpHBDate.Checked)
             {
-                sWhere = sWhere + " and 日期>='" + this.dtpHBDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期>='" + this.dtpHBDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (this.dtpHEDate.Checked)
             {
-                sWhere = sWhere + " and 日期<='" + this.dtpHEDate.Value.ToShortDateString() + "'";
+                sWhere = sWhere + " and 日期<='" + this.dtpHEDate.Value.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + "'";
             }
             if (this.txtHBillNo.Text.Trim() != "")
             {
