@@ -230,6 +230,18 @@ namespace PayM.Tests
             Bills.Pick(f, "txtHGroupID", "装配一组", "1");
         }
 
+        /// <summary>点到第一行的勾选格，进入编辑后按回车</summary>
+        private static void Sub_EnterOnCheckBox(Form oBill, int iCol)
+        {
+            DataGridView g = Bills.F<DataGridView>(oBill, "grdMain");
+            Assert.True(g.Columns[iCol].Visible, oBill.Name + " 第" + iCol + "列隐藏");
+            g.Focus();
+            g.CurrentCell = g.Rows[0].Cells[iCol];
+            Assert.True(g.BeginEdit(true), oBill.Name + " 第" + iCol + "列不能录入");
+            typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oBill, new object[] { new Message(), Keys.Return });
+            g.EndEdit();
+        }
+
         [Fact]
         public void WorkTimesBillSavesTwoEmployeesReopensAndChecks()
         {
@@ -243,6 +255,7 @@ namespace PayM.Tests
                     //王五的工种“计时”带出小时工资 12.5，工资 = (4 + 4) × 12.5
                     Bills.Sub_F7(f, 1, Pay_WorkTimesBill.HEmpNumberCol, "E003");
                     Bills.Sub_Line(f, 1, Pay_WorkTimesBill.HAMTimesCol, "4", Pay_WorkTimesBill.HPMTimesCol, "4");
+                    Sub_EnterOnCheckBox(f, Pay_WorkTimesBill.HRestFlagCol);
                 });
                 Bills.Sub_ReopenCheck("Pay_WorkTimesBillList", "Pay_WorkTimesBill", sNo, delegate (Form d)
                 {
@@ -270,6 +283,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_OutApplyBill.HEmpNumberCol, "E002");
                     Bills.Sub_F7(f, 1, Pay_OutApplyBill.HEmpNumberCol, "E003");
                     Bills.Sub_Line(f, 1, Pay_OutApplyBill.HBTimesCol, "08:00", Pay_OutApplyBill.HETimesCol, "11:00");
+                    Sub_EnterOnCheckBox(f, Pay_OutApplyBill.HRestFlagCol);
                 });
                 //出司、回司：在列表中给第一行盖出门、进门时间
                 Ui.Messages.Clear();
@@ -330,6 +344,7 @@ namespace PayM.Tests
                     Assert.Equal(120, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 0, Pay_OverApplyBill.HRelTimesCol)));
                     Bills.Sub_F7(f, 1, Pay_OverApplyBill.HEmpNumberCol, "E003");
                     Bills.Sub_Line(f, 1, Pay_OverApplyBill.HBTimesCol, "18:00", Pay_OverApplyBill.HETimesCol, "21:00");
+                    Sub_EnterOnCheckBox(f, Pay_OverApplyBill.HRestFlagCol);
                 });
                 Bills.Sub_ReopenCheck("Pay_OverApplyBillList", "Pay_OverApplyBill", sNo, delegate (Form d)
                 {
