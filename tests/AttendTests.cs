@@ -419,6 +419,53 @@ namespace PayM.Tests
         }
 
         [Fact]
+        public void ErrWorkTimesRequestDeletedInItsBillLeavesTheRefreshedList()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    Bills.Pick(f, "txtHTime", "2", null);
+                });
+                Form oList = Bills.Fun_Open("Pay_ErrWorkTimesRequestBillList", "", " and 单据号='" + sNo + "'");
+                DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
+                Assert.Equal(1, g.Rows.Count);
+                Exception oErr = null;
+                Ui.OnDialog("Pay_ErrWorkTimesRequestBill", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            Bills.Pump(800);
+                            //删除要先确认；删除后关闭单据，列表问是否刷新，都点“确定”
+                            Bills.Sub_Confirm();
+                            Bills.Click(d, "sc");
+                            Bills.Sub_Confirm();
+                        }
+                        catch (Exception e)
+                        {
+                            oErr = e;
+                        }
+                        d.Close();
+                    }));
+                });
+                Bills.Click(oList, "dj");
+                Bills.Pump(1500);
+                int iRows = g.Rows.Count;
+                oList.Close();
+                if (oErr != null)
+                {
+                    throw oErr;
+                }
+                Assert.Equal(0, Bills.Fun_Sql("select HInterID from Pay_ErrWorkTimesRequestBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);
+                Assert.Equal(0, iRows);
+            });
+        }
+
+        [Fact]
         public void ErrWorkTimesRequestIsDispatchedAndDispatchReopensChecks()
         {
             Ui.Run(delegate
