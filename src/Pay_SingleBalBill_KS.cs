@@ -260,11 +260,11 @@ namespace PayM
                 // reason is shown in the message.
                 if (!BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
-                    BillChange = true;
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // A new BillOld is created so that no later action can use the deleted bill's
                     // internal ID.
@@ -333,6 +333,8 @@ namespace PayM
             g.DrawLine(mPen, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(mPen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(mPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            mPen.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -829,7 +831,7 @@ namespace PayM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         pic1.Visible = false;
-                        pic1.Image = null;
+                        SetPicImage(null);
                     }
                     else if (txtHCloseMan.Text.Trim() == "" && txtHChecker.Text.Trim() != "")
                     {
@@ -840,7 +842,7 @@ namespace PayM
                         pic1.Visible = true;
                         // The stamp image is read from the Pic folder under the application path
                         // on every call. A missing file makes Image.FromFile throw.
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                        SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg"));
                     }
                     else
                     {
@@ -849,7 +851,7 @@ namespace PayM
                         this.xg.Enabled = false;
                         this.sc.Enabled = false;
                         pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                        SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg"));
                     }
                     // This test runs after the check and close branch so that a voided bill's
                     // disables and Deleted stamp override whatever that branch set.
@@ -868,7 +870,7 @@ namespace PayM
                         this.sh.Enabled = false;
                         this.qsh.Enabled = false;
                         this.pic1.Visible = true;
-                        pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        SetPicImage(Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg"));
                     }
                     this.Sub_LrtextStatus(false);
                     grdStatus = false;
@@ -898,7 +900,7 @@ namespace PayM
                     grdStatus = true;
                     fz.Enabled = false;
                     this.pic1.Visible = false;
-                    pic1.Image = null;
+                    SetPicImage(null);
                     break;
 
                 case ClsPub.Enum_BillStatus.Bill_Edit:
@@ -923,9 +925,16 @@ namespace PayM
                     grdStatus = true;
                     fz.Enabled = false;
                     this.pic1.Visible = false;
-                    pic1.Image = null;
+                    SetPicImage(null);
                     break;
             }
+        }
+
+        private void SetPicImage(Image oImage)
+        {
+            Image oOld = pic1.Image;
+            pic1.Image = oImage;
+            if (oOld != null && oOld != oImage) oOld.Dispose();
         }
 
         public void Sub_ShowBill()
@@ -1816,14 +1825,15 @@ namespace PayM
         }
 
         /// <summary>
-        /// Replaces a typed team code with the team's name. An unmatched code empties the field,
-        /// and that empties the Tag through TextChanged.
+        /// Replaces a typed team code with the team's name and sets the Tag to the team's ID. An
+        /// unmatched code empties the field, and that empties the Tag through TextChanged.
         /// </summary>
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             ClsGy_Group_View lsGy_View = new ClsGy_Group_View();
             if (lsGy_View.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
+                this.txtHGroupID.Tag = lsGy_View.omodel.HItemID.ToString().Trim();
                 this.txtHGroupID.Text = lsGy_View.omodel.HName;
             }
             else
@@ -1852,13 +1862,17 @@ namespace PayM
         //按当前班组加载职员
         private void Sub_LoadEmployee()
         {
-            // Asks before overwriting when row 1 already has an employee ID. Cancel leaves the
+            // Asks before overwriting when any row already has an employee ID. Cancel leaves the
             // grid unchanged.
-            if (ClsPub.isLong(grdMain.Rows[1].Cells[HEmpIDCol].Value) != 0)
+            for (int i = 0; i < grdMain.Rows.Count; i++)
             {
-                if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+                if (ClsPub.isLong(grdMain.Rows[i].Cells[HEmpIDCol].Value) != 0)
                 {
-                    return;
+                    if (MessageBox.Show("列表中已经存在职员,是否要覆盖？", "提示", MessageBoxButtons.OKCancel) == DialogResult.Cancel)
+                    {
+                        return;
+                    }
+                    break;
                 }
             }
 
