@@ -7,7 +7,7 @@ namespace PayM.Tests
 
     /// <summary>
     /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，修改、拆分一行后保存，审核后拒绝修改；
-    /// 漏选主管时拒绝保存。
+    /// 漏选主管时拒绝保存；从列表打开后删除，列表问是否刷新；KS 单输入另一班组代码后存成该班组；KS 列表取消查询后刷新仍按原条件；YR 覆盖引入遇零工价时保留原引入的单据。
     /// </summary>
     public class BalTests
     {
@@ -163,6 +163,182 @@ namespace PayM.Tests
                 Assert.Equal(grdList.Rows[0].Cells["物料代码"].Value, grdList.Rows[1].Cells["物料代码"].Value);
                 oList.Close();
                 Assert.Equal(HInterID, oOpen.BillOld.omodel.HInterID);
+            });
+        }
+
+        /// <summary>新增两行源单、选主管后保存，返回单据号</summary>
+        private static string Fun_SaveNewBill()
+        {
+            Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
+            TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
+            txtHEmpID.Text = "张三";
+            txtHEmpID.Tag = "1";
+            string sBillNo = F<TextBox>(oBill, "txtHBillNo").Text;
+            F<ToolStripButton>(oBill, "bc").PerformClick();
+            Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
+            oBill.Close();
+            return sBillNo;
+        }
+
+        [Fact]
+        public void SingleBalBillDeletedFromItsListOffersRefresh()
+        {
+            Ui.Run(delegate
+            {
+                string sBillNo = Fun_SaveNewBill();
+                Form oList = Bills.Fun_Open("Pay_SingleBalBillList", "", " and 单据号='" + sBillNo + "'");
+                Exception oErr = null;
+                Ui.OnDialog("Pay_SingleBalBill", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            Bills.Pump(800);
+                            Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
+                            Bills.Sub_Confirm();
+                            Bills.Click(d, "sc");
+                            Bills.Pump(300);
+                        }
+                        catch (Exception e)
+                        {
+                            oErr = e;
+                        }
+                        d.Close();
+                    }));
+                });
+                Ui.Messages.Clear();
+                Bills.Click(oList, "dj");
+                oList.Close();
+                if (oErr != null)
+                {
+                    throw oErr;
+                }
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Equal(0, Bills.Fun_Sql("select HInterID from Pay_SingleBalBillMain where HBillNo=@no", new System.Data.SqlClient.SqlParameter("@no", sBillNo)).Rows.Count);
+                //删除成功后列表要问是否刷新
+                Assert.Contains(Ui.Messages, m => m.Contains("是否刷新"));
+            });
+        }
+
+        /// <summary>KS 单：表头部门、班组（装配一组）、主管，选任务单一行，第一行职员 E001 装配 10</summary>
+        private static void Sub_FillKS(Form d)
+        {
+            Bills.Pick(d, "txtHDeptID", "生产部", "1");
+            Bills.Pick(d, "txtHGroupID", "装配一组", "1");
+            Bills.Pick(d, "txtHEmpID", "张三", "1");
+            Ui.OnDialog("frmBillSelect", delegate (Form oSel)
+            {
+                DataGridView g = ((DAL.frmBillSelect)oSel).grd;
+                g.ClearSelection();
+                g.Rows[0].Selected = true;
+                oSel.DialogResult = DialogResult.OK;
+            });
+            Bills.F<Button>(d, "cmdSourceBillNo").PerformClick();
+            Bills.Sub_F7(d, 0, Pay_SingleBalBill_KS.HEmpNumberCol, "E001");
+            Bills.Sub_Type(d, 0, 5, "10");
+        }
+
+        [Fact]
+        public void SingleBalBillKSSavesTheTeamWhoseNumberIsTyped()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_SingleBalBill_KS(), delegate (Form d)
+                {
+                    Sub_FillKS(d);
+                    //班组框里改输另一个班组的代码 G02（装配二组），离开
+                    TextBox txtHGroupID = F<TextBox>(d, "txtHGroupID");
+                    txtHGroupID.Text = "G02";
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txtHGroupID, new object[] { EventArgs.Empty });
+                    Assert.Equal("装配二组", txtHGroupID.Text);
+                });
+                Assert.Equal(2L, Pub_Class.ClsPub.isLong(Bills.Fun_Sql("select HGroupID from Pay_SingleBalBillMain where HBillNo=@no",
+                    new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0][0]));
+            });
+        }
+
+        [Fact]
+        public void SingleBalBillListKSRefreshesAfterACancelledQuery()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_SingleBalBill_KS(), Sub_FillKS);
+                //打开列表时的过滤框按单据号查询
+                Ui.OnDialog("frmBillQueryCondition_New", delegate (Form d)
+                {
+                    d.Controls.Find("txtHBillNo", true)[0].Text = sNo;
+                    ((Button)d.Controls.Find("cmdOK", true)[0]).PerformClick();
+                });
+                Form oList = Bills.Fun_Open("Pay_SingleBalBillList_KS", "", null);
+                try
+                {
+                    DataGridView grd = F<DataGridView>(oList, "grdMain");
+                    Assert.Equal(1, grd.Rows.Count - (grd.AllowUserToAddRows ? 1 : 0));
+                    //再点查询，过滤框不确定就关掉
+                    Ui.OnDialog("frmBillQueryCondition_New", d => d.Close());
+                    Bills.Click(oList, "cx");
+                    //单据删掉后刷新，列表要按原来的条件重新查询
+                    new SQLHelper.ClsCN().RunProc("delete Pay_SingleBalBillSub where HInterID in (select HInterID from Pay_SingleBalBillMain where HBillNo=@no);"
+                        + " delete Pay_SingleBalBillMain where HBillNo=@no", new System.Data.SqlClient.SqlParameter("@no", sNo));
+                    Bills.Click(oList, "sx");
+                    Bills.Pump(1500);
+                    Assert.Equal(0, grd.Rows.Count - (grd.AllowUserToAddRows ? 1 : 0));
+                }
+                finally
+                {
+                    oList.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void SingleBalBillYRKeepsTheEarlierImportWhenARateIsZero()
+        {
+            Ui.Run(delegate
+            {
+                int iYear = DateTime.Today.Year - 1;
+                System.Data.SqlClient.SqlParameter[] ps = {
+                    new System.Data.SqlClient.SqlParameter("@y", iYear), new System.Data.SqlClient.SqlParameter("@d", new DateTime(iYear, 4, 10)) };
+                new SQLHelper.ClsCN().RunProc("delete Pay_SingleBalBillMain where HSaveFlag=1 and HYear=@y and HPeriod=4;"
+                    + " delete k3..ProcessReportEntry where FInterID=91; delete k3..ProcessReport where FInterID=91;"
+                    + " insert into k3..ProcessReport (FInterID, FBillNo, FDate, FDeptID, FGroupID) values (91, 'RPT0091', @d, 1, 1);"
+                    + " insert into k3..ProcessReportEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo)"
+                    + " values (91, 1, 1, 1, 1, 0, 1, 10, 1, 1, 'MO0001')", ps);
+                Form oList = Bills.Fun_Open("Pay_SingleBalBillList_KS", "", " and 1=0");
+                try
+                {
+                    for (int iPass = 0; iPass < 2; iPass++)
+                    {
+                        if (iPass == 1)
+                        {
+                            //第二次引入前多出一行没有工价的汇报（齿轮箱 检验），确认覆盖
+                            new SQLHelper.ClsCN().RunProc("insert into k3..ProcessReportEntry (FInterID, FEntryID, FItemID, FUnitID, FProcID, FSourceID, FWorkerID, FQty, FTimes, FICMOInterID, FICMOBillNo)"
+                                + " values (91, 2, 3, 2, 3, 0, 2, 5, 1, 1, 'MO0001')");
+                        }
+                        Ui.OnDialog("Pay_SingleBalBill_YR", delegate (Form d)
+                        {
+                            d.BeginInvoke(new MethodInvoker(delegate
+                            {
+                                Bills.F<ComboBox>(d, "cmbHYear").Text = iYear.ToString();
+                                Bills.F<ComboBox>(d, "cmbHPeriod").Text = "4";
+                                Bills.Sub_Confirm();
+                                Bills.F<Button>(d, "button1").PerformClick();
+                                d.Close();
+                            }));
+                        });
+                        Ui.Messages.Clear();
+                        Bills.Click(oList, "yr");
+                    }
+                }
+                finally
+                {
+                    oList.Close();
+                }
+                Assert.Contains(Ui.Messages, m => m.Contains("工价为0"));
+                //第一次引入的单据还在
+                Assert.Equal(1, Bills.Fun_Sql("select HInterID from Pay_SingleBalBillMain where HSaveFlag=1 and HYear=@y and HPeriod=4",
+                    new System.Data.SqlClient.SqlParameter("@y", iYear)).Rows.Count);
             });
         }
 
