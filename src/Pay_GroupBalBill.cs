@@ -234,6 +234,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete, the next bill is looked up from the deleted bill's number,
                     // which is still in txtHBillNo. If none follows, the previous one is tried. If
@@ -329,6 +330,8 @@ namespace PayM
             g.DrawLine(aPen, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(aPen, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(aPen, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            aPen.Dispose();
+            g.Dispose();
         }
 
         private void Sub_ControlLocation()
@@ -824,6 +827,7 @@ namespace PayM
                         pic1.Visible = true;
                         // Image.FromFile throws if the stamp picture is not present under the
                         // application path.
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
                     }
                     else
@@ -833,6 +837,7 @@ namespace PayM
                         xg.Enabled = false;
                         sc.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
                     }
                     if (txtHDeleteMan.Text.Trim() == "")
@@ -852,6 +857,7 @@ namespace PayM
                         sh.Enabled = false;
                         qsh.Enabled = false;
                         pic1.Visible = true;
+                        if (pic1.Image != null) pic1.Image.Dispose();
                         pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
                     Sub_LrtextStatus(false);
@@ -1484,7 +1490,7 @@ namespace PayM
         /// Recomputes one row of each grid and then the whole bill. With sTag 0 it reprices row
         /// sRow of grdMain. After that it always rebuilds the piece total, the pay total, every
         /// employee's share and then every employee's payable. The same index sRow is used
-        /// in both grids, so both must have at least sRow + 1 rows.
+        /// in both grids; an employee row past the end of grdMainSec is skipped.
         /// </summary>
         private void RowCount(int sRow, int sTag)
         {
@@ -1530,14 +1536,14 @@ namespace PayM
             }
 
 
-            if (oEmpView.GetInfoByNumber(ClsPub.isStrNull(grdMainSec.Rows[sRow].Cells[SecHEmpNumberCol].Value)))
+            if (sRow < grdMainSec.RowCount && oEmpView.GetInfoByNumber(ClsPub.isStrNull(grdMainSec.Rows[sRow].Cells[SecHEmpNumberCol].Value)))
             {
                 grdMainSec.Rows[sRow].Cells[SecHEmpIDCol].Value = oEmpView.omodel.HItemID.ToString();
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = oEmpView.omodel.HName;
                 grdMainSec.Rows[sRow].Cells[SecHEmpRateCol].Value = oEmpView.omodel.HEmpRate;
              
             }
-            else
+            else if (sRow < grdMainSec.RowCount)
             {
                 grdMainSec.Rows[sRow].Cells[SecHEmpIDCol].Value = "";
                 grdMainSec.Rows[sRow].Cells[SecHEmpNameCol].Value = "";
