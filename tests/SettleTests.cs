@@ -155,6 +155,8 @@ namespace PayM.Tests
                 Sub_Head(f);
                 Sub_PickSource(f, "调拨单", 2);
                 Assert.Equal(40, Pub_Class.ClsPub.isDoule(Bills.Cell(f, 1, Pay_GroupBalBill.HQtyCol)));
+                //选单加出的表体末行（职员表没有这一行）也能录入
+                Bills.Sub_Type(f, Bills.F<DataGridView>(f, "grdMain").RowCount - 1, Pay_GroupBalBill.HQtyCol, "1");
                 //第二页职员表：选班组（第一行 G01）带出张三、李四（两框勾上），录入工时 8、12，张三其他补贴 10
                 Bills.F<TabControl>(f, "tabControl1").SelectedIndex = 1;
                 Ui.OnDialog("Frm_BaseSelect", d => d.DialogResult = DialogResult.OK);
@@ -241,6 +243,11 @@ namespace PayM.Tests
                 new SQLHelper.ClsCN().RunProc("insert into Pay_SingleBalBillSub (HInterID, HEntryID, HMaterID, HProcID, HEmpID, HQty, HPrice)"
                     + " select HInterID, 1, 1, 1, 1, 30, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091' union all"
                     + " select HInterID, 2, 1, 1, 2, 10, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0091'");
+                //班组 10 另有一张，计算出第二张单据
+                new SQLHelper.ClsCN().RunProc("insert into Pay_SingleBalBillMain (HBillNo, HDate, HYear, HPeriod, HGroupID, HDeptID, HChecker) values ('JS0092', @d, @y, 4, 10, 1, 'admin')",
+                    new SqlParameter("@y", iYear), new SqlParameter("@d", new DateTime(iYear, 4, 10)));
+                new SQLHelper.ClsCN().RunProc("insert into Pay_SingleBalBillSub (HInterID, HEntryID, HMaterID, HProcID, HEmpID, HQty, HPrice)"
+                    + " select HInterID, 1, 1, 1, 3, 5, 1.5 from Pay_SingleBalBillMain where HBillNo='JS0092'");
                 Form oList = Bills.Fun_Open("Pay_SumBalBillList", "", " and 1=0");
                 Ui.OnDialog("Pay_SumBalBill_JS", delegate (Form d)
                 {
@@ -260,6 +267,11 @@ namespace PayM.Tests
                 Assert.Equal(60, Pub_Class.ClsPub.isDoule(t.Rows[0]["HQty"]));
                 Assert.Equal(90, Pub_Class.ClsPub.isDoule(t.Rows[0]["HMoney"]));
                 Assert.Equal(20, Pub_Class.ClsPub.isDoule(t.Rows[1]["HQty"]));
+                //第二张单据的行号从 1 起
+                t = Bills.Fun_Sql("select b.HEntryID from Pay_SumBalBillMain a join Pay_SumBalBillSub b on a.HInterID=b.HInterID"
+                    + " where a.HSaveFlag=1 and a.HYear=@y and a.HPeriod=4 and a.HGroupID=10", new SqlParameter("@y", iYear));
+                Assert.Equal(1, t.Rows.Count);
+                Assert.Equal(1, Pub_Class.ClsPub.isInt(t.Rows[0]["HEntryID"]));
             });
         }
 
