@@ -62,7 +62,7 @@ namespace PayM
         #endregion
         #region"public module val"
         /// <summary>
-        /// Set to true by save, check, close, void and their reversals.
+        /// Set to true by save, delete, check, close, void and their reversals.
         /// </summary>
         public bool BillChange = false;
         public DAL.ClsPay_PayMentDayBill BillNew = new DAL.ClsPay_PayMentDayBill();
@@ -76,6 +76,7 @@ namespace PayM
         public bool grdStatus = false;
 
         private ClsGridViewSum oSumGrid = new ClsGridViewSum();
+        private string sSourceBillType = "";
         private DataGridViewTextBoxEditingControl EditingControl = null;
 
         private gregn6Lib.GridppReport Report;
@@ -205,11 +206,11 @@ namespace PayM
                     f = BillOld.DeleteBill(BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo);
                     if (!f)
                     {
-                        BillChange = true;
                         MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     }
                     else
                     {
+                        BillChange = true;
                         MessageBox.Show("删除成功", "提示");
                         BillOld = new ClsPay_PayMentDayBill();
                         // No slip is loaded after the delete. Next and previous move relative to
@@ -301,6 +302,8 @@ namespace PayM
             g.DrawLine(p, new Point(txtHDeleteDate.Left, txtHDeleteDate.Top + txtHDeleteDate.Height), new Point(txtHDeleteDate.Left + txtHDeleteDate.Width, txtHDeleteDate.Top + txtHDeleteDate.Height));
             g.DrawLine(p, new Point(txtHUpDater.Left, txtHUpDater.Top + txtHUpDater.Height), new Point(txtHUpDater.Left + txtHUpDater.Width, txtHUpDater.Top + txtHUpDater.Height));
             g.DrawLine(p, new Point(txtHUpDateDate.Left, txtHUpDateDate.Top + txtHUpDateDate.Height), new Point(txtHUpDateDate.Left + txtHUpDateDate.Width, txtHUpDateDate.Top + txtHUpDateDate.Height));
+            p.Dispose();
+            g.Dispose();
         }
         #endregion
         #region"Sub_ControlLocation  窗体改变自适应函数"
@@ -804,6 +807,16 @@ namespace PayM
         }
         #endregion
 
+        private void Sub_SetPicImage(string sPath)
+        {
+            Image oOldImage = this.pic1.Image;
+            this.pic1.Image = sPath == "" ? null : Image.FromFile(sPath);
+            if (oOldImage != null)
+            {
+                oOldImage.Dispose();
+            }
+        }
+
         /// <summary>
         /// Sets the toolbar buttons, header editing and grid edit flag from BillStatus. In view
         /// mode the checker, close and void labels decide which actions stay available, so they
@@ -836,7 +849,7 @@ namespace PayM
                         this.xg.Enabled = true;
                         this.sc.Enabled = true;
                         this.pic1.Visible = false;
-                        pic1.Image = null;
+                        Sub_SetPicImage("");
                     }
                     else//已审核
                     {
@@ -851,7 +864,7 @@ namespace PayM
                             this.pic1.Visible = true;
                             // Image.FromFile throws if the file is missing, so these images must
                             // exist under the Pic folder of AppPath.
-                            this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Checked.jpg");
+                            Sub_SetPicImage(ClsPub.AppPath + "/Pic/Checked.jpg");
                         }
                         else
                         {
@@ -860,7 +873,7 @@ namespace PayM
                             this.xg.Enabled = false;
                             this.sc.Enabled = false;
                             this.pic1.Visible = true;
-                            this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Closed.jpg");
+                            Sub_SetPicImage(ClsPub.AppPath + "/Pic/Closed.jpg");
                         }
                     }
                     //如果是已作废的单据
@@ -871,7 +884,7 @@ namespace PayM
                         this.xg.Enabled = false; this.sc.Enabled = false; this.AddRow.Enabled = false;
                         this.DelRow.Enabled = false; this.bc.Enabled = false;
                         this.fq.Enabled = false; this.sh.Enabled = false; this.qsh.Enabled = false;
-                        this.pic1.Visible = true; this.pic1.Image = Image.FromFile(ClsPub.AppPath + "/Pic/Deleted.jpg");
+                        this.pic1.Visible = true; Sub_SetPicImage(ClsPub.AppPath + "/Pic/Deleted.jpg");
                     }
 
                     
@@ -902,7 +915,7 @@ namespace PayM
                     this.grdStatus = true;
                     this.fz.Enabled = false;
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    Sub_SetPicImage("");
                     break;
                 case ClsPub.Enum_BillStatus.iBillEdit:
                     this.yl.Enabled = false;
@@ -924,7 +937,7 @@ namespace PayM
                     this.grdStatus = true;
                     this.fz.Enabled = false;
                     pic1.Visible = false;
-                    pic1.Image = null;
+                    Sub_SetPicImage("");
                     break;
             }
         }
@@ -1232,10 +1245,10 @@ namespace PayM
 
             string a, b;
             // Both lists are comma-separated column indices. With the constants above, a is
-            // "3,5,7,9,10,11,12,13,14" and b is "9,10,13". Work times (11) and the daily total
-            // (12) are in a but not in b.
+            // "3,5,7,9,10,11,12,13,14" and b is "9,10,12". Work times (11) and the average hourly
+            // pay (13) are in a but not in b.
             a = HEmpNumberCol.ToString() + "," + HEmpTypeCol.ToString() + "," + HPostNumberCol.ToString() + "," + HPiecePayCol.ToString() + "," + HTimesPayCol.ToString() + "," + HWorkTimesCol.ToString() + "," + HPayTotalCol.ToString() + "," + HAvghourPayCol.ToString() + "," + HRemarkCol.ToString();
-            b = HPiecePayCol.ToString() + "," + HTimesPayCol.ToString() + "," + HAvghourPayCol.ToString();
+            b = HPiecePayCol.ToString() + "," + HTimesPayCol.ToString() + "," + HPayTotalCol.ToString();
             
     
             Xt_BaseBillFun.initGridLast(a, b, oSumGrid);
@@ -1527,6 +1540,7 @@ namespace PayM
             foreach (DBUtility.BillSelect pod in oList)
             {
                 i = i + 1;
+                sSourceBillType = pod.BillType;
 
                 switch (pod.BillType)
                 {
@@ -1578,7 +1592,7 @@ namespace PayM
             this.grdMain.Rows[i].Cells[HSourceInterIDCol].Value = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainID"]);
             this.grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hsubid"]);
             this.grdMain.Rows[i].Cells[HSourceBillNoCol].Value = Pub_Class.ClsPub.isStrNull(oTable.Rows[0]["单据号"]);
-            this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = "2";
+            this.grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = sSourceBillType;
         }
 
        
