@@ -173,7 +173,7 @@ namespace CostM
             DataSet ODS;
             // Gives one row per day from HBDate up to but not including HEDate. For example,
             // period 2 of a non-leap year gives 28 rows.
-            ODS = sqlhelp.RunProcReturn("select dateadd(dd,number,'" + HBDate + "') AS hdate from master..spt_values  where type='p' and dateadd(dd,number,'" + HBDate + "')<'" + HEDate + "'", "gy_czygl");
+            ODS = sqlhelp.RunProcReturn("select dateadd(dd,number,'" + HBDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "') AS hdate from master..spt_values  where type='p' and dateadd(dd,number,'" + HBDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "')<'" + HEDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'", "gy_czygl");
             // The progress bar counts days, not bills.
             pb1.Maximum = ODS.Tables[0].Rows.Count;
             pb1.Value = 0;
@@ -187,7 +187,7 @@ namespace CostM
                 {
                     Application.DoEvents();
                     DataSet JTTable;
-                    JTTable = sqlhelp.RunProcReturn("exec h_p_Pay_AccPayMentDayBillJT '" + HDate + "'," + Pub_Class.ClsPub.isLong(ODSDept.Tables[0].Rows[j]["HItemID"]), "Pay_PayMentDayBillMain");
+                    JTTable = sqlhelp.RunProcReturn("exec h_p_Pay_AccPayMentDayBillJT '" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'," + Pub_Class.ClsPub.isLong(ODSDept.Tables[0].Rows[j]["HItemID"]), "Pay_PayMentDayBillMain");
                     // Each row here is one employee's pay for this day and group.
                     if (JTTable.Tables[0].Rows.Count > 0)
                     {
@@ -199,7 +199,7 @@ namespace CostM
                             HGroupID = Pub_Class.ClsPub.isLong(JTTable.Tables[0].Rows[k]["HGroupID"]);
                             HMoney = Pub_Class.ClsPub.isDoule(JTTable.Tables[0].Rows[k]["HMoney"]);
                             DataSet ODSHave;
-                            ODSHave = sqlhelp.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
+                            ODSHave = sqlhelp.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
                             // Any bill already saved for this date and employee is removed first,
                             // so a rerun replaces it instead of adding a second one. The match
                             // ignores the group. If an employee appears in two groups, the later
@@ -275,7 +275,7 @@ namespace CostM
                 DataSet TempTable;
                 // Runs once per day, after all groups. It uses the same date-and-employee
                 // replacement, so a row here for someone already billed today replaces that bill.
-                TempTable = sqlhelp.RunProcReturn("exec h_p_Pay_AccPayMentDayBillDR '" + HDate + "'", "Pay_PayMentDayBillMain");
+                TempTable = sqlhelp.RunProcReturn("exec h_p_Pay_AccPayMentDayBillDR '" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "'", "Pay_PayMentDayBillMain");
                 if (TempTable.Tables[0].Rows.Count > 0)
                 {
                     int k = 0;
@@ -286,7 +286,7 @@ namespace CostM
                         HGroupID = Pub_Class.ClsPub.isLong(TempTable.Tables[0].Rows[k]["HGroupID"]);
                         HMoney = Pub_Class.ClsPub.isDoule(TempTable.Tables[0].Rows[k]["HMoney"]);
                         DataSet ODSHave;
-                        ODSHave = sqlhelp.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
+                        ODSHave = sqlhelp.RunProcReturn("select a.HInterID from Pay_PayMentDayBillMain a inner join Pay_PayMentDayBillSub b on a.hinterid=b.hinterid where HDate='" + HDate.ToString("yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture) + "' and b.HEmpID=" + HEmpID, "Pay_PayMentDayBillMain");
                         if (ODSHave.Tables[0].Rows.Count > 0)
                         {
                             sqlhelp.RunProc("delete Pay_PayMentDayBillMain where HInterID=" + Pub_Class.ClsPub.isLong(ODSHave.Tables[0].Rows[0][0]));
