@@ -95,6 +95,50 @@ namespace PayM.Tests
                     Assert.Equal("王五", Bills.Cell(d, 1, Pay_PayMentDayBill.HEmpNameCol));
                     Assert.Equal(60, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_PayMentDayBill.HTimesPayCol)));
                 });
+                //列表“其他”菜单的关闭关的是选中的这张日工资单
+                Form oList = Bills.Fun_Open("Pay_PayMentDayBillList", "", " and 单据号='" + sNo + "'");
+                Bills.F<ToolStripMenuItem>(oList, "关闭ToolStripMenuItem").PerformClick();
+                oList.Close();
+                Assert.Equal("admin", Bills.Fun_Sql("select HCloseMan from Pay_PayMentDayBillMain where HBillNo=@HBillNo",
+                    new System.Data.SqlClient.SqlParameter("@HBillNo", sNo)).Rows[0][0]);
+            });
+        }
+
+        [Fact]
+        public void PayMentDayBillDeletedFromTheListOffersToRefreshIt()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_PayMentDayBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_F7(f, 0, Pay_PayMentDayBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_PayMentDayBill.HPiecePayCol, "80");
+                });
+                //从列表打开单据删除，关掉单据后列表问是否刷新
+                Form oList = Bills.Fun_Open("Pay_PayMentDayBillList", "", " and 单据号='" + sNo + "'");
+                Ui.OnDialog("Pay_PayMentDayBill", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            Bills.Pump(800);
+                            Bills.Sub_Confirm();
+                            Bills.Click(d, "sc");
+                            Bills.Pump(300);
+                        }
+                        finally
+                        {
+                            d.Close();
+                        }
+                    }));
+                });
+                Ui.Messages.Clear();
+                Bills.Click(oList, "dj");
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
