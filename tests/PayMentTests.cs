@@ -68,6 +68,43 @@ namespace PayM.Tests
         }
 
         [Fact]
+        public void PayMentBillDeletedFromTheListOffersToRefreshIt()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_PayMentBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_F7(f, 0, ((Pay_PayMentBill)f).HEmpNumberCol, "E005");
+                });
+                //从列表打开工资单删除，关掉单据后列表问是否刷新
+                Form oList = Bills.Fun_Open("Pay_PayMentBillList", "", " and 单据号='" + sNo + "'");
+                Ui.OnDialog("Pay_PayMentBill", delegate (Form d)
+                {
+                    d.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        try
+                        {
+                            Bills.Pump(800);
+                            Bills.Sub_Confirm();
+                            Bills.Click(d, "sc");
+                            Bills.Pump(300);
+                        }
+                        finally
+                        {
+                            d.Close();
+                        }
+                    }));
+                });
+                Ui.Messages.Clear();
+                Bills.Click(oList, "dj");
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+            });
+        }
+
+        [Fact]
         public void PayMentDayBillRefusesMissingTeamThenSavesReopensAndChecks()
         {
             Ui.Run(delegate
