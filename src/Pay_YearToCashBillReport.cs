@@ -411,9 +411,8 @@ namespace PayM
                 // read directly, so Xt_AccountPeriod must hold a row for the year.
                 if (Pub_Class.ClsPub.isInt(d2.Tables[0].Rows[0][0]) == 0)
                 {
-                    // Every unwritten adjustment bill of the year is picked up, whatever its
-                    // HChangeReason.
-                    ds = ocn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iYear.ToString() + "  and hwriteflag=0", "Pay_SubsidyChangeBillMain");
+                    // Only the year's unwritten year-end cash-out bills are picked up.
+                    ds = ocn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iYear.ToString() + "  and hwriteflag=0 and HChangeReason='年底折现'", "Pay_SubsidyChangeBillMain");
                     if (ds.Tables[0].Rows.Count > 0)
                     {
                         p1.Maximum = ds.Tables[0].Rows.Count;
