@@ -278,16 +278,17 @@ namespace PayM
             {
                 
                 oData2 = oCn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear="+iYear.ToString()+" and HPeriod="+iPeriod.ToString(), "Xt_AccountPeriod");
-                // Rows[0] is read without a check, so the period must exist in Xt_AccountPeriod.
-                // Calculation goes ahead only while HXFEndFlag is 0; any other value means the
-                // month's consumption is closed.
-                if (ClsPub.isInt(oData2.Tables[0].Rows[0][0]) == 0)
+                // Calculation goes ahead only when Xt_AccountPeriod holds the period and its
+                // HXFEndFlag is 0; any other value means the month's consumption is closed.
+                if (oData2.Tables[0].Rows.Count > 0 && ClsPub.isInt(oData2.Tables[0].Rows[0][0]) == 0)
                 {
-                    // The period is rebuilt from nothing. Every row for the year and month is
-                    // removed before the inserts, whatever its HWriteFlag.
-                    oCn.RunProc("delete Pay_MonthWriteBill where hyear=" + iYear.ToString() + " and hperiod=" + iPeriod.ToString());
+                    // The period is rebuilt from nothing, except rows already written to the
+                    // cards: those stay, and their employees are left out of the new rows.
+                    oCn.RunProc("delete Pay_MonthWriteBill where hyear=" + iYear.ToString() + " and hperiod=" + iPeriod.ToString() + " and isnull(hwriteflag,0)=0");
                     //生成月度充值记录
-                    oData = oCn.RunProcReturn("select e.hitemid,e.hnumber,e.hname,isnull(b.hmoney,0) hmoney  from h_v_K3_Employee e  left join  (select HEmpCode,HEmpName,sum(HMoney) HMoney  from   Pay_MonthSubsidyEntryBill Where HYear=" + iYear.ToString() + " and HPeriod=" + iPeriod.ToString() + " Group by HEmpCode,HEmpName) b on e.hnumber=b.hempcode  ", "h_v_K3_Employee");
+                    oData = oCn.RunProcReturn("select e.hitemid,e.hnumber,e.hname,isnull(b.hmoney,0) hmoney  from h_v_K3_Employee e  left join  (select HEmpCode,HEmpName,sum(HMoney) HMoney  from   Pay_MonthSubsidyEntryBill Where HYear=" + iYear.ToString() + " and HPeriod=" + iPeriod.ToString() + " Group by HEmpCode,HEmpName) b on e.hnumber=b.hempcode  "
+                        + " where not exists (select 1 from Pay_MonthWriteBill w where w.hyear=@HYear and w.hperiod=@HPeriod and isnull(w.hwriteflag,0)<>0 and w.hempcode=e.hnumber)",
+                        "h_v_K3_Employee", new System.Data.SqlClient.SqlParameter("@HYear", iYear), new System.Data.SqlClient.SqlParameter("@HPeriod", iPeriod));
                     // The left join with isnull gives every employee in h_v_K3_Employee a row,
                     // with hmoney 0 when there are no subsidy entries. Entries are grouped by code
                     // and name, so a code that appears with two names yields two rows and two
