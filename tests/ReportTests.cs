@@ -230,6 +230,13 @@ namespace PayM.Tests
                 Assert.Contains(Ui.Messages, m => m.Contains("卡充值完毕"));
                 Assert.Equal(dBefore + dTopUp * 100, Fun_Card("E003"));
                 Assert.Equal("已充值", ClsPub.isStrNull(Fun_Rows(f, "员工代码='E003'")[0]["状态"]));
+                // 充值后重算本月再整月充值：已充值的 E003 保留原记录，卡不再充第二次
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button1").PerformClick();
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button2").PerformClick();
+                Assert.Equal(dBefore + dTopUp * 100, Fun_Card("E003"));
+                Assert.Equal("已充值", ClsPub.isStrNull(Fun_Rows(f, "员工代码='E003'").Single()["状态"]));
                 f.Close();
             });
         }
@@ -249,7 +256,10 @@ namespace PayM.Tests
                 Bills.F<Button>(f, "button1").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("年度折现完毕"));
                 // E002 年末卡余额 1200 元：超出 1000 元的 200 元折现，现金 70%
-                DataRow r = Fun_Rows(f, "员工代码='E002'")[0];
+                // 扣费前重算：未扣费的折现单换成新算的一张
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button1").PerformClick();
+                DataRow r = Fun_Rows(f, "员工代码='E002'").Single();
                 Assert.Equal(200, ClsPub.isDoule(r["折现金额"]));
                 Assert.Equal(140, ClsPub.isDoule(r["现金"]));
                 double dBefore = Fun_Card("E002");
@@ -257,6 +267,13 @@ namespace PayM.Tests
                 Bills.F<Button>(f, "button2").PerformClick();
                 Assert.Contains(Ui.Messages, m => m.Contains("卡扣费完毕"));
                 Assert.Equal(dBefore - 20000, Fun_Card("E002"));
+                // 扣费后重算再扣费：已扣费的折现单保留，卡不再扣第二次
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button1").PerformClick();
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button2").PerformClick();
+                Assert.Equal(dBefore - 20000, Fun_Card("E002"));
+                Assert.Equal("已扣费", ClsPub.isStrNull(Fun_Rows(f, "员工代码='E002'").Single()["状态"]));
                 f.Close();
             });
         }
