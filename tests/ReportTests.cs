@@ -278,6 +278,26 @@ namespace PayM.Tests
             });
         }
 
+        [Fact]
+        public void DuSubsidyItemBillSavesAFractionalPriceAndMoney()
+        {
+            Ui.Run(delegate
+            {
+                string sNo = Bills.Fun_Save(new Pay_DuSubsidyItemBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+                    Bills.Sub_F7(f, 0, Pay_DuSubsidyItemBill.HEmpNumberCol, "E001");
+                    Bills.Sub_F7(f, 0, Pay_DuSubsidyItemBill.HDuSubsidyItemNameCol, "K01");
+                    Bills.Sub_Line(f, 0, Pay_DuSubsidyItemBill.HQtyCol, "3", Pay_DuSubsidyItemBill.HPriceCol, "12.5");
+                });
+                DataRow r = Bills.Fun_Sql("select b.HPrice, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no",
+                    new SqlParameter("@no", sNo)).Rows[0];
+                Assert.Equal(12.5, ClsPub.isDoule(r["HPrice"]));
+                Assert.Equal(37.5, ClsPub.isDoule(r["HMoney"]));
+            });
+        }
+
         private static void Sub_PayMent()
         {
             long lID = Fun_Main("Pay_PayMentBillMain", Y - 1, 3, 1);
