@@ -1288,7 +1288,7 @@ namespace PayM
                             this.grdMain.Rows[sRow].Cells[13].Value = this.grdMain.Rows[sRow].Cells[12].Value;
                             this.grdMain.Rows[sRow].Cells[14].Value = FindProcPrice(ClsPub.isLong(this.grdMain.Rows[sRow].Cells[2].Value), ClsPub.isLong(this.grdMain.Rows[sRow].Cells[6].Value), ClsPub.isLong(this.grdMain.Rows[sRow].Cells[9].Value), false);
                             this.grdMain.Rows[sRow].Cells[15].Value = this.grdMain.Rows[sRow].Cells[14].Value;
-                            oEdit.Text = grdMain.Rows[sRow].Cells[7].Value.ToString();
+                            oEdit.Text = ClsPub.isStrNull(grdMain.Rows[sRow].Cells[7].Value);
                             break;
                         case 10:
                             ClsBaseSelect_InterFace.SetGridBySource(this.grdMain, sRow, 9, 10, 11);
