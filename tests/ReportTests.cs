@@ -298,6 +298,36 @@ namespace PayM.Tests
             });
         }
 
+        [Fact]
+        public void ProcPriceRequestBillF6CancelledOnANewLineLeavesItEmpty()
+        {
+            Ui.Run(delegate
+            {
+                Form f = new Pay_ProcPriceRequestBill();
+                f.Show();
+                Bills.Pump(1500);
+                DataGridView g = Bills.F<DataGridView>(f, "grdMain");
+                foreach (int iCol in new int[] { Pay_ProcPriceRequestBill.HMaterNumberCol, Pay_ProcPriceRequestBill.HProcNumberCol })
+                {
+                    // 按 F6 弹出选择窗口后取消
+                    bool bShown = false;
+                    Ui.OnDialog("Frm_BaseSelect", delegate (Form d)
+                    {
+                        bShown = true;
+                        d.DialogResult = DialogResult.Cancel;
+                    });
+                    g.Focus();
+                    g.CurrentCell = g.Rows[0].Cells[iCol];
+                    Assert.True(g.BeginEdit(true));
+                    typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(g.EditingControl, new object[] { new KeyEventArgs(Keys.F6) });
+                    g.EndEdit();
+                    Assert.True(bShown);
+                    Assert.Equal("", ClsPub.isStrNull(g.Rows[0].Cells[iCol].Value));
+                }
+                f.Dispose();
+            });
+        }
+
         private static void Sub_PayMent()
         {
             long lID = Fun_Main("Pay_PayMentBillMain", Y - 1, 3, 1);
