@@ -174,6 +174,12 @@ namespace PayM.Tests
                     Bills.Sub_Confirm();
                     Bills.F<Button>(f, "button2").PerformClick();
                     Assert.Contains(Ui.Messages, m => m.Contains("本月消费已结账，不能计算月度补贴"));
+                    // 列表最早一年没有会计期间：提示，不计算
+                    Bills.F<ComboBox>(f, "cmbYear").Text = (Y - 3).ToString();
+                    Ui.Messages.Clear();
+                    Bills.Sub_Confirm();
+                    Bills.F<Button>(f, "button2").PerformClick();
+                    Assert.Contains(Ui.Messages, m => m.Contains("不能计算月度补贴"));
                 }
                 finally
                 {
