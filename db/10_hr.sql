@@ -515,7 +515,7 @@ create table HR_WorkSkillBillSub (
     HSendCard nvarchar(255)
 )
 GO
--- 委外入库单 (HR_ContractBookBillList 借用其关闭/作废) 表头
+-- 委外入库单 (Pay_PayMent_QC 借用其关闭/作废) 表头
 create table Kf_InceptEntOutBillMain (
     HInterID bigint identity(1,1) primary key,
     HBillNo nvarchar(50),
