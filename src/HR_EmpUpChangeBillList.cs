@@ -666,8 +666,8 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
-            if (oPay_OtherBalBill.CloseBill(lInterID, ref ClsPub.sExeReturnInfo))
+            DAL.ClsHR_EmpUpChangeBill oBill = new DAL.ClsHR_EmpUpChangeBill();
+            if (oBill.CloseBill(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("关闭成功!", "提示");
             }
@@ -688,8 +688,8 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
-            if (oPay_OtherBalBill.CancelClose(lInterID, ref ClsPub.sExeReturnInfo))
+            DAL.ClsHR_EmpUpChangeBill oBill = new DAL.ClsHR_EmpUpChangeBill();
+            if (oBill.CancelClose(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反关闭成功!", "提示");
             }
@@ -710,8 +710,8 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
-            if (oPay_OtherBalBill.Cancelltion(lInterID, ref ClsPub.sExeReturnInfo))
+            DAL.ClsHR_EmpUpChangeBill oBill = new DAL.ClsHR_EmpUpChangeBill();
+            if (oBill.Cancelltion(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("作废成功!", "提示");
             }
@@ -732,8 +732,8 @@ namespace PayM
             grdMain.Rows[grdMain.CurrentRow.Index].Cells[Fun_GetCol("hmainid")].Value);
             if (lInterID == 0) return;
 
-            DAL.ClsHR_EmpUpChangeBill oPay_OtherBalBill = new DAL.ClsHR_EmpUpChangeBill();
-            if (oPay_OtherBalBill.AbandonCancelltion(lInterID, ref ClsPub.sExeReturnInfo))
+            DAL.ClsHR_EmpUpChangeBill oBill = new DAL.ClsHR_EmpUpChangeBill();
+            if (oBill.AbandonCancelltion(lInterID, ref ClsPub.sExeReturnInfo))
             {
                 MessageBox.Show("反作废成功!", "提示");
             }
