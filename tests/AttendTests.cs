@@ -119,6 +119,41 @@ namespace PayM.Tests
             }
         }
 
+        /// <summary>从列表打开选中的单据，确认删除后关掉单据回到列表；bRefresh 时列表问是否刷新也点“确定”</summary>
+        public static void Sub_DeleteInBill(Form oList, string sBill, string sBillNo, bool bRefresh)
+        {
+            Exception oErr = null;
+            Ui.OnDialog(sBill, delegate (Form d)
+            {
+                d.BeginInvoke(new MethodInvoker(delegate
+                {
+                    try
+                    {
+                        Pump(800);
+                        Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
+                        Sub_Confirm();
+                        Click(d, "sc");
+                        Pump(300);
+                        if (bRefresh)
+                        {
+                            Sub_Confirm();
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        oErr = e;
+                    }
+                    d.Close();
+                }));
+            });
+            Ui.Messages.Clear();
+            Click(oList, "dj");
+            if (oErr != null)
+            {
+                throw oErr;
+            }
+        }
+
         /// <summary>像用户一样录入表体一格：点到格子，进入编辑，在编辑框里输入，结束编辑；格子不让录入时失败</summary>
         public static void Sub_Type(Form oBill, int iRow, int iCol, string sText)
         {
@@ -432,34 +467,10 @@ namespace PayM.Tests
                 Form oList = Bills.Fun_Open("Pay_ErrWorkTimesRequestBillList", "", " and 单据号='" + sNo + "'");
                 DataGridView g = Bills.F<DataGridView>(oList, "grdMain");
                 Assert.Equal(1, g.Rows.Count);
-                Exception oErr = null;
-                Ui.OnDialog("Pay_ErrWorkTimesRequestBill", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            Bills.Pump(800);
-                            //删除要先确认；删除后关闭单据，列表问是否刷新，都点“确定”
-                            Bills.Sub_Confirm();
-                            Bills.Click(d, "sc");
-                            Bills.Sub_Confirm();
-                        }
-                        catch (Exception e)
-                        {
-                            oErr = e;
-                        }
-                        d.Close();
-                    }));
-                });
-                Bills.Click(oList, "dj");
+                Bills.Sub_DeleteInBill(oList, "Pay_ErrWorkTimesRequestBill", sNo, true);
                 Bills.Pump(1500);
                 int iRows = g.Rows.Count;
                 oList.Close();
-                if (oErr != null)
-                {
-                    throw oErr;
-                }
                 Assert.Equal(0, Bills.Fun_Sql("select HInterID from Pay_ErrWorkTimesRequestBillMain where HBillNo=@no", new SqlParameter("@no", sNo)).Rows.Count);
                 Assert.Equal(0, iRows);
             });

@@ -187,33 +187,8 @@ namespace PayM.Tests
             {
                 string sBillNo = Fun_SaveNewBill();
                 Form oList = Bills.Fun_Open("Pay_SingleBalBillList", "", " and 单据号='" + sBillNo + "'");
-                Exception oErr = null;
-                Ui.OnDialog("Pay_SingleBalBill", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            Bills.Pump(800);
-                            Assert.Equal(sBillNo, F<TextBox>(d, "txtHBillNo").Text);
-                            Bills.Sub_Confirm();
-                            Bills.Click(d, "sc");
-                            Bills.Pump(300);
-                        }
-                        catch (Exception e)
-                        {
-                            oErr = e;
-                        }
-                        d.Close();
-                    }));
-                });
-                Ui.Messages.Clear();
-                Bills.Click(oList, "dj");
+                Bills.Sub_DeleteInBill(oList, "Pay_SingleBalBill", sBillNo, false);
                 oList.Close();
-                if (oErr != null)
-                {
-                    throw oErr;
-                }
                 Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
                 Assert.Equal(0, Bills.Fun_Sql("select HInterID from Pay_SingleBalBillMain where HBillNo=@no", new System.Data.SqlClient.SqlParameter("@no", sBillNo)).Rows.Count);
                 //删除成功后列表要问是否刷新

@@ -172,32 +172,8 @@ namespace PayM.Tests
                 Assert.Equal(-1, oRow(sNo1));
                 //在打开的单据里删除，回到列表时提示刷新
                 g.CurrentCell = g.Rows[oRow(sNo2)].Cells[iNoCol];
-                Exception oErr = null;
-                Ui.OnDialog("HR_EmpDimissionBill", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            Bills.Pump(800);
-                            Assert.Equal(sNo2, Bills.F<TextBox>(d, "txtHBillNo").Text);
-                            Bills.Sub_Confirm();
-                            Bills.Click(d, "sc");
-                        }
-                        catch (Exception e)
-                        {
-                            oErr = e;
-                        }
-                        d.Close();
-                    }));
-                });
-                Ui.Messages.Clear();
-                Bills.Click(oList, "dj");
+                Bills.Sub_DeleteInBill(oList, "HR_EmpDimissionBill", sNo2, false);
                 oList.Close();
-                if (oErr != null)
-                {
-                    throw oErr;
-                }
                 Assert.Equal(0, Bills.Fun_Sql("select HInterID from HR_EmpDimissionBillMain where HBillNo=@no", new SqlParameter("@no", sNo2)).Rows.Count);
                 Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });

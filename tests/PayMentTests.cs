@@ -79,25 +79,7 @@ namespace PayM.Tests
                 });
                 //从列表打开工资单删除，关掉单据后列表问是否刷新
                 Form oList = Bills.Fun_Open("Pay_PayMentBillList", "", " and 单据号='" + sNo + "'");
-                Ui.OnDialog("Pay_PayMentBill", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            Bills.Pump(800);
-                            Bills.Sub_Confirm();
-                            Bills.Click(d, "sc");
-                            Bills.Pump(300);
-                        }
-                        finally
-                        {
-                            d.Close();
-                        }
-                    }));
-                });
-                Ui.Messages.Clear();
-                Bills.Click(oList, "dj");
+                Bills.Sub_DeleteInBill(oList, "Pay_PayMentBill", sNo, false);
                 oList.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
                 Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
@@ -154,25 +136,7 @@ namespace PayM.Tests
                 });
                 //从列表打开单据删除，关掉单据后列表问是否刷新
                 Form oList = Bills.Fun_Open("Pay_PayMentDayBillList", "", " and 单据号='" + sNo + "'");
-                Ui.OnDialog("Pay_PayMentDayBill", delegate (Form d)
-                {
-                    d.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        try
-                        {
-                            Bills.Pump(800);
-                            Bills.Sub_Confirm();
-                            Bills.Click(d, "sc");
-                            Bills.Pump(300);
-                        }
-                        finally
-                        {
-                            d.Close();
-                        }
-                    }));
-                });
-                Ui.Messages.Clear();
-                Bills.Click(oList, "dj");
+                Bills.Sub_DeleteInBill(oList, "Pay_PayMentDayBill", sNo, false);
                 oList.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
                 Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
