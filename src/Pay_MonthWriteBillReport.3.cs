@@ -837,7 +837,8 @@ namespace PayM
                                         + " (select HEmpCode,HEmpName,sum(HMoney) HMoney "
                                         + " from   Pay_MonthSubsidyEntryBill Where HYear=" + iYear .ToString() + " and HPeriod=" + iQuarter + " Group by HEmpCode,HEmpName) b"
                                         + " on e.hnumber=b.hempcode  "
-                                        + " where not exists (select 1 from Pay_MonthWriteBill w where w.hyear=" + iYear + " and w.hperiod=" + iQuarter + " and w.hwriteflag=1 and w.hempcode=e.hnumber)", "h_v_K3_Employee");
+                                        + " where not exists (select 1 from Pay_MonthWriteBill w where w.hyear=@HYear and w.hperiod=@HPeriod and w.hwriteflag=1 and w.hempcode=e.hnumber)", "h_v_K3_Employee",
+                                        new System.Data.SqlClient.SqlParameter("@HYear", iYear), new System.Data.SqlClient.SqlParameter("@HPeriod", iQuarter));
                     
                     if (dsEmployee.Tables[0].Rows.Count > 0)
                     {
