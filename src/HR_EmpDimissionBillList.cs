@@ -266,18 +266,15 @@ namespace PayM
         #region 查询
         private void cx_Click(object sender, System.EventArgs e)
         {
-            frmBillQueryCondition_New oldCondition = frmCondition;
-            frmCondition = new frmBillQueryCondition_New();
-            SetCondition(frmCondition, ViewName, this.Name);
-            frmCondition.ShowDialog();
-            // The list reloads only when the dialog set its Tag to "OK".
-            if (frmCondition.Tag.ToString() == "OK")
+            frmBillQueryCondition_New oCondition = new frmBillQueryCondition_New();
+            SetCondition(oCondition, ViewName, this.Name);
+            oCondition.ShowDialog();
+            // The list reloads only when the dialog set its Tag to "OK"; a cancelled one keeps the
+            // last query.
+            if (oCondition.Tag.ToString() == "OK")
             {
+                frmCondition = oCondition;
                 Display();
-            }
-            else
-            {
-                frmCondition = oldCondition;
             }
         }
         public void SetCondition(frmBillQueryCondition_New frmCondition, string ViewName, string Name)
