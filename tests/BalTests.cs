@@ -60,12 +60,7 @@ namespace PayM.Tests
                 Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HProcNumberCol, "R02");
                 Bills.Sub_Type(oBill, 2, Pay_SingleBalBill.HEmpNumberCol, "E002");
                 Bills.Sub_Line(oBill, 2, Pay_SingleBalBill.HQtyCol, "5", Pay_SingleBalBill.HPriceCol, "3");
-                TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
-                txtHEmpID.Text = "张三";
-                txtHEmpID.Tag = "1";
-                string sBillNo = F<TextBox>(oBill, "txtHBillNo").Text;
-                F<ToolStripButton>(oBill, "bc").PerformClick();
-                Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
+                string sBillNo = Fun_SaveWithSupervisor(oBill);
                 long HInterID = oBill.BillOld.omodel.HInterID;
                 System.Data.DataRow oLine = Bills.Fun_Sql("select HMaterID, HProcID, HEmpID from Pay_SingleBalBillSub where HInterID=@id and HEntryID=3",
                     new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0];
@@ -166,17 +161,15 @@ namespace PayM.Tests
             });
         }
 
-        /// <summary>新增两行源单、选主管后保存，返回单据号</summary>
-        private static string Fun_SaveNewBill()
+        /// <summary>选主管（张三）后保存，返回单据号</summary>
+        private static string Fun_SaveWithSupervisor(Pay_SingleBalBill oBill)
         {
-            Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
             TextBox txtHEmpID = F<TextBox>(oBill, "txtHEmpID");
             txtHEmpID.Text = "张三";
             txtHEmpID.Tag = "1";
             string sBillNo = F<TextBox>(oBill, "txtHBillNo").Text;
             F<ToolStripButton>(oBill, "bc").PerformClick();
             Assert.True(oBill.BillOld.omodel.HInterID > 0, string.Join("|", Ui.Messages));
-            oBill.Close();
             return sBillNo;
         }
 
@@ -185,7 +178,9 @@ namespace PayM.Tests
         {
             Ui.Run(delegate
             {
-                string sBillNo = Fun_SaveNewBill();
+                Pay_SingleBalBill oBill = Fun_NewBillWithTwoSourceLines();
+                string sBillNo = Fun_SaveWithSupervisor(oBill);
+                oBill.Close();
                 Form oList = Bills.Fun_Open("Pay_SingleBalBillList", "", " and 单据号='" + sBillNo + "'");
                 Bills.Sub_DeleteInBill(oList, "Pay_SingleBalBill", sBillNo, false);
                 oList.Close();
