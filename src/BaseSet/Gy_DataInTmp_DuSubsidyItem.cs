@@ -46,9 +46,9 @@ namespace BaseSet
                 {
                     if (ClsPub.isStrNull(grdmain.Rows[i].Cells[0].Value) != "" )
                     {
-                        // A bill is saved only when the item, department, team and employee names
-                        // all match. Unmatched rows are skipped silently, and the completion
-                        // message gives no count.
+                        // A bill is saved only when today is in an open pay period and the item,
+                        // department, team and employee names all match. Other rows are skipped
+                        // silently, and the completion message gives no count.
                         if( Mater_WriteClass(i))
                         {
                             BillNew.AddBill(ref ClsPub.sExeReturnInfo);
@@ -63,9 +63,10 @@ namespace BaseSet
             grdmain.DataSource = null;
         }
         /// <summary>
-        /// Fills the shared BillNew for one grid row and returns false at the first name that
-        /// cannot be matched. Lookups run in this order: department, team, deduction item,
-        /// employee. On false, BillNew may be partly filled, but the caller never saves it.
+        /// Fills the shared BillNew for one grid row and returns false when today is in no open
+        /// pay period or at the first name that cannot be matched. Lookups run in this order:
+        /// department, team, deduction item, employee. On false, BillNew may be partly filled,
+        /// but the caller never saves it.
         /// </summary>
         private bool Mater_WriteClass(int row)
         {
@@ -91,8 +92,16 @@ namespace BaseSet
             strGroup = ClsPub.isStrNull(grdmain.Rows[row].Cells[k].Value);
             strEmp = ClsPub.isStrNull(grdmain.Rows[row].Cells[l].Value);
 
-               BillNew.omodel.HYear = 2011;
-               BillNew.omodel.HPeriod = 1;
+               // The year and period are those of the bill date; a date outside an open period
+               // saves nothing.
+               int iHYear = 0, iHPeriod = 0;
+               string sMessage = "";
+               if (!Xt_BaseBillFun.Fun_AllowYearPeriod_Pay(DateTime.Today, ref iHYear, ref iHPeriod, ref sMessage))
+               {
+                   return false;
+               }
+               BillNew.omodel.HYear = iHYear;
+               BillNew.omodel.HPeriod = iHPeriod;
                BillNew.omodel.HBillNo = sBill;
                BillNew.omodel.HDate = DateTime.Today;
                BillNew.omodel.HRemark = "系统导入";
