@@ -377,7 +377,7 @@ namespace PayM.Tests
                 {
                     t.Columns.Add(c);
                 }
-                t.Rows.Add("住宿扣款", "生产部", "装配一组", "李四", "", sNo, "1", "50", "50");
+                t.Rows.Add("住宿扣款", "生产部", "装配一组", "李四", "", sNo, "1.5", "33.5", "50.25");
                 Bills.F<DataGridView>(f, "grdmain").DataSource = t;
                 Bills.F<ComboBox>(f, "cmbHDataInTmp").Text = "扣补项目费用导入";
                 Bills.Click(f, "yl");
@@ -385,7 +385,7 @@ namespace PayM.Tests
                 DataTable r = Bills.Fun_Sql("select a.HYear, a.HPeriod, b.HEmpID, b.HDuSubsidyItemID, b.HMoney from Pay_DuSubsidyItemBillMain a join Pay_DuSubsidyItemBillSub b on a.HInterID=b.HInterID where a.HInnerBillNo=@no", new SqlParameter("@no", sNo));
                 Assert.Equal(1, r.Rows.Count);
                 Assert.Equal(2, Pub_Class.ClsPub.isLong(r.Rows[0]["HEmpID"]));
-                Assert.Equal(50, Pub_Class.ClsPub.isDoule(r.Rows[0]["HMoney"]));
+                Assert.Equal(50.25, Pub_Class.ClsPub.isDoule(r.Rows[0]["HMoney"]));
                 //单据记在今天所在的期间
                 Assert.Equal(DateTime.Today.Year, Pub_Class.ClsPub.isInt(r.Rows[0]["HYear"]));
                 Assert.Equal(DateTime.Today.Month, Pub_Class.ClsPub.isInt(r.Rows[0]["HPeriod"]));

@@ -162,9 +162,9 @@ namespace BaseSet
                    return false;
                }
 
-               oDetail.HQty = ClsPub.isLong(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("数量", grdmain)].Value);
-               oDetail.HPrice = ClsPub.isLong(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("单价", grdmain)].Value);
-               oDetail.HMoney = ClsPub.isLong(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("金额", grdmain)].Value);
+               oDetail.HQty = ClsPub.isDoule(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("数量", grdmain)].Value);
+               oDetail.HPrice = ClsPub.isDoule(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("单价", grdmain)].Value);
+               oDetail.HMoney = ClsPub.isDoule(grdmain.Rows[row].Cells[Gy_BaseFun.Fun_GetCol("金额", grdmain)].Value);
 
 
                    BillNew.DetailColl.Add(oDetail);
