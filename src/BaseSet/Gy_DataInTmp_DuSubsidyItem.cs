@@ -193,10 +193,10 @@ namespace BaseSet
             string sCon = "Provider=Microsoft.Jet.OLEDB.4.0;" + "Data Source=" + sPath + ";" + "Extended Properties='Excel 8.0;IMEX=1'";
             DataSet myData = new DataSet();
             OleDbConnection myConn = new OleDbConnection(sCon);
-            myConn.Open();
 
             try
             {
+                myConn.Open();
                 // Only the worksheet named Sheet1 is read; the trailing $ addresses the whole
                 // sheet.
                 OleDbDataAdapter myCommand = new OleDbDataAdapter("select * from [" + sTableName + "$]", myConn);
