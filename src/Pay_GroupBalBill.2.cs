@@ -912,7 +912,7 @@ namespace PayM
                         // source quantity (HSqtyCol) must have the same sign. The quantity may not
                         // exceed the remainder in size. Example: remainder 50 allows 30 but
                         // rejects 60. Remainder −50 allows −30 but rejects −60. If the signs
-                        // differ or either value is zero, HQty is not assigned from the cell.
+                        // differ or either value is zero, the save stops with a message.
                         if (ClsPub.isDoule(grdMain.Rows[i].Cells[HQtyCol].Value) > 0 && ClsPub.isDoule(grdMain.Rows[i].Cells[HSqtyCol].Value) > 0) //正数
                         {
                             if (ClsPub.isDoule(grdMain.Rows[i].Cells[HQtyCol].Value) <= ClsPub.isDoule(grdMain.Rows[i].Cells[HSqtyCol].Value))
@@ -946,6 +946,11 @@ namespace PayM
                                 MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，数量超过总数");
                                 return false;
                             }
+                        }
+                        else
+                        {
+                            MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，数量为0或与总数正负不符");
+                            return false;
                         }
                     }
                     omodelSub.HPrice = ClsPub.isDoule(grdMain.Rows[i].Cells[HPriceCol].Value);

@@ -2493,8 +2493,8 @@ namespace PayM
                     // Manually entered bills accept any quantity. For source-based rows, a
                     // positive quantity may not exceed the source quantity HSqty, and a negative
                     // (red) quantity may not go below it. For example, if HSqty is -5, then -3 is
-                    // allowed and -6 is rejected. When the signs differ or one side is zero, HQty
-                    // is not set here.
+                    // allowed and -6 is rejected. When the signs differ or one side is zero, the
+                    // save stops with a message.
                     if (cmbSourceBillType.Text.Trim() == "手工录入")
                     {
                         oBalBillSub.HQty = ClsPub.isDoule(grdMain.Rows[i].Cells[HQtyCol].Value);
@@ -2532,6 +2532,11 @@ namespace PayM
                             MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，数量超过总数");
                             return false;
                         }
+                    }
+                    else
+                    {
+                        MessageBox.Show("第" + ClsPub.isStrNull(i + 1) + "行，数量为0或与总数正负不符");
+                        return false;
                     }
 
                     // Every saved detail row needs a non-zero piece rate.
