@@ -2332,6 +2332,7 @@ namespace PayM
             if (oGroup.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = oGroup.omodel.HName;
+                txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
             else
@@ -2346,6 +2347,7 @@ namespace PayM
             if (oDepart.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
                 txtHDeptID.Text = oDepart.omodel.HName;
+                txtHDeptID.Tag = oDepart.omodel.HItemID.ToString();
             }
             else
             {
