@@ -2477,7 +2477,7 @@ namespace PayM
             DAL.ClsGy_Employee_View oEmpView = new DAL.ClsGy_Employee_View();
             if (keyData == Keys.Return)
             {
-                if (grdMainSec.IsCurrentCellInEditMode)
+                if (grdMainSec.IsCurrentCellInEditMode && EditingControl != null)
                 {
                     bb = true;
                     if (grdMainSec.CurrentCell.ColumnIndex == grdMainSec.CurrentCell.ColumnIndex)

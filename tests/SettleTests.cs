@@ -166,6 +166,12 @@ namespace PayM.Tests
                 Bills.Sub_Type(f, "grdMainSec", 0, Pay_GroupBalBill.SecHOtherSubsidyCol, "10");
                 //第三行输入职员代码（两框未勾，不分计件工资）
                 Bills.Sub_Type(f, "grdMainSec", 2, Pay_GroupBalBill.SecHEmpNumberCol, "E005");
+                //“是否支付”勾选格在编辑中按回车
+                DataGridView grdMainSec = Bills.F<DataGridView>(f, "grdMainSec");
+                grdMainSec.CurrentCell = grdMainSec.Rows[0].Cells[Pay_GroupBalBill.SecHIsPayCol];
+                Assert.True(grdMainSec.BeginEdit(true));
+                typeof(Form).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(f, new object[] { new Message(), Keys.Return });
+                grdMainSec.EndEdit();
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.True(Bills.Fun_ID(f) > 0, string.Join("|", Ui.Messages));
