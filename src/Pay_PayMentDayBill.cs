@@ -1757,13 +1757,15 @@ namespace PayM
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             DAL.ClsIF_Group_View v = new DAL.ClsIF_Group_View();
-            // The typed text is looked up as a number. A hit shows the name; a miss clears the
-            // box, and the TextChanged handler then resets Tag to "0".
+            // The typed text is looked up as a number. A hit shows the name and sets Tag to the
+            // group's ID; a miss clears the box, and the TextChanged handler then resets Tag to
+            // "0", unless the box still shows the name of the group in Tag (re-entered box).
             if (v.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = v.omodel.HName;
+                txtHGroupID.Tag = v.omodel.HItemID.ToString();
             }
-            else
+            else if (!v.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || v.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -1776,8 +1778,9 @@ namespace PayM
             if (v.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
                 txtHDeptID.Text = v.omodel.HName;
+                txtHDeptID.Tag = v.omodel.HItemID.ToString();
             }
-            else
+            else if (!v.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || v.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

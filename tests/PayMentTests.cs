@@ -99,7 +99,22 @@ namespace PayM.Tests
                 Assert.Contains(Ui.Messages, m => m.Contains("班组没有选择"));
                 string sNo = Bills.Fun_Save(oBill, delegate (Form f)
                 {
-                    Sub_Head(f);
+                    //部门、班组框输代码离开，显示名称；再进出一次，名称和所选的内码都留着
+                    Action<string, string> oLeave = delegate (string sBox, string sText)
+                    {
+                        TextBox t = Bills.F<TextBox>(f, sBox);
+                        if (sText != null)
+                        {
+                            t.Text = sText;
+                        }
+                        typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { EventArgs.Empty });
+                    };
+                    oLeave("txtHDeptID", "D01");
+                    oLeave("txtHGroupID", "G01");
+                    oLeave("txtHDeptID", null);
+                    oLeave("txtHGroupID", null);
+                    Assert.Equal("生产部", Bills.F<TextBox>(f, "txtHDeptID").Text);
+                    Assert.Equal("装配一组", Bills.F<TextBox>(f, "txtHGroupID").Text);
                     Bills.Sub_F7(f, 0, Pay_PayMentDayBill.HEmpNumberCol, "E002");
                     Bills.Sub_Type(f, 0, Pay_PayMentDayBill.HPiecePayCol, "80");
                     //岗位代码列按 F7 选岗位，代码列留下岗位代码
