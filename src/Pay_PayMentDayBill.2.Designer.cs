@@ -1539,8 +1539,9 @@ namespace PayM
             if (gView.GetInfoByNumber(ClsPub.isStrNull(this.txtHGroupID.Text)))
             {
                 this.txtHGroupID.Text = gView.omodel.HName;
+                this.txtHGroupID.Tag = gView.omodel.HItemID.ToString();
             }
-            else
+            else if (!gView.GetInfoByID(ClsPub.isLong(this.txtHGroupID.Tag)) || gView.omodel.HName != this.txtHGroupID.Text)
             {
                 this.txtHGroupID.Text = "";
             }
@@ -1552,8 +1553,9 @@ namespace PayM
             if (dView.GetInfoByNumber(ClsPub.isStrNull(this.txtHDeptID.Text)))
             {
                 this.txtHDeptID.Text = dView.omodel.HName;
+                this.txtHDeptID.Tag = dView.omodel.HItemID.ToString();
             }
-            else
+            else if (!dView.GetInfoByID(ClsPub.isLong(this.txtHDeptID.Tag)) || dView.omodel.HName != this.txtHDeptID.Text)
             {
                 this.txtHDeptID.Text = "";
             }
