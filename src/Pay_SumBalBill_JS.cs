@@ -117,8 +117,12 @@ namespace PayM
                 if (sHGroupID != Pub_Class.ClsPub.isLong(ds.Tables[0].Rows[i]["HGroupID"]))
                 {
                     // The previous group's bill is saved before BillNew's header and lines are
-                    // overwritten for the next group.
-                    if (sHGroupID != -1) { BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo); };
+                    // overwritten for the next group. A failed save stops the calculation.
+                    if (sHGroupID != -1 && !BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo))
+                    {
+                        MessageBox.Show("保存失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                        return;
+                    }
 
                     // The header year, period and date come from the combo text, not from the Year
                     // and Period filled in by the period check.
@@ -181,8 +185,11 @@ namespace PayM
 
                 // The last row has no following group change, so the final bill is saved here. An
                 // empty result already returned above, so no empty bill is saved.
-                if (i == ds.Tables[0].Rows.Count - 1)
-                    BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo);
+                if (i == ds.Tables[0].Rows.Count - 1 && !BillNew.AddBill(ref Pub_Class.ClsPub.sExeReturnInfo))
+                {
+                    MessageBox.Show("保存失败!原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
+                    return;
+                }
             }
 
             MessageBox.Show("计算完毕！");
