@@ -407,9 +407,9 @@ namespace PayM
                 d2 = ocn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear=" + iYear.ToString(),
                 "Xt_AccountPeriod");
 
-                // Card deductions are only allowed while the year's HXFEndFlag is 0. Rows[0] is
-                // read directly, so Xt_AccountPeriod must hold a row for the year.
-                if (Pub_Class.ClsPub.isInt(d2.Tables[0].Rows[0][0]) == 0)
+                // Card deductions are only allowed while Xt_AccountPeriod holds a row for the
+                // year and its HXFEndFlag is 0.
+                if (d2.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(d2.Tables[0].Rows[0][0]) == 0)
                 {
                     // Only the year's unwritten year-end cash-out bills are picked up.
                     ds = ocn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iYear.ToString() + "  and hwriteflag=0 and HChangeReason='年底折现'", "Pay_SubsidyChangeBillMain");
@@ -498,7 +498,7 @@ namespace PayM
                 "Xt_AccountPeriod");
 
                 // The same period-closed check guards single-employee cash-out.
-                if (Pub_Class.ClsPub.isInt(d2.Tables[0].Rows[0][0]) == 0)
+                if (d2.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(d2.Tables[0].Rows[0][0]) == 0)
                 {
                 // Only unwritten rows for the selected employee are cashed out. Each one is
                 // flagged right after its card call.
@@ -545,8 +545,8 @@ namespace PayM
 
             int iYear = Pub_Class.ClsPub.isInt(cmbYear.Text);
             DateTime dThisBeginDate = Pub_Class.ClsPub.isDate(iYear.ToString() + "-01-01");
-            // For year Y the balance is read at Y-01-01 (opening) and at one month later, Y-02-01.
-            DateTime dThisEndDate = Pub_Class.ClsPub.isDate(iYear.ToString() + "-01-01").AddMonths(1);
+            // For year Y the balance is read at Y-01-01 (opening) and at one year later, Y+1-01-01.
+            DateTime dThisEndDate = Pub_Class.ClsPub.isDate(iYear.ToString() + "-01-01").AddYears(1);
 
 
 
@@ -564,8 +564,9 @@ namespace PayM
                 d1 = ocn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear=" + iYear.ToString(),
                  "Xt_AccountPeriod");
 
-                // Recalculation is refused once the year's HXFEndFlag is set.
-                if (Pub_Class.ClsPub.isInt(d1.Tables[0].Rows[0][0]) == 0)
+                // Recalculation is refused once the year's HXFEndFlag is set, or when the year has
+                // no row in Xt_AccountPeriod.
+                if (d1.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(d1.Tables[0].Rows[0][0]) == 0)
                 {
 
                     d3 = ocn.RunProcReturn("select hwriteflag from Pay_YearToCashBill where hyear=" + iYear.ToString() + "   and hempcode='" + Fun_SqlText(sEmpCode) + "'", "Pay_YearToCashBill");

@@ -280,6 +280,11 @@ namespace PayM.Tests
                 Bills.F<Button>(f, "button2").PerformClick();
                 Assert.Equal(dBefore - 20000, Fun_Card("E002"));
                 Assert.Equal("已扣费", ClsPub.isStrNull(Fun_Rows(f, "员工代码='E002'").Single()["状态"]));
+                // 年份框最早一年没有会计期间：不许扣费，不出错
+                Bills.F<ComboBox>(f, "cmbYear").Text = (Y - 3).ToString();
+                Bills.Sub_Confirm();
+                Bills.F<Button>(f, "button2").PerformClick();
+                Assert.Contains(Ui.Messages, m => m.Contains("不能卡折现"));
                 f.Close();
             });
         }
