@@ -376,9 +376,9 @@ namespace PayM
             {
                 dk3= oCn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear="+iyear.ToString(), "Xt_AccountPeriod");
                 
-                // Rows[0] assumes Xt_AccountPeriod has a row for the year; with none, this line
-                // throws. A non-zero HXFEndFlag blocks the debit.
-                if( Pub_Class.ClsPub.isInt(dk3.Tables[0].Rows[0][0])==0)//是否本期已结账
+                // A year with no row in Xt_AccountPeriod, or a non-zero HXFEndFlag, blocks the
+                // debit.
+                if( dk3.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(dk3.Tables[0].Rows[0][0])==0)//是否本期已结账
                 {
                     // This picks only the unwritten year-end change bills of the year.
                     dSet = oCn.RunProcReturn("select HInterID,HEmpCode,HMoney from Pay_SubsidyChangeBillMain where hyear=" + iyear.ToString() + "  and hwriteflag=0 and HChangeReason='年底折现'", "Pay_SubsidyChangeBillMain");
@@ -460,7 +460,7 @@ namespace PayM
             {
                 dk3= oCn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear="+iyear.ToString(), "Xt_AccountPeriod");
                 
-                if( Pub_Class.ClsPub.isInt(dk3.Tables[0].Rows[0][0])==0)//是否本月已结账
+                if( dk3.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(dk3.Tables[0].Rows[0][0])==0)//是否本月已结账
                 {
                     dSet = oCn.RunProcReturn("select hitemid,HEmpCode,HMoney from Pay_YearToCashBill where hyear=" + iyear.ToString() + " and hwriteflag=0 and hempcode='"
                         + sHEmpCode.Replace("'", "''") + "'", "Pay_YearToCashBill");
@@ -513,9 +513,9 @@ namespace PayM
             if (sHEmpCode == "") return;
             int iyear=Pub_Class.ClsPub.isInt(cmbYear.Text);
             DateTime dBegin=Pub_Class.ClsPub.isDate(iyear+"-01-01");
-            // Both dates fall in the selected year. For 2023, dBegin is 2023-01-01 and dEnd is
-            // 2023-02-01.
-            DateTime dEnd=Pub_Class.ClsPub.isDate(iyear+"-01-01").AddMonths (1);//下月初
+            // dBegin opens the selected year and dEnd closes it. For 2023, dBegin is 2023-01-01 and
+            // dEnd is 2024-01-01.
+            DateTime dEnd=Pub_Class.ClsPub.isDate(iyear+"-01-01").AddYears (1);//下年初
             ClsCN oCn = new ClsCN();
             System.Data.DataSet dSet = new DataSet();
             System.Data.DataSet dHY = new DataSet();
@@ -528,7 +528,7 @@ namespace PayM
             {
                 dHY= oCn.RunProcReturn("select HXFEndFlag from Xt_AccountPeriod where HYear="+iyear.ToString(), "Xt_AccountPeriod");
                 
-                if( Pub_Class.ClsPub.isInt(dHY.Tables[0].Rows[0][0])==0)//是否本月已结账
+                if( dHY.Tables[0].Rows.Count > 0 && Pub_Class.ClsPub.isInt(dHY.Tables[0].Rows[0][0])==0)//是否本月已结账
                 {
                     //看对应的员工头表是否结账，如果已经结账，不能重算
                     dHYL = oCn.RunProcReturn("select hwriteflag from Pay_YearToCashBill where hyear=" + iyear.ToString() + "   and hempcode='"
@@ -568,7 +568,7 @@ namespace PayM
                                     smoney = Pub_Class.ClsPub.isDoule(dSet.Tables[0].Rows[i]["hmoney"]) * 100;
                                     sHEmpCode1 = Pub_Class.ClsPub.isStrNull(dSet.Tables[0].Rows[i]["hnumber"]);
                                     sHEmpName = Pub_Class.ClsPub.isStrNull(dSet.Tables[0].Rows[i]["hname"]);
-                                    //得到截止本月末账户剩余金额,减去该月补助数，得到上月末余额
+                                    //得到截止本年末账户剩余金额
                                     dstmp = oCnk.RunProcReturn("h_p_Pay_GetCardLeftMoney '"
                                             + sHEmpCode1.Replace("'", "''") + "', '" + sHEmpName.Replace("'", "''")
                                             + "','" + dEnd + "'", "h_p_Pay_GetCardLeftMoney");
