@@ -270,6 +270,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a successful delete, BillOld is replaced and the form looks for the
                     // next bill, using the deleted bill's number still in txtHBillNo as the

@@ -335,6 +335,24 @@ namespace PayM.Tests
                     Bills.Sub_Line(f, 0, HR_WorkInjuryBill.HBookNoCol, "GS-1", HR_WorkInjuryBill.HInjuryPartCol, "手");
                     Bills.Sub_Line(f, 1, HR_WorkInjuryBill.HBookNoCol, "GS-2", HR_WorkInjuryBill.HInjuryPartCol, "脚");
                 }, d => Assert.Equal("脚", Bills.Cell(d, 1, HR_WorkInjuryBill.HInjuryPartCol)));
+                //另存一张，重新打开放弃新增、到末张删除：删除成功后 BillChange 告诉打开它的窗口数据变了
+                Form oBill = Bills.Fun_Open("HR_WorkInjuryBill", "", null);
+                Sub_Emp(oBill);
+                Bills.Sub_Line(oBill, 0, HR_WorkInjuryBill.HBookNoCol, "GS-3", HR_WorkInjuryBill.HInjuryPartCol, "头");
+                string sNo = Bills.F<TextBox>(oBill, "txtHBillNo").Text;
+                Bills.Click(oBill, "bc");
+                oBill.Close();
+                oBill = Bills.Fun_Open("HR_WorkInjuryBill", "", null);
+                Bills.Sub_Confirm();
+                Bills.Click(oBill, "fq");
+                Bills.Click(oBill, "mz");
+                Assert.Equal(sNo, Bills.F<TextBox>(oBill, "txtHBillNo").Text);
+                Ui.Messages.Clear();
+                Bills.Sub_Confirm();
+                Bills.Click(oBill, "sc");
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.True(Bills.F<bool>(oBill, "BillChange"));
+                oBill.Close();
             });
         }
 
