@@ -415,7 +415,7 @@ create table HR_RewardsPunishBillSub (
     HItemType nvarchar(255),
     HItemDate nvarchar(255),
     HPayMonth bigint,
-    HMoney bigint
+    HMoney decimal(18,4)
 )
 GO
 -- 工伤记录 表头

@@ -1097,7 +1097,7 @@ namespace PayM
                     // taken from whatever isDate returns for the cell.
                     oSub1.HItemDate = ClsPub.isDate(grdMain.Rows[i].Cells[HItemDateCol].Value).ToShortDateString(); //奖惩日期
                     oSub1.HPayMonth = ClsPub.isLong(grdMain.Rows[i].Cells[HPayMonthCol].Value); //工资月份
-                    oSub1.HMoney = ClsPub.isLong(grdMain.Rows[i].Cells[HMoneyCol].Value); //奖惩金额
+                    oSub1.HMoney = ClsPub.isDoule(grdMain.Rows[i].Cells[HMoneyCol].Value); //奖惩金额
                     BillNew.DetailColl.Add(oSub1);
                 }
             }

@@ -318,9 +318,13 @@ namespace PayM.Tests
                 Sub_NoList("HR_RewardsPunishBill", delegate (Form f)
                 {
                     Sub_Emp(f);
-                    Bills.Sub_Line(f, 0, HR_RewardsPunishBill.HItemNoCol, "全勤奖", HR_RewardsPunishBill.HMoneyCol, "100");
+                    Bills.Sub_Line(f, 0, HR_RewardsPunishBill.HItemNoCol, "全勤奖", HR_RewardsPunishBill.HMoneyCol, "100.5");
                     Bills.Sub_Line(f, 1, HR_RewardsPunishBill.HItemNoCol, "迟到", HR_RewardsPunishBill.HMoneyCol, "-20");
-                }, d => Assert.Equal(-20, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, HR_RewardsPunishBill.HMoneyCol))));
+                }, delegate (Form d)
+                {
+                    Assert.Equal(100.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, HR_RewardsPunishBill.HMoneyCol)));
+                    Assert.Equal(-20, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, HR_RewardsPunishBill.HMoneyCol)));
+                });
             });
         }
 

@@ -22,6 +22,6 @@ namespace Model
         public string HItemType = "";
         public string HItemDate = "";
         public long HPayMonth;
-        public long HMoney;
+        public double HMoney;
     }
 }
