@@ -215,6 +215,18 @@ namespace PayM.Tests
                 Bills.Click(oList, "lr");
                 oList.Close();
                 Assert.Contains(Ui.Messages, m => m.Contains("录入成功"));
+                //新增、保存、审核后，在单据上录入
+                Form oBill = new OAM.HR_EmpEngageRequestBill();
+                oBill.Show();
+                Bills.Pump(1500);
+                Bills.Pick(oBill, "txtHName", "钱七", null);
+                Bills.Click(oBill, "bc");
+                Bills.Click(oBill, "sh");
+                Assert.True(Bills.F<ToolStripButton>(oBill, "lr").Enabled);
+                Ui.Messages.Clear();
+                Bills.Click(oBill, "lr");
+                oBill.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("录入成功"));
             });
         }
 

@@ -955,6 +955,7 @@ namespace OAM
                     mz.Enabled = true;
                     tc.Enabled = true;
                     fz.Enabled = true;
+                    lr.Enabled = true;
                     if (this.txtHChecker.Text.Trim() == "")
                     {
                         sh.Enabled = true;
