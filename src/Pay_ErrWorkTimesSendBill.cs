@@ -1799,9 +1799,7 @@ namespace PayM
         {
             if (e.KeyCode == Keys.Enter)
             {
-                // This resolves the manager through the department view, the same lookup the
-                // department field uses.
-                DAL.ClsIF_Department_View GroupView = new DAL.ClsIF_Department_View();
+                DAL.ClsIF_Employee_View GroupView = new DAL.ClsIF_Employee_View();
 
                 if (GroupView.GetInfoByNumber(txtHMangerID.Text.Trim()) == true)
                 {

@@ -513,6 +513,10 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
                     Bills.Pick(f, "txtHPlanMan", "admin", null);
                     Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
+                    //主管框输入职员代码后回车，带出职员
+                    TextBox oMan = Bills.F<TextBox>(f, "txtHMangerID");
+                    oMan.Text = "E005";
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oMan, new object[] { new KeyEventArgs(Keys.Enter) });
                     Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
                     Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
                     Bills.Sub_F7(f, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E003");
@@ -521,6 +525,7 @@ namespace PayM.Tests
                 Bills.Sub_ReopenCheck("Pay_ErrWorkTimesSendBillList", "Pay_ErrWorkTimesSendBill", sNo, delegate (Form d)
                 {
                     Assert.Equal(sReq, Bills.F<TextBox>(d, "txtHSourceBillNo").Text);
+                    Assert.Equal("钱七", Bills.F<TextBox>(d, "txtHMangerID").Text);
                     Assert.Equal("E003", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol));
                     Assert.Equal("返工", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HWorkTypeNameCol));
                 });
