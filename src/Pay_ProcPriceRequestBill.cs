@@ -1559,6 +1559,10 @@ namespace PayM
             this.grdMain.Rows[i].Cells[9].Value = oTable.Rows[0]["生产资源ID"].ToString();
             this.grdMain.Rows[i].Cells[10].Value = oTable.Rows[0]["生产资源代码"].ToString();
             this.grdMain.Rows[i].Cells[11].Value = oTable.Rows[0]["生产资源"].ToString();
+            this.grdMain.Rows[i].Cells[20].Value = oTable.Rows[0]["hmainid"].ToString();
+            this.grdMain.Rows[i].Cells[21].Value = oTable.Rows[0]["hsubid"].ToString();
+            this.grdMain.Rows[i].Cells[22].Value = oTable.Rows[0]["单据号"].ToString();
+            this.grdMain.Rows[i].Cells[23].Value = oTable.Rows[0]["HBillType"].ToString();
 
 
         }
