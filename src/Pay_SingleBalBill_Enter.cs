@@ -897,7 +897,6 @@ namespace PayM
                 txtHDeleteDate.Text = this.BillOld.omodel.HDeleteDate;
                 txtHUpDater.Text = this.BillOld.omodel.HUpDater;
                 txtHUpDateDate.Text = this.BillOld.omodel.HUpDateDate;
-                txtHQty.Text = this.BillOld.omodel.HPayType.ToString();
                 txtHExplanation.Text = this.BillOld.omodel.HExplanation;
                 txtHInnerBillNo.Text = this.BillOld.omodel.HInnerBillNo;
                 int i = 0;
@@ -914,12 +913,29 @@ namespace PayM
                     {
                         this.grdMain.Rows[i].Cells[HEmpNumberCol].Value = empView.omodel.HNumber;
                         this.grdMain.Rows[i].Cells[HEmpNameCol].Value = empView.omodel.HName;
+                        this.txtHSubEmpID.Tag = empView.omodel.HItemID.ToString().Trim();
+                        this.txtHSubEmpID.Text = empView.omodel.HName;
                     }
                     else
                     {
                         this.grdMain.Rows[i].Cells[HEmpNameCol].Value = "";
                         this.grdMain.Rows[i].Cells[HEmpNumberCol].Value = "";
                     }
+                    // The line also fills the header boxes that Sub_SaveBill builds the line from:
+                    // the employee above, then product, process, quantity and source order.
+                    if (matView.GetInfoByID(oDtlInfo.HMaterID))
+                    {
+                        this.txtHMaterID.Tag = matView.omodel.HItemID.ToString().Trim();
+                        this.txtHMaterID.Text = matView.omodel.HName;
+                    }
+                    if (procView.GetInfoByID(oDtlInfo.HProcID))
+                    {
+                        this.txtHProcID.Tag = procView.omodel.HItemID.ToString().Trim();
+                        this.txtHProcID.Text = procView.omodel.HName;
+                    }
+                    txtHQty.Text = oDtlInfo.HQty.ToString();
+                    textBox2.Tag = oDtlInfo.HSourceInterID;
+                    textBox2.Text = oDtlInfo.HSourceBillNo;
                     i++;
                 }
                 Xt_BaseBillFun.SetSumGrid(oSumGrid);
@@ -1625,11 +1641,11 @@ namespace PayM
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             DAL.ClsIF_Group_View groupView = new DAL.ClsIF_Group_View();
-            // The typed text is looked up as a group number. A match replaces it with the name; no
-            // match clears the box, which resets Tag through TextChanged. Tag itself is not set
-            // here.
+            // The typed text is looked up as a group number. A match sets Tag to its ID and replaces
+            // the text with the name; no match clears the box, which resets Tag through TextChanged.
             if (groupView.GetInfoByNumber(ClsPub.isStrNull(this.txtHGroupID.Text)))
             {
+                this.txtHGroupID.Tag = groupView.omodel.HItemID.ToString().Trim();
                 this.txtHGroupID.Text = groupView.omodel.HName;
             }
             else
@@ -1644,6 +1660,7 @@ namespace PayM
             // Same lookup as for the group, by department number.
             if (deptView.GetInfoByNumber(ClsPub.isStrNull(this.txtHDeptID.Text)))
             {
+                this.txtHDeptID.Tag = deptView.omodel.HItemID.ToString().Trim();
                 this.txtHDeptID.Text = deptView.omodel.HName;
             }
             else

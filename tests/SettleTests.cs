@@ -130,10 +130,18 @@ namespace PayM.Tests
                 Bills.Pick(f, "txtHProcID", "装配", "1");
                 Bills.Pick(f, "txtHQty", "12", null);
                 Bills.Pick(f, "textBox2", "MO0001", "1");
+                //班组、部门框里改输另一个的代码（G02 装配二组、D02 品质部），离开
+                System.Reflection.MethodInfo oLeave = typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                Bills.F<TextBox>(f, "txtHGroupID").Text = "G02";
+                oLeave.Invoke(Bills.F<TextBox>(f, "txtHGroupID"), new object[] { EventArgs.Empty });
+                Bills.F<TextBox>(f, "txtHDeptID").Text = "D02";
+                oLeave.Invoke(Bills.F<TextBox>(f, "txtHDeptID"), new object[] { EventArgs.Empty });
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
-                Assert.Equal(18, Pub_Class.ClsPub.isDoule(Bills.Fun_Sql("select b.HMoney from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0][0]));
+                DataRow oRow = Bills.Fun_Sql("select b.HMoney, a.HGroupID, a.HDeptID from Pay_SingleBalBillMain a join Pay_SingleBalBillSub b on a.HInterID=b.HInterID where a.HBillNo=@no", new SqlParameter("@no", sNo)).Rows[0];
+                Assert.Equal(18, Pub_Class.ClsPub.isDoule(oRow[0]));
+                Assert.Equal("2/2", oRow[1] + "/" + oRow[2]);
                 //存盘后表格列出该任务单已存的录入
                 Assert.Equal(sNo, Bills.Cell(f, 0, Bills.F<DataGridView>(f, "grdMain").Columns["单据号"].Index));
                 f.Close();
