@@ -1606,14 +1606,17 @@ namespace PayM
         }
 
         /// <summary>
-        /// Reads at least one row: Rows[0] is used before the loop, so an empty process list
-        /// throws. Quantity, source bill number and material come from the first row, with hmainid
-        /// and the material ID kept in the Tags.
+        /// An order without process rows fills nothing. Otherwise quantity, source bill number and
+        /// material come from the first row, with hmainid and the material ID kept in the Tags.
         /// </summary>
         private void Sub_WriteInForm(DataTable oTable, int i)
         {
             //重新加载
             double dQty;
+            if (oTable.Rows.Count == 0)
+            {
+                return;
+            }
           
             dQty = ClsPub.isDoule(oTable.Rows[0]["HQty"]);
             this.textBox2.Text = oTable.Rows[0]["HBillNO"].ToString();

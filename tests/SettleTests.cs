@@ -63,6 +63,18 @@ namespace PayM.Tests
                 {
                     Sub_Head(f);
                     Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    //没有工序的任务单 MO0090（选单里最后一行）：选了什么也不填
+                    new SQLHelper.ClsCN().RunProc("insert into k3..ICMO (FInterID, FBillNo, FDeptID, FGroupID, FItemID, FUnitID, FQty) values (90, 'MO0090', 1, 1, 1, 1, 30)");
+                    Ui.OnDialog("frmBillSelect", delegate (Form d)
+                    {
+                        DataGridView g = ((DAL.frmBillSelect)d).grd;
+                        g.ClearSelection();
+                        g.Rows[g.Rows.Count - 1].Selected = true;
+                        d.DialogResult = DialogResult.OK;
+                    });
+                    Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
+                    new SQLHelper.ClsCN().RunProc("delete k3..ICMO where FInterID=90");
+                    Assert.Equal("", Bills.F<TextBox>(f, "textBox2").Text);
                     //任务单 MO0001：工序 装配、检验 两列
                     Sub_PickSource(f, null, 1);
                     //职员：F7 在表头班组的职员里选，或输入职员代码
