@@ -1846,14 +1846,15 @@ namespace PayM
         }
 
         /// <summary>
-        /// Same code-to-name lookup for the department field. Emptying it on no match also resets
-        /// its Tag to "0".
+        /// Same code-to-name lookup for the department field, with the Tag set to the department's
+        /// ID. Emptying it on no match also resets its Tag to "0".
         /// </summary>
         private void txtHDeptID_Leave(object sender, EventArgs e)
         {
             ClsGy_Department_View lsGy_View = new ClsGy_Department_View();
             if (lsGy_View.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
+                this.txtHDeptID.Tag = lsGy_View.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = lsGy_View.omodel.HName;
             }
             else

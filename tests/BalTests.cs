@@ -7,7 +7,7 @@ namespace PayM.Tests
 
     /// <summary>
     /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，修改、拆分一行后保存，审核后拒绝修改；
-    /// 漏选主管时拒绝保存；从列表打开后删除，列表问是否刷新；KS 单输入另一班组代码后存成该班组；KS 列表取消查询后刷新仍按原条件；YR 覆盖引入遇零工价时保留原引入的单据。
+    /// 漏选主管时拒绝保存；从列表打开后删除，列表问是否刷新；KS 单输入另一班组、部门代码后存成该班组、部门；KS 列表取消查询后刷新仍按原条件；YR 覆盖引入遇零工价时保留原引入的单据。
     /// </summary>
     public class BalTests
     {
@@ -210,7 +210,7 @@ namespace PayM.Tests
         }
 
         [Fact]
-        public void SingleBalBillKSSavesTheTeamWhoseNumberIsTyped()
+        public void SingleBalBillKSSavesTheTeamAndDepartmentWhoseNumbersAreTyped()
         {
             Ui.Run(delegate
             {
@@ -222,9 +222,14 @@ namespace PayM.Tests
                     txtHGroupID.Text = "G02";
                     typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txtHGroupID, new object[] { EventArgs.Empty });
                     Assert.Equal("装配二组", txtHGroupID.Text);
+                    //部门框同样改输 D02（品质部），离开
+                    TextBox txtHDeptID = F<TextBox>(d, "txtHDeptID");
+                    txtHDeptID.Text = "D02";
+                    typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txtHDeptID, new object[] { EventArgs.Empty });
                 });
-                Assert.Equal(2L, Pub_Class.ClsPub.isLong(Bills.Fun_Sql("select HGroupID from Pay_SingleBalBillMain where HBillNo=@no",
-                    new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0][0]));
+                System.Data.DataRow oRow = Bills.Fun_Sql("select HGroupID, HDeptID from Pay_SingleBalBillMain where HBillNo=@no",
+                    new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0];
+                Assert.Equal("2/2", oRow[0] + "/" + oRow[1]);
             });
         }
 
