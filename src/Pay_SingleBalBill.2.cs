@@ -1600,7 +1600,7 @@ namespace PayM
                     Application.DoEvents();
                     ds = cUtilityCN.RunProcReturn("select * from h_v_Kf_MoveStockBillList_K3 where hmainid=" + ClsPub.isLong(oBill.BillMainID) 
                      + " and hsubid=" + ClsPub.isLong(oBill.BillSubID), "h_v_Kf_MoveStockBillList_K3");
-                    Sub_WriteInForm(ds.Tables[0], i);
+                    Sub_WriteInForm(ds.Tables[0], i, oBill.BillType);
                     Application.DoEvents();
                 }
                 if (oBill.BillType == "2")
@@ -1609,7 +1609,7 @@ namespace PayM
                     Application.DoEvents();
                     ds = cUtilityCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + ClsPub.isLong(oBill.BillMainID) 
                     + " and hsubid=" + ClsPub.isLong(oBill.BillSubID), "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(ds.Tables[0], i);
+                    Sub_WriteInForm(ds.Tables[0], i, oBill.BillType);
                     Application.DoEvents();
                 }
                 if (oBill.BillType == "85")
@@ -1618,7 +1618,7 @@ namespace PayM
                     Application.DoEvents();
                     ds = cUtilityCN.RunProcReturn("select * from h_v_Sc_ICMOBillList_K3 where hmainid=" + ClsPub.isLong(oBill.BillMainID) 
                     + " and hsubid=" + ClsPub.isLong(oBill.BillSubID), "h_v_Sc_ICMOBillList_K3");
-                    Sub_WriteInForm(ds.Tables[0], i);
+                    Sub_WriteInForm(ds.Tables[0], i, oBill.BillType);
                     Application.DoEvents();
                 }
                 if (oBill.BillType == "3714")
@@ -1627,7 +1627,7 @@ namespace PayM
                     Application.DoEvents();
                     ds = cUtilityCN.RunProcReturn("select * from h_v_Sc_ProcessReportList_Source where hmainid=" + ClsPub.isLong(oBill.BillMainID) 
                     +" and hsubid="+ ClsPub.isLong(oBill.BillSubID), "h_v_Sc_ProcessReportList_Source");
-                    Sub_WriteInForm(ds.Tables[0], i);
+                    Sub_WriteInForm(ds.Tables[0], i, oBill.BillType);
                     Application.DoEvents();
                 }
                 if (oBill.BillType == "551")
@@ -1636,7 +1636,7 @@ namespace PayM
                     Application.DoEvents();
                     ds = cUtilityCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + ClsPub.isLong(oBill.BillMainID) 
                     + " and hsubid=" + ClsPub.isLong(oBill.BillSubID), "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(ds.Tables[0], i);
+                    Sub_WriteInForm(ds.Tables[0], i, oBill.BillType);
                     Application.DoEvents();
                 }
             }
@@ -1644,7 +1644,7 @@ namespace PayM
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
       
         }
-        private void Sub_WriteInForm(DataTable oTable, int i)
+        private void Sub_WriteInForm(DataTable oTable, int i, string sBillType)
         {
             Int64 HMaterID=0;
             Int64 HProcID=0;
@@ -1691,7 +1691,7 @@ namespace PayM
              grdMain.Rows[i].Cells[HSourceInterIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hmainID"]);
              grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hsubid"]);
              grdMain.Rows[i].Cells[HSourceBillNoCol].Value = ClsPub.isStrNull(oTable.Rows[0]["单据号"]);
-             grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = "2";
+             grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = sBillType;
              
         }
 

@@ -1553,7 +1553,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     DataS = cn.RunProcReturn("select * from h_v_Kf_MoveStockBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID, "h_v_Kf_MoveStockBillList_K3");
-                    Sub_WriteInForm(DataS.Tables[0], iRow);
+                    Sub_WriteInForm(DataS.Tables[0], iRow, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "2")//产品入库单：2
@@ -1561,7 +1561,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     DataS = cn.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID, "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(DataS.Tables[0], iRow);
+                    Sub_WriteInForm(DataS.Tables[0], iRow, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "85")//生产任务单：85
@@ -1569,7 +1569,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     DataS = cn.RunProcReturn("select * from h_v_Sc_ICMOBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID, "h_v_Sc_ICMOBillList_K3");
-                    Sub_WriteInForm(DataS.Tables[0], iRow);
+                    Sub_WriteInForm(DataS.Tables[0], iRow, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "3714")//工序汇报单：3714
@@ -1577,7 +1577,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     DataS = cn.RunProcReturn("select * from h_v_Sc_ProcessReportList_Source where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID, "h_v_Sc_ProcessReportList_Source");
-                    Sub_WriteInForm(DataS.Tables[0], iRow);
+                    Sub_WriteInForm(DataS.Tables[0], iRow, oSelect.BillType);
                     Application.DoEvents();
                 }
                 // Red product receipts read the same view as normal receipts. The negative
@@ -1587,7 +1587,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     DataS = cn.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID, "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(DataS.Tables[0], iRow);
+                    Sub_WriteInForm(DataS.Tables[0], iRow, oSelect.BillType);
                     Application.DoEvents();
                 }
 
@@ -1601,7 +1601,7 @@ namespace PayM
         /// Fills grid row i from the first record of a source-view result. Every view used must
         /// expose the Chinese-named columns read here.
         /// </summary>
-        private void Sub_WriteInForm(DataTable oTable, int i)
+        private void Sub_WriteInForm(DataTable oTable, int i, string sBillType)
         {
             long mHMaterID = 0;
             long mHProcID = 0;
@@ -1647,8 +1647,8 @@ namespace PayM
             grdMain.Rows[i].Cells[HSourceInterIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hmainID"]);
             grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = ClsPub.isLong(oTable.Rows[0]["hsubid"]);
             grdMain.Rows[i].Cells[HSourceBillNoCol].Value = ClsPub.isStrNull(oTable.Rows[0]["单据号"]);
-            // The source type is always written as 2, whichever kind of source bill was selected.
-            grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = "2";//产品入库单
+            // The source type is the type of the selected source bill.
+            grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = sBillType;
         }
 
 

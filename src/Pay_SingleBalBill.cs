@@ -1956,7 +1956,7 @@ namespace PayM
                     // DoEvents lets the window repaint while a long selection is loaded.
                     Application.DoEvents();
                     oDataset = oCN.RunProcReturn("select * from h_v_Kf_MoveStockBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID + "", "h_v_Kf_MoveStockBillList_K3");
-                    Sub_WriteInForm(oDataset.Tables[0], k);
+                    Sub_WriteInForm(oDataset.Tables[0], k, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "1202")
@@ -1964,7 +1964,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     oDataset = oCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID + "", "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(oDataset.Tables[0], k);
+                    Sub_WriteInForm(oDataset.Tables[0], k, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "85")
@@ -1972,7 +1972,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     oDataset = oCN.RunProcReturn("select * from h_v_Sc_ICMOBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID + "", "h_v_Sc_ICMOBillList_K3");
-                    Sub_WriteInForm(oDataset.Tables[0], k);
+                    Sub_WriteInForm(oDataset.Tables[0], k, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "3714")
@@ -1980,7 +1980,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     oDataset = oCN.RunProcReturn("select * from h_v_Sc_ProcessReportList_Source where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID + "", "h_v_Sc_ProcessReportList_Source");
-                    Sub_WriteInForm(oDataset.Tables[0], k);
+                    Sub_WriteInForm(oDataset.Tables[0], k, oSelect.BillType);
                     Application.DoEvents();
                 }
                 if (oSelect.BillType == "551")
@@ -1988,7 +1988,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     oDataset = oCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oSelect.BillMainID + " and hsubid=" + oSelect.BillSubID + "", "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(oDataset.Tables[0], k);
+                    Sub_WriteInForm(oDataset.Tables[0], k, oSelect.BillType);
                     Application.DoEvents();
                 }
 
@@ -1999,7 +1999,7 @@ namespace PayM
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
         }
 
-        private void Sub_WriteInForm(System.Data.DataTable oTable, int i)
+        private void Sub_WriteInForm(System.Data.DataTable oTable, int i, string sBillType)
         {
 
             // Only the first row of the fetched table is used. Header department and group are
@@ -2047,9 +2047,8 @@ namespace PayM
             grdMain.Rows[i].Cells[HSourceInterIDCol].Value = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainID"]);
             grdMain.Rows[i].Cells[HSourceEntryIDCol].Value = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hsubid"]);
             grdMain.Rows[i].Cells[HSourceBillNoCol].Value = Pub_Class.ClsPub.isStrNull(oTable.Rows[0]["单据号"]);
-            // The source type cell is set to "2" for every pulled line, whatever kind of source
-            // bill was chosen.
-            grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = "2";
+            // The source type cell takes the type of the chosen source bill.
+            grdMain.Rows[i].Cells[HSourceBillTypeCol].Value = sBillType;
         }
         #endregion
 

@@ -6,7 +6,7 @@ namespace PayM.Tests
     using Xunit;
 
     /// <summary>
-    /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价），保存，从列表重新打开，修改、拆分一行后保存，审核后拒绝修改；
+    /// 工资结算：单人结算单从选单取两行源单（数量、工价库的工价、源单类型），保存，从列表重新打开，修改、拆分一行后保存，审核后拒绝修改；
     /// 漏选主管时拒绝保存；从列表打开后删除，列表问是否刷新；KS 单输入另一班组、部门代码后存成该班组、部门；KS 列表取消查询后刷新仍按原条件；YR 覆盖引入遇零工价时保留原引入的单据。
     /// </summary>
     public class BalTests
@@ -65,6 +65,9 @@ namespace PayM.Tests
                 System.Data.DataRow oLine = Bills.Fun_Sql("select HMaterID, HProcID, HEmpID from Pay_SingleBalBillSub where HInterID=@id and HEntryID=3",
                     new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0];
                 Assert.Equal("2/2/2", oLine[0] + "/" + oLine[1] + "/" + oLine[2]);
+                //调拨单取来的行存成调拨单的源单类型
+                Assert.Equal("1243", Bills.Fun_Sql("select HSourceBillType from Pay_SingleBalBillSub where HInterID=@id and HEntryID=1",
+                    new System.Data.SqlClient.SqlParameter("@id", HInterID)).Rows[0][0]);
                 oBill.Close();
 
                 //从列表重新打开
