@@ -1916,10 +1916,11 @@ namespace PayM
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             DAL.ClsIF_Group_View oModel = new DAL.ClsIF_Group_View();
-            // The typed number is replaced by the group name. A number that is not found clears
-            // the text, and TextChanged then resets Tag to "0".
+            // The typed number is replaced by the group name, with Tag set to its ID. A number
+            // that is not found clears the text, and TextChanged then resets Tag to "0".
             if (oModel.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
+                txtHGroupID.Tag = oModel.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oModel.omodel.HName;
             }
             else
@@ -1933,6 +1934,7 @@ namespace PayM
             DAL.ClsIF_Department_View oModel = new DAL.ClsIF_Department_View();
             if (oModel.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
+                txtHDeptID.Tag = oModel.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oModel.omodel.HName;
             }
             else

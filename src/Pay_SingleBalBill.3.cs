@@ -1858,14 +1858,15 @@ namespace PayM
         }
 
         /// <summary>
-        /// Leaving the field swaps the typed code for the group name, and blanks it when no match
-        /// is found. This does not update the tag.
+        /// Leaving the field swaps the typed code for the group name and sets the tag to its ID,
+        /// and blanks it when no match is found.
         /// </summary>
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             ClsIF_Group_View oView = new ClsIF_Group_View();
             if (oView.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)) == true)
             {
+                txtHGroupID.Tag = oView.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oView.omodel.HName;
             }
             else
@@ -1878,6 +1879,7 @@ namespace PayM
             ClsIF_Department_View oView = new ClsIF_Department_View();
             if (oView.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)) == true)
             {
+                txtHDeptID.Tag = oView.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oView.omodel.HName;
             }
             else

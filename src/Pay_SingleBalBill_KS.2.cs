@@ -1714,6 +1714,7 @@ namespace PayM
             ClsIF_Department_View oDept = new ClsIF_Department_View();
             if (oDept.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
+                txtHDeptID.Tag = oDept.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oDept.omodel.HName;
             }
             else
