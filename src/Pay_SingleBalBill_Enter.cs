@@ -1435,12 +1435,16 @@ namespace PayM
 
         /// <summary>
         /// Copies the source line into the header: order number and ID, product, and quantity. Only
-        /// the first row of the result is read.
+        /// the first row of the result is read; an order without process rows fills nothing.
         /// </summary>
         private void Sub_WriteInForm(System.Data.DataTable oTable, int i)
         {
             double dblDeliveryNeed = 0;
             int rowColour = 4;
+            if (oTable.Rows.Count == 0)
+            {
+                return;
+            }
             dblDeliveryNeed = Pub_Class.ClsPub.isDoule(oTable.Rows[0]["HQty"]);
             textBox2.Text = oTable.Rows[0]["HBillNO"].ToString();
             textBox2.Tag = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainid"]);

@@ -1488,13 +1488,18 @@ namespace PayM
         }
         private void Sub_WriteInForm(DataTable oTable, int i)
         {
+            // An order without process rows fills nothing.
+            if (oTable.Rows.Count == 0)
+            {
+                return;
+            }
             // Resetting to the five fixed columns drops the process columns of an earlier source
             // before the new ones are appended.
             initGrid();
             double nvQty = 0;
             int s = 4;
             // The header quantity, source bill number and ID, and product come from the first row
-            // only, so the table must hold at least one row. Every row adds one process column.
+            // only. Every row adds one process column.
             nvQty = Pub_Class.ClsPub.isDoule(oTable.Rows[0]["HQty"]);
             textBox2.Text = oTable.Rows[0]["HBillNO"].ToString();
             textBox2.Tag = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainid"]);

@@ -63,18 +63,7 @@ namespace PayM.Tests
                 {
                     Sub_Head(f);
                     Bills.Pick(f, "txtHEmpID", "张三", "1");
-                    //没有工序的任务单 MO0090（选单里最后一行）：选了什么也不填
-                    new SQLHelper.ClsCN().RunProc("insert into k3..ICMO (FInterID, FBillNo, FDeptID, FGroupID, FItemID, FUnitID, FQty) values (90, 'MO0090', 1, 1, 1, 1, 30)");
-                    Ui.OnDialog("frmBillSelect", delegate (Form d)
-                    {
-                        DataGridView g = ((DAL.frmBillSelect)d).grd;
-                        g.ClearSelection();
-                        g.Rows[g.Rows.Count - 1].Selected = true;
-                        d.DialogResult = DialogResult.OK;
-                    });
-                    Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
-                    new SQLHelper.ClsCN().RunProc("delete k3..ICMO where FInterID=90");
-                    Assert.Equal("", Bills.F<TextBox>(f, "textBox2").Text);
+                    Sub_PickOrderWithoutProcess(f, null);
                     //任务单 MO0001：工序 装配、检验 两列
                     Sub_PickSource(f, null, 1);
                     //职员：F7 在表头班组的职员里选，或输入职员代码
@@ -92,6 +81,26 @@ namespace PayM.Tests
                     Assert.Equal("", Pub_Class.ClsPub.isStrNull(Bills.Cell(d, 1, 5)));
                 });
             });
+        }
+
+        /// <summary>选单里选没有工序的任务单 MO0090（最后一行）：什么也不填</summary>
+        private static void Sub_PickOrderWithoutProcess(Form f, string sType)
+        {
+            new SQLHelper.ClsCN().RunProc("insert into k3..ICMO (FInterID, FBillNo, FDeptID, FGroupID, FItemID, FUnitID, FQty) values (90, 'MO0090', 1, 1, 1, 1, 30)");
+            Ui.OnDialog("frmBillSelect", delegate (Form d)
+            {
+                DataGridView g = ((DAL.frmBillSelect)d).grd;
+                g.ClearSelection();
+                g.Rows[g.Rows.Count - 1].Selected = true;
+                d.DialogResult = DialogResult.OK;
+            });
+            if (sType != null)
+            {
+                Bills.F<ComboBox>(f, "cmbSourceBillType").Text = sType;
+            }
+            Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
+            new SQLHelper.ClsCN().RunProc("delete k3..ICMO where FInterID=90");
+            Assert.Equal("", Bills.F<TextBox>(f, "textBox2").Text);
         }
 
         [Fact]
@@ -141,6 +150,7 @@ namespace PayM.Tests
                 Bills.Pick(f, "txtHMaterID", "轴承", "1");
                 Bills.Pick(f, "txtHProcID", "装配", "1");
                 Bills.Pick(f, "txtHQty", "12", null);
+                Sub_PickOrderWithoutProcess(f, "生产任务单");
                 Bills.Pick(f, "textBox2", "MO0001", "1");
                 //班组、部门框里改输另一个的代码（G02 装配二组、D02 品质部），离开
                 System.Reflection.MethodInfo oLeave = typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
