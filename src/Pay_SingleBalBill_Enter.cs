@@ -266,6 +266,7 @@ namespace PayM
                 }
                 else
                 {
+                    this.BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // BillOld is replaced before moving, so a failed lookup leaves HInterID at 0.
                     // Sub_Next still finds the neighbour by the deleted slip's number, which is
