@@ -248,6 +248,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete, the screen moves to a neighbour. Sub_Next searches from
                     // txtHBillNo.Text, which still holds the deleted bill's number. If that leaves

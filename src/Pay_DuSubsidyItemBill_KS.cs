@@ -214,6 +214,7 @@ namespace PayM
                     return;
                 }
 
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // BillOld is emptied, but txtHBillNo still holds the deleted bill's number, which
                 // Sub_Next and Sub_Prev use as their anchor. The next bill is shown, else the

@@ -220,6 +220,7 @@ namespace PayM
             }
             else
             {
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // After a delete, a blank BillOld is used to step to the neighbouring bill.
                 // txtHBillNo still holds the deleted bill's number and serves as the anchor.

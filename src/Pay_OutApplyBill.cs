@@ -251,6 +251,7 @@ namespace PayM
                 //删除指定的单据
                 if (BillOld.DeleteBill(this.BillOld.omodel.HInterID, ref ClsPub.sExeReturnInfo))
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // BillOld becomes a fresh object while txtHBillNo still shows the deleted
                     // bill's number, which Sub_Next and then Sub_Prev use as their anchor. If

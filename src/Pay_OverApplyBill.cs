@@ -513,6 +513,7 @@ namespace PayM
             }
 
             // Confirmation is shown before the form moves on to a neighbouring bill.
+            this.BillChange = true;
             MessageBox.Show(@"删除成功", @"提示");
 
             // A fresh BillOld is created, but txtHBillNo still shows the deleted bill's number, so

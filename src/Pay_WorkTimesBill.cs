@@ -270,6 +270,7 @@ namespace PayM
             }
 
             BillOld = new ClsPay_WorkTimesBill();
+            this.BillChange = true;
             MessageBox.Show("删除成功", "提示");
 
             #region 在执行删除后的操作,取下一张单据显示,并设定单据状态为当前

@@ -297,6 +297,18 @@ namespace PayM.Tests
                     Assert.Equal("李四", Bills.Cell(d, 0, Pay_WorkTimesBill.HEmpNameCol));
                     Assert.Equal(100, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_WorkTimesBill.HMoneyCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_WorkTimesBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_F7(f, 0, Pay_WorkTimesBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_WorkTimesBill.HAMTimesCol, "4");
+                });
+                Form oList = Bills.Fun_Open("Pay_WorkTimesBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_WorkTimesBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
@@ -335,6 +347,18 @@ namespace PayM.Tests
                     Assert.Equal("王五", Bills.Cell(d, 1, Pay_OutApplyBill.HEmpNameCol));
                     Assert.Equal(180, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OutApplyBill.HTimesCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_OutApplyBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHMangerID", "张三", "1");
+                    Bills.Sub_F7(f, 0, Pay_OutApplyBill.HEmpNumberCol, "E002");
+                });
+                Form oList = Bills.Fun_Open("Pay_OutApplyBillList", "列表", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_OutApplyBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
@@ -388,6 +412,19 @@ namespace PayM.Tests
                     Assert.Equal(120, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 0, Pay_OverApplyBill.HRelTimesCol)));
                     Assert.Equal(180, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OverApplyBill.HTimesCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_OverApplyBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHMangerID", "张三", "1");
+                    Bills.Sub_F7(f, 0, Pay_OverApplyBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Line(f, 0, Pay_OverApplyBill.HBTimesCol, "18:00", Pay_OverApplyBill.HETimesCol, "20:30");
+                });
+                Form oList = Bills.Fun_Open("Pay_OverApplyBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_OverApplyBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 

@@ -468,6 +468,19 @@ namespace PayM.Tests
                     Assert.Equal("焊接", Bills.Cell(d, 1, Pay_EmpInitChangeBill.HProcNameCol));
                     Assert.Equal(9, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_EmpInitChangeBill.HQtyCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_EmpInitChangeBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Sub_F7(f, 0, Pay_EmpInitChangeBill.HEmpNumberCol, "E001");
+                    Bills.Sub_F7(f, 0, Pay_EmpInitChangeBill.HMaterNumberCol, "M001");
+                    Bills.Sub_Type(f, 0, Pay_EmpInitChangeBill.HQtyCol, "8");
+                });
+                Form oList = Bills.Fun_Open("Pay_EmpInitChangeBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_EmpInitChangeBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
@@ -493,6 +506,19 @@ namespace PayM.Tests
                     Assert.Equal("焊接", Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HProcNameCol));
                     Assert.Equal(2.5, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_ProcPriceRequestBill.HPriceCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_ProcPriceRequestBill(), delegate (Form f)
+                {
+                    Bills.Pick(f, "txtHDeptID", "生产部", "1");
+                    Bills.Sub_Key(f, Keys.F6, 0, Pay_ProcPriceRequestBill.HMaterNumberCol, "M001");
+                    Bills.Sub_Key(f, Keys.F6, 0, Pay_ProcPriceRequestBill.HProcNumberCol, "R01");
+                    Bills.Sub_Type(f, 0, Pay_ProcPriceRequestBill.HPriceCol, "1.8");
+                });
+                Form oList = Bills.Fun_Open("Pay_ProcPriceRequestBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_ProcPriceRequestBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
