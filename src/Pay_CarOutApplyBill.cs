@@ -244,6 +244,7 @@ namespace PayM
                     MessageBox.Show("删除失败,原因:" + Pub_Class.ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // A fresh BillOld leaves the deleted request's id behind, while txtHBillNo still
                 // shows the deleted number, and the paging calls use that number as their anchor.

@@ -347,6 +347,7 @@ namespace PayM
                     MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                     return;
                 }
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // The old bill object is replaced, but txtHBillNo still shows the deleted number.
                 // Next and Prev use that number as their starting point.

@@ -309,6 +309,7 @@ namespace PayM
                 MessageBox.Show("删除失败,原因:" + ClsPub.sExeReturnInfo, "提示");
                 return;
             }
+            BillChange = true;
             MessageBox.Show("删除成功", "提示");
             // After a delete a fresh BillOld has HInterID 0. Sub_Next searches from the deleted
             // number still in txtHBillNo; an HInterID still at 0 is taken to mean nothing was

@@ -566,6 +566,34 @@ namespace PayM.Tests
                     Assert.Equal("E003", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol));
                     Assert.Equal("返工", Bills.Cell(d, 1, Pay_ErrWorkTimesSendBill.HWorkTypeNameCol));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sReq2 = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), oReq);
+                string sNo2 = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), delegate (Form f)
+                {
+                    Ui.OnDialog("frmBillSelect", delegate (Form d)
+                    {
+                        DataGridView g = ((DAL.frmBillSelect)d).grd;
+                        g.ClearSelection();
+                        foreach (DataGridViewRow r in g.Rows)
+                        {
+                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq2;
+                        }
+                        d.DialogResult = DialogResult.OK;
+                    });
+                    Bills.F<ComboBox>(f, "cmbHSourceBillType").Text = "异常工时申请单";
+                    Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
+                    Bills.Pick(f, "txtHGroupID", "装配一组", "1");
+                    Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
+                    Bills.Pick(f, "txtHPlanMan", "admin", null);
+                    Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
+                });
+                Form oList = Bills.Fun_Open("Pay_ErrWorkTimesSendBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_ErrWorkTimesSendBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
     }

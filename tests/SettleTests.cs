@@ -238,6 +238,19 @@ namespace PayM.Tests
                     Assert.Equal("王五", Bills.Cell(d, 1, Pay_OtherBalBill.HEmpNameCol));
                     Assert.Equal(4, Pub_Class.ClsPub.isDoule(Bills.Cell(d, 1, Pay_OtherBalBill.HQtyCol)));
                 });
+                //从列表打开另一张删除，关掉单据后列表问是否刷新
+                string sNo2 = Bills.Fun_Save(new Pay_OtherBalBill(), delegate (Form f)
+                {
+                    Sub_Head(f);
+                    Bills.Pick(f, "txtHEmpID", "张三", "1");
+                    Bills.Sub_F7(f, 0, Pay_OtherBalBill.HEmpNumberCol, "E002");
+                    Bills.Sub_Type(f, 0, Pay_OtherBalBill.HQtyCol, "2");
+                });
+                Form oList = Bills.Fun_Open("Pay_OtherBalBillList", "", " and 单据号='" + sNo2 + "'");
+                Bills.Sub_DeleteInBill(oList, "Pay_OtherBalBill", sNo2, false);
+                oList.Close();
+                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
             });
         }
 
