@@ -200,6 +200,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete, BillOld is fresh and its HInterID is 0. Sub_Next looks up by
                     // the number still shown in txtHBillNo. If there is no next bill it tries the

@@ -218,6 +218,7 @@ namespace PayM
             else
             {
                 //重新检查单据号是否存在，如果不存在，并且前面的单据已经被删除则刷新显示
+                BillChange = true;
                 MessageBox.Show("删除成功", "提示");
                 // After deleting, navigation starts from the deleted bill number still in the text
                 // box. It tries the next bill, then the previous one. If neither exists, the form

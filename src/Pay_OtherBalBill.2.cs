@@ -373,6 +373,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete the form tries the next bill, then the previous one, then
                     // clears to an empty bill. Next and previous are looked up from the number

@@ -169,6 +169,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     BillOld = new ClsPay_OutApplyBill();
                     Sub_Next();

@@ -172,6 +172,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // After a delete the form moves to the next bill, falling back to the previous
                     // one. If neither exists, the internal ID stays 0 and the form is cleared.

@@ -175,6 +175,7 @@ namespace PayM
                 }
                 else
                 {
+                    this.BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     // A fresh BillOld has HInterID 0. This is what lets the checks below tell
                     // whether the navigation found a slip.

@@ -116,6 +116,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
 
                     // txtHBillNo still holds the deleted bill's number, and Sub_Next and Sub_Prev

@@ -187,6 +187,7 @@ namespace PayM
                 }
                 else
                 {
+                    BillChange = true;
                     MessageBox.Show("删除成功", "提示");
                     BillOld = new DAL.ClsPay_WorkTimesBill();
                     // After a delete the form moves to the next bill, then to the previous one if
