@@ -154,6 +154,16 @@ namespace PayM.Tests
             }
         }
 
+        /// <summary>从列表 sList（状态 sStatus）打开单据 sBillNo 删除；关掉单据后列表要问是否刷新</summary>
+        public static void Sub_DeleteFromList(string sList, string sStatus, string sBill, string sBillNo)
+        {
+            Form oList = Fun_Open(sList, sStatus, " and 单据号='" + sBillNo + "'");
+            Sub_DeleteInBill(oList, sBill, sBillNo, false);
+            oList.Close();
+            Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
+            Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+        }
+
         /// <summary>像用户一样录入表体一格：点到格子，进入编辑，在编辑框里输入，结束编辑；格子不让录入时失败</summary>
         public static void Sub_Type(Form oBill, int iRow, int iCol, string sText)
         {
@@ -304,11 +314,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_WorkTimesBill.HEmpNumberCol, "E002");
                     Bills.Sub_Type(f, 0, Pay_WorkTimesBill.HAMTimesCol, "4");
                 });
-                Form oList = Bills.Fun_Open("Pay_WorkTimesBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_WorkTimesBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_WorkTimesBillList", "", "Pay_WorkTimesBill", sNo2);
             });
         }
 
@@ -354,11 +360,7 @@ namespace PayM.Tests
                     Bills.Pick(f, "txtHMangerID", "张三", "1");
                     Bills.Sub_F7(f, 0, Pay_OutApplyBill.HEmpNumberCol, "E002");
                 });
-                Form oList = Bills.Fun_Open("Pay_OutApplyBillList", "列表", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_OutApplyBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_OutApplyBillList", "列表", "Pay_OutApplyBill", sNo2);
             });
         }
 
@@ -420,11 +422,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_OverApplyBill.HEmpNumberCol, "E002");
                     Bills.Sub_Line(f, 0, Pay_OverApplyBill.HBTimesCol, "18:00", Pay_OverApplyBill.HETimesCol, "20:30");
                 });
-                Form oList = Bills.Fun_Open("Pay_OverApplyBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_OverApplyBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_OverApplyBillList", "", "Pay_OverApplyBill", sNo2);
             });
         }
 
@@ -589,11 +587,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
                     Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
                 });
-                Form oList = Bills.Fun_Open("Pay_ErrWorkTimesSendBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_ErrWorkTimesSendBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_ErrWorkTimesSendBillList", "", "Pay_ErrWorkTimesSendBill", sNo2);
             });
         }
     }

@@ -78,11 +78,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, ((Pay_PayMentBill)f).HEmpNumberCol, "E005");
                 });
                 //从列表打开工资单删除，关掉单据后列表问是否刷新
-                Form oList = Bills.Fun_Open("Pay_PayMentBillList", "", " and 单据号='" + sNo + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_PayMentBill", sNo, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_PayMentBillList", "", "Pay_PayMentBill", sNo);
             });
         }
 
@@ -150,11 +146,7 @@ namespace PayM.Tests
                     Bills.Sub_Type(f, 0, Pay_PayMentDayBill.HPiecePayCol, "80");
                 });
                 //从列表打开单据删除，关掉单据后列表问是否刷新
-                Form oList = Bills.Fun_Open("Pay_PayMentDayBillList", "", " and 单据号='" + sNo + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_PayMentDayBill", sNo, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_PayMentDayBillList", "", "Pay_PayMentDayBill", sNo);
             });
         }
 

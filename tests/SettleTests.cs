@@ -246,11 +246,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_OtherBalBill.HEmpNumberCol, "E002");
                     Bills.Sub_Type(f, 0, Pay_OtherBalBill.HQtyCol, "2");
                 });
-                Form oList = Bills.Fun_Open("Pay_OtherBalBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_OtherBalBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_OtherBalBillList", "", "Pay_OtherBalBill", sNo2);
             });
         }
 
@@ -489,11 +485,7 @@ namespace PayM.Tests
                     Bills.Sub_F7(f, 0, Pay_EmpInitChangeBill.HMaterNumberCol, "M001");
                     Bills.Sub_Type(f, 0, Pay_EmpInitChangeBill.HQtyCol, "8");
                 });
-                Form oList = Bills.Fun_Open("Pay_EmpInitChangeBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_EmpInitChangeBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_EmpInitChangeBillList", "", "Pay_EmpInitChangeBill", sNo2);
             });
         }
 
@@ -527,11 +519,7 @@ namespace PayM.Tests
                     Bills.Sub_Key(f, Keys.F6, 0, Pay_ProcPriceRequestBill.HProcNumberCol, "R01");
                     Bills.Sub_Type(f, 0, Pay_ProcPriceRequestBill.HPriceCol, "1.8");
                 });
-                Form oList = Bills.Fun_Open("Pay_ProcPriceRequestBillList", "", " and 单据号='" + sNo2 + "'");
-                Bills.Sub_DeleteInBill(oList, "Pay_ProcPriceRequestBill", sNo2, false);
-                oList.Close();
-                Assert.Contains(Ui.Messages, m => m.Contains("删除成功"));
-                Assert.Contains(Ui.Messages, m => m.Contains("单据列表已经发生变化"));
+                Bills.Sub_DeleteFromList("Pay_ProcPriceRequestBillList", "", "Pay_ProcPriceRequestBill", sNo2);
             });
         }
 
