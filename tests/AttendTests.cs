@@ -194,6 +194,17 @@ namespace PayM.Tests
             g.EndEdit();
         }
 
+        /// <summary>在表头框 sBox 里输入 sText（null 时不改字）后离开，像用户按 Tab 一样</summary>
+        public static void Sub_Leave(Form oBill, string sBox, string sText)
+        {
+            TextBox t = F<TextBox>(oBill, sBox);
+            if (sText != null)
+            {
+                t.Text = sText;
+            }
+            typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(t, new object[] { EventArgs.Empty });
+        }
+
         /// <summary>在格子里按 F7，在弹出的选择窗口里输入 sKey 过滤，确定第一行</summary>
         public static void Sub_F7(Form oBill, int iRow, int iCol, string sKey)
         {
@@ -529,7 +540,8 @@ namespace PayM.Tests
                 {
                     Assert.Equal("6", Bills.F<TextBox>(d, "txtHTime").Text);
                 });
-                string sNo = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), delegate (Form f)
+                //选单选中单据号在 aReq 里的申请，填表头，第一行派 E002
+                Action<Form, string[]> oSend = delegate (Form f, string[] aReq)
                 {
                     Ui.OnDialog("frmBillSelect", delegate (Form d)
                     {
@@ -537,23 +549,27 @@ namespace PayM.Tests
                         g.ClearSelection();
                         foreach (DataGridViewRow r in g.Rows)
                         {
-                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq || r.Cells["单据号"].Value.ToString() == sReq0;
+                            r.Selected = Array.IndexOf(aReq, r.Cells["单据号"].Value.ToString()) >= 0;
                         }
                         d.DialogResult = DialogResult.OK;
                     });
                     Bills.F<ComboBox>(f, "cmbHSourceBillType").Text = "异常工时申请单";
                     Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
-                    Assert.Equal(sReq, Bills.F<TextBox>(f, "txtHSourceBillNo").Text);
                     Bills.Pick(f, "txtHGroupID", "装配一组", "1");
                     Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
                     Bills.Pick(f, "txtHPlanMan", "admin", null);
                     Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
+                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
+                };
+                string sNo = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), delegate (Form f)
+                {
+                    oSend(f, new[] { sReq0, sReq });
+                    Assert.Equal(sReq, Bills.F<TextBox>(f, "txtHSourceBillNo").Text);
                     //主管框输入职员代码后回车，带出职员
                     TextBox oMan = Bills.F<TextBox>(f, "txtHMangerID");
                     oMan.Text = "E005";
                     typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(oMan, new object[] { new KeyEventArgs(Keys.Enter) });
-                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
-                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
                     Bills.Sub_F7(f, 1, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E003");
                     Bills.Sub_F7(f, 1, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
                 });
@@ -566,27 +582,7 @@ namespace PayM.Tests
                 });
                 //从列表打开另一张删除，关掉单据后列表问是否刷新
                 string sReq2 = Bills.Fun_Save(new Pay_ErrWorkTimesRequestBill(), oReq);
-                string sNo2 = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), delegate (Form f)
-                {
-                    Ui.OnDialog("frmBillSelect", delegate (Form d)
-                    {
-                        DataGridView g = ((DAL.frmBillSelect)d).grd;
-                        g.ClearSelection();
-                        foreach (DataGridViewRow r in g.Rows)
-                        {
-                            r.Selected = r.Cells["单据号"].Value.ToString() == sReq2;
-                        }
-                        d.DialogResult = DialogResult.OK;
-                    });
-                    Bills.F<ComboBox>(f, "cmbHSourceBillType").Text = "异常工时申请单";
-                    Bills.F<Button>(f, "cmdSourceBillNo").PerformClick();
-                    Bills.Pick(f, "txtHGroupID", "装配一组", "1");
-                    Bills.Pick(f, "txtHWorkShopEmp", "admin", null);
-                    Bills.Pick(f, "txtHPlanMan", "admin", null);
-                    Bills.Pick(f, "txtHWorkTypeID", "返工", "1");
-                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HEmpNumberCol, "E002");
-                    Bills.Sub_F7(f, 0, Pay_ErrWorkTimesSendBill.HWorkTypeNumberCol, "X01");
-                });
+                string sNo2 = Bills.Fun_Save(new Pay_ErrWorkTimesSendBill(), f => oSend(f, new[] { sReq2 }));
                 Bills.Sub_DeleteFromList("Pay_ErrWorkTimesSendBillList", "", "Pay_ErrWorkTimesSendBill", sNo2);
             });
         }

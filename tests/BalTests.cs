@@ -221,14 +221,10 @@ namespace PayM.Tests
                 {
                     Sub_FillKS(d);
                     //班组框里改输另一个班组的代码 G02（装配二组），离开
-                    TextBox txtHGroupID = F<TextBox>(d, "txtHGroupID");
-                    txtHGroupID.Text = "G02";
-                    typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txtHGroupID, new object[] { EventArgs.Empty });
-                    Assert.Equal("装配二组", txtHGroupID.Text);
+                    Bills.Sub_Leave(d, "txtHGroupID", "G02");
+                    Assert.Equal("装配二组", F<TextBox>(d, "txtHGroupID").Text);
                     //部门框同样改输 D02（品质部），离开
-                    TextBox txtHDeptID = F<TextBox>(d, "txtHDeptID");
-                    txtHDeptID.Text = "D02";
-                    typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(txtHDeptID, new object[] { EventArgs.Empty });
+                    Bills.Sub_Leave(d, "txtHDeptID", "D02");
                 });
                 System.Data.DataRow oRow = Bills.Fun_Sql("select HGroupID, HDeptID from Pay_SingleBalBillMain where HBillNo=@no",
                     new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0];

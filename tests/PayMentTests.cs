@@ -96,19 +96,10 @@ namespace PayM.Tests
                 string sNo = Bills.Fun_Save(oBill, delegate (Form f)
                 {
                     //部门、班组框输代码离开，显示名称；再进出一次，名称和所选的内码都留着
-                    Action<string, string> oLeave = delegate (string sBox, string sText)
-                    {
-                        TextBox t = Bills.F<TextBox>(f, sBox);
-                        if (sText != null)
-                        {
-                            t.Text = sText;
-                        }
-                        typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, new object[] { EventArgs.Empty });
-                    };
-                    oLeave("txtHDeptID", "D01");
-                    oLeave("txtHGroupID", "G01");
-                    oLeave("txtHDeptID", null);
-                    oLeave("txtHGroupID", null);
+                    Bills.Sub_Leave(f, "txtHDeptID", "D01");
+                    Bills.Sub_Leave(f, "txtHGroupID", "G01");
+                    Bills.Sub_Leave(f, "txtHDeptID", null);
+                    Bills.Sub_Leave(f, "txtHGroupID", null);
                     Assert.Equal("生产部", Bills.F<TextBox>(f, "txtHDeptID").Text);
                     Assert.Equal("装配一组", Bills.F<TextBox>(f, "txtHGroupID").Text);
                     Bills.Sub_F7(f, 0, Pay_PayMentDayBill.HEmpNumberCol, "E002");

@@ -153,11 +153,8 @@ namespace PayM.Tests
                 Sub_PickOrderWithoutProcess(f, "生产任务单");
                 Bills.Pick(f, "textBox2", "MO0001", "1");
                 //班组、部门框里改输另一个的代码（G02 装配二组、D02 品质部），离开
-                System.Reflection.MethodInfo oLeave = typeof(Control).GetMethod("OnLeave", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-                Bills.F<TextBox>(f, "txtHGroupID").Text = "G02";
-                oLeave.Invoke(Bills.F<TextBox>(f, "txtHGroupID"), new object[] { EventArgs.Empty });
-                Bills.F<TextBox>(f, "txtHDeptID").Text = "D02";
-                oLeave.Invoke(Bills.F<TextBox>(f, "txtHDeptID"), new object[] { EventArgs.Empty });
+                Bills.Sub_Leave(f, "txtHGroupID", "G02");
+                Bills.Sub_Leave(f, "txtHDeptID", "D02");
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
