@@ -895,7 +895,6 @@ namespace PayM
             txtHUpDater.Text = BillOld.omodel.HUpDater;
             txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
 
-            txtHQty.Text = BillOld.omodel.HPayType.ToString();
             txtHExplanation.Text = BillOld.omodel.HExplanation;
             txtHInnerBillNo.Text =BillOld.omodel.HInnerBillNo;
             Int32 i = 0;
@@ -904,9 +903,10 @@ namespace PayM
 
             foreach (ClsPay_SingleBalBillSub oDetail in BillOld.DetailColl)
             {
-                // A row is added once i reaches the last row, so row i always exists with one
-                // spare row after it. With one row in the grid, the first detail makes it two.
-                if (i >= grdMain.RowCount - 1) grdMain.Rows.Add();
+                // Sub_SaveBill gives each grid row its own entry ID, one detail per process cell,
+                // so the row is HEntryID - 1 with one spare row after it.
+                i = (int)oDetail.HEntryID - 1;
+                while (i >= grdMain.RowCount - 1) grdMain.Rows.Add();
                 grdMain.Rows[i].Cells[0].Value = Convert.ToString("*");
                 // Column 2 holds the employee ID that IsNullRow and the save loop test. Columns 3
                 // and 4 are looked up from it and left blank when the employee is not found.
@@ -922,9 +922,24 @@ namespace PayM
                     grdMain.Rows[i].Cells[4].Value = "";
                     grdMain.Rows[i].Cells[3].Value = "";
                 }
-
-                i = i + 1;
+                // The process column is found by its ID, or added as Sub_WriteInForm does, with the
+                // order and product put back in the boxes Sub_SaveBill reads them from.
+                if (!grdMain.Columns.Contains(oDetail.HProcID.ToString()))
+                {
+                    oProc.GetInfoByID(oDetail.HProcID);
+                    oMater.GetInfoByID(oDetail.HMaterID);
+                    grdMain.Columns.Add(oDetail.HProcID.ToString(), oProc.omodel.HName);
+                    grdMain.Columns[grdMain.Columns.Count - 1].Tag = oDetail.HProcID;
+                    textBox2.Tag = oDetail.HICMOInterID;
+                    textBox2.Text = oDetail.HICMOBillNo;
+                    txtHMaterID.Tag = oDetail.HMaterID;
+                    txtHMaterID.Text = oMater.omodel.HName;
+                }
+                grdMain.Rows[i].Cells[oDetail.HProcID.ToString()].Value = oDetail.HQty;
             }
+            // The quantity box holds the quantity of the order in textBox2, as Sub_WriteInForm fills it.
+            DataSet dsQty = new ClsCN().RunProcReturn("select HQty from K3_ICMOBillList_HProcID where hmainid=@hmainid", "K3_ICMOBillList_HProcID", new SqlParameter("@hmainid", ClsPub.isLong(textBox2.Tag)));
+            if (dsQty.Tables[0].Rows.Count > 0) txtHQty.Text = ClsPub.isDoule(dsQty.Tables[0].Rows[0]["HQty"]).ToString();
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
             Sub_OperStatus();
         }

@@ -1010,7 +1010,6 @@ namespace PayM
             txtHUpDater.Text = BillOld.omodel.HUpDater;
             txtHUpDateDate.Text = BillOld.omodel.HUpDateDate;
 
-            txtHQty.Text = BillOld.omodel.HPayType.ToString();
             txtHExplanation.Text = BillOld.omodel.HExplanation;
             txtHInnerBillNo.Text =BillOld.omodel.HInnerBillNo;
             Int32 i = 0;
@@ -1060,6 +1059,9 @@ namespace PayM
                 }
                 grdMain.Rows[i].Cells[k].Value = oDetail.HQty;
             }
+            // The quantity box holds the quantity of the order in textBox2, as Sub_WriteInForm fills it.
+            DataSet dsQty = new ClsCN().RunProcReturn("select HQty from K3_ICMOBillList_HProcID where hmainid=@hmainid", "K3_ICMOBillList_HProcID", new SqlParameter("@hmainid", ClsPub.isLong(textBox2.Tag)));
+            if (dsQty.Tables[0].Rows.Count > 0) txtHQty.Text = ClsPub.isDoule(dsQty.Tables[0].Rows[0]["HQty"]).ToString();
             Xt_BaseBillFun.SetSumGrid(oSumGrid);
             Sub_OperStatus();
         }

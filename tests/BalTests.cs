@@ -229,6 +229,8 @@ namespace PayM.Tests
                 System.Data.DataRow oRow = Bills.Fun_Sql("select HGroupID, HDeptID from Pay_SingleBalBillMain where HBillNo=@no",
                     new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0];
                 Assert.Equal("2/2", oRow[0] + "/" + oRow[1]);
+                //从列表打开：数量框是所选任务单 MO0001 的数量
+                Bills.Sub_ReopenCheck("Pay_SingleBalBillList_KS", "Pay_SingleBalBill_KS", sNo, d => Assert.Equal("500", F<TextBox>(d, "txtHQty").Text));
             });
         }
 
