@@ -2372,12 +2372,13 @@ namespace PayM
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
             // Looks the typed text up as a group number. If found, the text becomes the name and
-            // the Tag is left as it was; if not, the text is cleared, and through TextChanged the
+            // the Tag the group's ID; if not, the text is cleared, and through TextChanged the
             // Tag becomes "0".
             DAL.ClsGy_Group_View oBill = new DAL.ClsGy_Group_View();
             if (oBill.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = oBill.omodel.HName;
+                txtHGroupID.Tag = oBill.omodel.HItemID.ToString();
             }
             else
             {
@@ -2393,6 +2394,7 @@ namespace PayM
             if (oBill.GetInfoByNumber(ClsPub.isStrNull(txtHDeptID.Text)))
             {
                 txtHDeptID.Text = oBill.omodel.HName;
+                txtHDeptID.Tag = oBill.omodel.HItemID.ToString();
             }
             else
             {
