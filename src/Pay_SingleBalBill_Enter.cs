@@ -45,6 +45,8 @@ namespace PayM
         public Pub_Class.ClsPub.Enum_BillStatus BillStatus;
         public long KeyID;
         private const string ViewName = "h_v_Pay_SingleBalBillList";
+        // Type of the source bill in textBox2 (85 = 生产任务单), set by the pick and by Sub_ShowBill.
+        private string sSourceBillType = "85";
         /// <summary>
         /// Rebuilt from the form on every save.
         /// </summary>
@@ -937,6 +939,7 @@ namespace PayM
                     txtHQty.Text = oDtlInfo.HQty.ToString();
                     textBox2.Tag = oDtlInfo.HSourceInterID;
                     textBox2.Text = oDtlInfo.HSourceBillNo;
+                    sSourceBillType = oDtlInfo.HSourceBillType;
                     i++;
                 }
                 Xt_BaseBillFun.SetSumGrid(oSumGrid);
@@ -1030,13 +1033,12 @@ namespace PayM
             Model.ClsPay_SingleBalBillSub oDtlInfo = new Model.ClsPay_SingleBalBillSub();
             oDtlInfo.HEntryID = 1;
             oDtlInfo.HRemark = "";
-            // textBox2 carries the source order number in Text and its internal ID in Tag. Both
-            // are written below as the source reference and as the production order reference.
+            // textBox2 carries the source bill number in Text and its internal ID in Tag. Both
+            // are written below as the source reference, and as the production order reference
+            // only when the source is a production order (85).
             oDtlInfo.HSourceInterID = Pub_Class.ClsPub.isLong(this.textBox2.Tag);
             oDtlInfo.HSourceEntryID = 1;
-            // This is the same type code that FillSelectData handles as 生产任务单. It is written
-            // whatever cmbSourceBillType shows.
-            oDtlInfo.HSourceBillType = "85";
+            oDtlInfo.HSourceBillType = this.sSourceBillType;
             oDtlInfo.HSourceBillNo = Pub_Class.ClsPub.isStrNull(this.textBox2.Text);
             oDtlInfo.HRelationQty = 0;
             oDtlInfo.HRelationMoney = 0;
@@ -1067,8 +1069,8 @@ namespace PayM
             // Money is quantity times the looked-up rate. For example, 200 pieces at 1.5 gives
             // 300. HPriceRate is not applied here.
             oDtlInfo.HMoney = oDtlInfo.HQty * oDtlInfo.HPrice;
-            oDtlInfo.HICMOInterID = Pub_Class.ClsPub.isLong(this.textBox2.Tag);
-            oDtlInfo.HICMOBillNo = Pub_Class.ClsPub.isStrNull(this.textBox2.Text);
+            oDtlInfo.HICMOInterID = this.sSourceBillType == "85" ? Pub_Class.ClsPub.isLong(this.textBox2.Tag) : 0;
+            oDtlInfo.HICMOBillNo = this.sSourceBillType == "85" ? Pub_Class.ClsPub.isStrNull(this.textBox2.Text) : "";
             oDtlInfo.HProcReportInterID = 0;
             oDtlInfo.HProcReportEntryID = 0;
             oDtlInfo.HProcReportBillNo = "";
@@ -1388,7 +1390,7 @@ namespace PayM
                                             + " and hsubid=" + oBill.BillSubID, "h_v_Kf_MoveStockBillList_K3");
                     // Each entry goes through Sub_WriteInForm, which overwrites the header boxes.
                     // With several entries picked, the last one is what stays.
-                    this.Sub_WriteInForm(oDs.Tables[0], i);
+                    this.Sub_WriteInForm(oDs.Tables[0], i, oBill.BillType);
                     System.Windows.Forms.Application.DoEvents();
                 }
                 if (oBill.BillType == "1202")//产品入库单
@@ -1397,7 +1399,7 @@ namespace PayM
                     System.Windows.Forms.Application.DoEvents();
                     oDs = ocn.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oBill.BillMainID
                                             + " and hsubid=" + oBill.BillSubID, "h_v_Kf_ProductInBillList_K3");
-                    this.Sub_WriteInForm(oDs.Tables[0], i);
+                    this.Sub_WriteInForm(oDs.Tables[0], i, oBill.BillType);
                     System.Windows.Forms.Application.DoEvents();
                 }
                 // Unlike the other types, no grid row is added here. Sub_WriteInForm fills the
@@ -1408,7 +1410,7 @@ namespace PayM
                     oDs = ocn.RunProcReturn("select * from K3_ICMOBillList_HProcID where hmainid=" +
                                             oBill.BillMainID +
                                             " and hsubid=" + oBill.BillSubID, "K3_ICMOBillList_HProcID");
-                    this.Sub_WriteInForm(oDs.Tables[0], i);
+                    this.Sub_WriteInForm(oDs.Tables[0], i, oBill.BillType);
                     System.Windows.Forms.Application.DoEvents();
                 }
                 if (oBill.BillType == "3714")//工序汇报单
@@ -1418,7 +1420,7 @@ namespace PayM
                     oDs = ocn.RunProcReturn("select * from h_v_Sc_ProcessReportList_Source where hmainid=" +
                                             oBill.BillMainID
                                             + " and hsubid=" + oBill.BillSubID, "h_v_Sc_ProcessReportList_Source");
-                    this.Sub_WriteInForm(oDs.Tables[0], i);
+                    this.Sub_WriteInForm(oDs.Tables[0], i, oBill.BillType);
                     System.Windows.Forms.Application.DoEvents();
                 }
                 if (oBill.BillType == "551")//产品入库统计表
@@ -1427,7 +1429,7 @@ namespace PayM
                     System.Windows.Forms.Application.DoEvents();
                     oDs = ocn.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + oBill.BillMainID
                                             + " and hsubid=" + oBill.BillSubID, "h_v_Kf_ProductInBillList_K3");
-                    this.Sub_WriteInForm(oDs.Tables[0], i);
+                    this.Sub_WriteInForm(oDs.Tables[0], i, oBill.BillType);
                     System.Windows.Forms.Application.DoEvents();
                 }
             }
@@ -1435,10 +1437,10 @@ namespace PayM
         }
 
         /// <summary>
-        /// Copies the source line into the header: order number and ID, product, and quantity. Only
-        /// the first row of the result is read; an order without process rows fills nothing.
+        /// Copies the source line into the header: bill number, ID and type, product, and quantity.
+        /// Only the first row of the result is read; an order without process rows fills nothing.
         /// </summary>
-        private void Sub_WriteInForm(System.Data.DataTable oTable, int i)
+        private void Sub_WriteInForm(System.Data.DataTable oTable, int i, string sBillType)
         {
             double dblDeliveryNeed = 0;
             int rowColour = 4;
@@ -1449,6 +1451,7 @@ namespace PayM
             dblDeliveryNeed = Pub_Class.ClsPub.isDoule(oTable.Rows[0]["HQty"]);
             textBox2.Text = oTable.Rows[0]["HBillNO"].ToString();
             textBox2.Tag = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainid"]);
+            sSourceBillType = sBillType;
             txtHMaterID.Tag = Pub_Class.ClsPub.isLong(oTable.Rows[0]["HMaterID"]);
             txtHMaterID.Text = Pub_Class.ClsPub.isStrNull(oTable.Rows[0]["HMaterName"]);
             txtHQty.Text = dblDeliveryNeed.ToString();
@@ -1723,15 +1726,15 @@ namespace PayM
 
         private void cmdHProcID_Click(object sender, EventArgs e)
         {
-            //未确定源单
-            if (Pub_Class.ClsPub.isLong(this.textBox2.Tag) == 0)
+            //未确定源单，或源单不是生产任务单
+            if (Pub_Class.ClsPub.isLong(this.textBox2.Tag) == 0 || this.sSourceBillType != "85")
             {
                 ClsBaseSelect_InterFace.SetTextByProc(this.txtHProcID);
             }
-            //确定源单
+            //源单是生产任务单
             else
             {
-                // Once a source order is picked, its internal ID is handed to the process picker.
+                // Once a production order is picked, its internal ID is handed to the process picker.
                 ClsBaseSelect_InterFace.SetTextByProc_ICMO(this.txtHProcID, Pub_Class.ClsPub.isLong(this.textBox2.Tag));
             }
         }

@@ -81,6 +81,10 @@ namespace PayM
         /// 表体Grid编辑是否可用
         /// </summary>
         public bool grdStatus = false;
+        /// <summary>
+        /// 源单类型（textBox2 所选源单，85 为生产任务单）
+        /// </summary>
+        private string sSourceBillType = "85";
 
 
 
@@ -1068,13 +1072,13 @@ namespace PayM
                         oDetail.HEntryID = i + 1;
                         oDetail.HRemark = "";
                         // textBox2 carries the source: its Tag holds the source main ID and its
-                        // Text the source bill number, both set in Sub_WriteInForm. The production
-                        // order fields below reuse the same two values.
+                        // Text the source bill number, both set in Sub_WriteInForm with the source
+                        // type. The production order fields below reuse the same two values only
+                        // when the source is a production order (85).
                         oDetail.HSourceInterID = Pub_Class.ClsPub.isLong(textBox2.Tag);
                         oDetail.HSourceEntryID = 1;
-                        // Every detail records source type "85", the code FillSelectData handles
-                        // as 生产任务单, and source entry 1.
-                        oDetail.HSourceBillType = "85";
+                        // Every detail records the picked source type and source entry 1.
+                        oDetail.HSourceBillType = sSourceBillType;
                         oDetail.HSourceBillNo = Pub_Class.ClsPub.isStrNull(textBox2.Text);
                         oDetail.HRelationQty = 0;
                         oDetail.HRelationMoney = 0;
@@ -1113,8 +1117,8 @@ namespace PayM
                         // Wage is quantity times unit price. For example, 120 pieces at 0.35 give
                         // 42.
                         oDetail.HMoney = oDetail.HQty * oDetail.HPrice;
-                        oDetail.HICMOInterID = Pub_Class.ClsPub.isLong(textBox2.Tag);
-                        oDetail.HICMOBillNo = Pub_Class.ClsPub.isStrNull(textBox2.Text);
+                        oDetail.HICMOInterID = sSourceBillType == "85" ? Pub_Class.ClsPub.isLong(textBox2.Tag) : 0;
+                        oDetail.HICMOBillNo = sSourceBillType == "85" ? Pub_Class.ClsPub.isStrNull(textBox2.Text) : "";
                         oDetail.HProcReportInterID = 0;
                         oDetail.HProcReportEntryID = 0;
                         oDetail.HProcReportBillNo = "";
@@ -1459,7 +1463,7 @@ namespace PayM
                     // DoEvents lets the screen repaint between source queries.
                     Application.DoEvents();
                     ods = nvOClsCN.RunProcReturn("select * from h_v_Kf_MoveStockBillList_K3 where hmainid=" + ClsPub.isLong(oSel.BillMainID) + " and hsubid=" + ClsPub.isLong(oSel.BillSubID), "h_v_Kf_MoveStockBillList_K3");
-                    Sub_WriteInForm(ods.Tables[0], m);
+                    Sub_WriteInForm(ods.Tables[0], m, oSel.BillType);
                     Application.DoEvents();
                 }
                 if (oSel.BillType == "2")
@@ -1467,7 +1471,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     ods = nvOClsCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + ClsPub.isLong(oSel.BillMainID) + " and hsubid=" + ClsPub.isLong(oSel.BillSubID), "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(ods.Tables[0], m);
+                    Sub_WriteInForm(ods.Tables[0], m, oSel.BillType);
                     Application.DoEvents();
                 }
                 if (oSel.BillType == "85")//生产任务单
@@ -1475,7 +1479,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     ods = nvOClsCN.RunProcReturn("select * from K3_ICMOBillList_HProcID where hmainid=" + ClsPub.isLong(oSel.BillMainID) + " and hsubid=" + ClsPub.isLong(oSel.BillSubID), "K3_ICMOBillList_HProcID");
-                    Sub_WriteInForm(ods.Tables[0], m);
+                    Sub_WriteInForm(ods.Tables[0], m, oSel.BillType);
                     Application.DoEvents();
                 }
                 if (oSel.BillType == "3714")//工序进度汇报单
@@ -1483,7 +1487,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     ods = nvOClsCN.RunProcReturn("select * from h_v_Sc_ProcessReportList_Source where hmainid=" + ClsPub.isLong(oSel.BillMainID) + " and hsubid=" + ClsPub.isLong(oSel.BillSubID), "h_v_Sc_ProcessReportList_Source");
-                    Sub_WriteInForm(ods.Tables[0], m);
+                    Sub_WriteInForm(ods.Tables[0], m, oSel.BillType);
                     Application.DoEvents();
                 }
                 if (oSel.BillType == "551")//分包入库单
@@ -1491,7 +1495,7 @@ namespace PayM
                     grdMain.Rows.Add();
                     Application.DoEvents();
                     ods = nvOClsCN.RunProcReturn("select * from h_v_Kf_ProductInBillList_K3 where hmainid=" + ClsPub.isLong(oSel.BillMainID) + " and hsubid=" + ClsPub.isLong(oSel.BillSubID), "h_v_Kf_ProductInBillList_K3");
-                    Sub_WriteInForm(ods.Tables[0], m);
+                    Sub_WriteInForm(ods.Tables[0], m, oSel.BillType);
                     Application.DoEvents();
                 }
             }
@@ -1501,7 +1505,7 @@ namespace PayM
 
          
         }
-        private void Sub_WriteInForm(DataTable oTable, int i)
+        private void Sub_WriteInForm(DataTable oTable, int i, string sBillType)
         {
             // An order without process rows fills nothing.
             if (oTable.Rows.Count == 0)
@@ -1518,6 +1522,7 @@ namespace PayM
             nvQty = Pub_Class.ClsPub.isDoule(oTable.Rows[0]["HQty"]);
             textBox2.Text = oTable.Rows[0]["HBillNO"].ToString();
             textBox2.Tag = Pub_Class.ClsPub.isLong(oTable.Rows[0]["hmainid"]);
+            sSourceBillType = sBillType;
             txtHMaterID.Tag= Pub_Class.ClsPub.isLong(oTable.Rows[0]["HMaterID"]);
             txtHMaterID.Text = Pub_Class.ClsPub.isStrNull(oTable.Rows[0]["HMaterName"]);
             txtHQty.Text = nvQty.ToString();
