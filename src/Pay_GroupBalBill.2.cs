@@ -2108,7 +2108,8 @@ namespace PayM
 
         /// <summary>
         /// The typed text is looked up as a group code. On a match the box shows the name and the
-        /// employee list is offered for reload; otherwise the text is cleared.
+        /// employee list is offered for reload; otherwise the text is cleared, unless it still
+        /// shows the name of the group in the Tag (re-entered box).
         /// </summary>
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
@@ -2119,7 +2120,7 @@ namespace PayM
                 txtHGroupID.Tag = cusEmpolyee.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
-            else
+            else if (!cusEmpolyee.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || cusEmpolyee.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -2133,7 +2134,7 @@ namespace PayM
                 txtHDeptID.Text = cusEmpolyee.omodel.HName;
                 txtHDeptID.Tag = cusEmpolyee.omodel.HItemID.ToString();
             }
-            else
+            else if (!cusEmpolyee.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || cusEmpolyee.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -3590,15 +3590,16 @@ namespace PayM
         {
             ClsIF_Group_View oGroup = new ClsIF_Group_View();
             // A typed group or department code is looked up when focus leaves the box. If not
-            // found, the text is cleared, which also resets the Tag to "0". A found group reloads
-            // its members.
+            // found, the text is cleared, which also resets the Tag to "0", unless the box still
+            // shows the name of the item in the Tag (re-entered box). A found group reloads its
+            // members.
             if (oGroup.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = oGroup.omodel.HName;
                 txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
-            else
+            else if (!oGroup.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oGroup.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -3612,7 +3613,7 @@ namespace PayM
                 txtHDeptID.Text = oDept.omodel.HName;
                 txtHDeptID.Tag = oDept.omodel.HItemID.ToString();
             }
-            else
+            else if (!oDept.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oDept.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -2335,7 +2335,7 @@ namespace PayM
                 txtHGroupID.Tag = oGroup.omodel.HItemID.ToString();
                 Sub_LoadEmployee();
             }
-            else
+            else if (!oGroup.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oGroup.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -2349,7 +2349,7 @@ namespace PayM
                 txtHDeptID.Text = oDepart.omodel.HName;
                 txtHDeptID.Tag = oDepart.omodel.HItemID.ToString();
             }
-            else
+            else if (!oDepart.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oDepart.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -1918,13 +1918,14 @@ namespace PayM
         {
             DAL.ClsIF_Group_View oModel = new DAL.ClsIF_Group_View();
             // The typed number is replaced by the group name, with Tag set to its ID. A number
-            // that is not found clears the text, and TextChanged then resets Tag to "0".
+            // that is not found clears the text, and TextChanged then resets Tag to "0", unless
+            // the box still shows the name of the group in Tag (re-entered box).
             if (oModel.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Tag = oModel.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oModel.omodel.HName;
             }
-            else
+            else if (!oModel.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oModel.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -1938,7 +1939,7 @@ namespace PayM
                 txtHDeptID.Tag = oModel.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oModel.omodel.HName;
             }
-            else
+            else if (!oModel.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oModel.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

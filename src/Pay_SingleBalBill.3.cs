@@ -1859,7 +1859,8 @@ namespace PayM
 
         /// <summary>
         /// Leaving the field swaps the typed code for the group name and sets the tag to its ID,
-        /// and blanks it when no match is found.
+        /// and blanks it when no match is found, unless it still shows the name of the group in
+        /// the tag (re-entered field).
         /// </summary>
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
@@ -1869,7 +1870,7 @@ namespace PayM
                 txtHGroupID.Tag = oView.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oView.omodel.HName;
             }
-            else
+            else if (!oView.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oView.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -1882,7 +1883,7 @@ namespace PayM
                 txtHDeptID.Tag = oView.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oView.omodel.HName;
             }
-            else
+            else if (!oView.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oView.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -2373,14 +2373,15 @@ namespace PayM
         {
             // Looks the typed text up as a group number. If found, the text becomes the name and
             // the Tag the group's ID; if not, the text is cleared, and through TextChanged the
-            // Tag becomes "0".
+            // Tag becomes "0", unless the box still shows the name of the group in the Tag
+            // (re-entered box).
             DAL.ClsGy_Group_View oBill = new DAL.ClsGy_Group_View();
             if (oBill.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Text = oBill.omodel.HName;
                 txtHGroupID.Tag = oBill.omodel.HItemID.ToString();
             }
-            else
+            else if (!oBill.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oBill.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -2396,7 +2397,7 @@ namespace PayM
                 txtHDeptID.Text = oBill.omodel.HName;
                 txtHDeptID.Tag = oBill.omodel.HItemID.ToString();
             }
-            else
+            else if (!oBill.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oBill.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -1650,13 +1650,14 @@ namespace PayM
         {
             DAL.ClsIF_Group_View groupView = new DAL.ClsIF_Group_View();
             // The typed text is looked up as a group number. A match sets Tag to its ID and replaces
-            // the text with the name; no match clears the box, which resets Tag through TextChanged.
+            // the text with the name; no match clears the box, which resets Tag through TextChanged,
+            // unless the box still shows the name of the group in Tag (re-entered box).
             if (groupView.GetInfoByNumber(ClsPub.isStrNull(this.txtHGroupID.Text)))
             {
                 this.txtHGroupID.Tag = groupView.omodel.HItemID.ToString().Trim();
                 this.txtHGroupID.Text = groupView.omodel.HName;
             }
-            else
+            else if (!groupView.GetInfoByID(ClsPub.isLong(this.txtHGroupID.Tag)) || groupView.omodel.HName != this.txtHGroupID.Text)
             {
                 this.txtHGroupID.Text = "";
             }
@@ -1671,7 +1672,7 @@ namespace PayM
                 this.txtHDeptID.Tag = deptView.omodel.HItemID.ToString().Trim();
                 this.txtHDeptID.Text = deptView.omodel.HName;
             }
-            else
+            else if (!deptView.GetInfoByID(ClsPub.isLong(this.txtHDeptID.Tag)) || deptView.omodel.HName != this.txtHDeptID.Text)
             {
                 this.txtHDeptID.Text = "";
             }

@@ -1721,14 +1721,15 @@ namespace PayM
         {
             ClsIF_Group_View oGroup = new ClsIF_Group_View();
             // Typed text is treated as a team number and replaced by its name. An unknown number
-            // clears the text, which also resets the Tag through TextChanged. A found team also
-            // sets the Tag to its ID.
+            // clears the text, which also resets the Tag through TextChanged, unless the box still
+            // shows the name of the team in the Tag (re-entered box). A found team also sets the
+            // Tag to its ID.
             if (oGroup.GetInfoByNumber(ClsPub.isStrNull(txtHGroupID.Text)))
             {
                 txtHGroupID.Tag = oGroup.omodel.HItemID.ToString().Trim();
                 txtHGroupID.Text = oGroup.omodel.HName;
             }
-            else
+            else if (!oGroup.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || oGroup.omodel.HName != txtHGroupID.Text)
             {
                 txtHGroupID.Text = "";
             }
@@ -1742,7 +1743,7 @@ namespace PayM
                 txtHDeptID.Tag = oDept.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = oDept.omodel.HName;
             }
-            else
+            else if (!oDept.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || oDept.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -1831,7 +1831,8 @@ namespace PayM
 
         /// <summary>
         /// Replaces a typed team code with the team's name and sets the Tag to the team's ID. An
-        /// unmatched code empties the field, and that empties the Tag through TextChanged.
+        /// unmatched code empties the field, and that empties the Tag through TextChanged, unless
+        /// the field still shows the name of the team in the Tag (re-entered field).
         /// </summary>
         private void txtHGroupID_Leave(object sender, EventArgs e)
         {
@@ -1841,7 +1842,7 @@ namespace PayM
                 this.txtHGroupID.Tag = lsGy_View.omodel.HItemID.ToString().Trim();
                 this.txtHGroupID.Text = lsGy_View.omodel.HName;
             }
-            else
+            else if (!lsGy_View.GetInfoByID(ClsPub.isLong(txtHGroupID.Tag)) || lsGy_View.omodel.HName != txtHGroupID.Text)
             {
                 this.txtHGroupID.Text = "";
             }
@@ -1849,7 +1850,8 @@ namespace PayM
 
         /// <summary>
         /// Same code-to-name lookup for the department field, with the Tag set to the department's
-        /// ID. Emptying it on no match also resets its Tag to "0".
+        /// ID. Emptying it on no match (unless it still shows the name of the department in the
+        /// Tag) also resets its Tag to "0".
         /// </summary>
         private void txtHDeptID_Leave(object sender, EventArgs e)
         {
@@ -1859,7 +1861,7 @@ namespace PayM
                 this.txtHDeptID.Tag = lsGy_View.omodel.HItemID.ToString().Trim();
                 txtHDeptID.Text = lsGy_View.omodel.HName;
             }
-            else
+            else if (!lsGy_View.GetInfoByID(ClsPub.isLong(txtHDeptID.Tag)) || lsGy_View.omodel.HName != txtHDeptID.Text)
             {
                 txtHDeptID.Text = "";
             }

@@ -225,6 +225,9 @@ namespace PayM.Tests
                     Assert.Equal("装配二组", F<TextBox>(d, "txtHGroupID").Text);
                     //部门框同样改输 D02（品质部），离开
                     Bills.Sub_Leave(d, "txtHDeptID", "D02");
+                    //两个框再进出一次不改字，名称和所选的内码都留着
+                    Bills.Sub_Leave(d, "txtHGroupID", null);
+                    Bills.Sub_Leave(d, "txtHDeptID", null);
                 });
                 System.Data.DataRow oRow = Bills.Fun_Sql("select HGroupID, HDeptID from Pay_SingleBalBillMain where HBillNo=@no",
                     new System.Data.SqlClient.SqlParameter("@no", sNo)).Rows[0];

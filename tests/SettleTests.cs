@@ -155,6 +155,9 @@ namespace PayM.Tests
                 //班组、部门框里改输另一个的代码（G02 装配二组、D02 品质部），离开
                 Bills.Sub_Leave(f, "txtHGroupID", "G02");
                 Bills.Sub_Leave(f, "txtHDeptID", "D02");
+                //两个框再进出一次不改字，名称和所选的内码都留着
+                Bills.Sub_Leave(f, "txtHGroupID", null);
+                Bills.Sub_Leave(f, "txtHDeptID", null);
                 string sNo = Bills.F<TextBox>(f, "txtHBillNo").Text;
                 Bills.Click(f, "bc");
                 Assert.Contains(Ui.Messages, m => m.Contains("单据存盘完毕!单据号:" + sNo));
